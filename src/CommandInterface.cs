@@ -348,10 +348,10 @@ namespace WildfireOcpGui
     {
         public StartMessage()
         {
-            // Command codes come from CommandList.cmd_code. The enum is cast to int for
+            // Command codes come from CPUMessage. The enum is cast to int for
             // HostToNetworkOrder, and the result is cast back to UInt32, which keeps the same
             // 32-bit pattern.
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_START);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.StartCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -364,7 +364,7 @@ namespace WildfireOcpGui
     {
         public PauseMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_PAUSE);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.PauseCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -377,7 +377,7 @@ namespace WildfireOcpGui
     {
         public LowerElevatorMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_LOWER_ELEVATOR);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.LowerElevatorCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -392,7 +392,7 @@ namespace WildfireOcpGui
 
         public IncrementImageAddressCmd(UInt32 level)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_INCREMENT_IMAGE_ADDRESS);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.IncrementImageAddressCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             // Example: level 3 is stored swapped and written as the bytes 00 00 00 03 at offsets
@@ -441,7 +441,7 @@ namespace WildfireOcpGui
     {
         public CycleTransportMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_CYCLE_TRANSPORT);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.CycleTransportCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -456,7 +456,7 @@ namespace WildfireOcpGui
         public ImageCalibrationMessage(Boolean isEnabled)
         {
             // Both header words are swapped here, and Serialize writes them as stored.
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_IMAGE_CALIBRATION);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.ImageCalibrationCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             
@@ -506,7 +506,7 @@ namespace WildfireOcpGui
         private UInt32 is_enabled;
         public UddsCalibrationMessage(Boolean isEnabled)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_UDDS_CALIBRATION);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.UddsCalibrationCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
 
@@ -557,7 +557,7 @@ namespace WildfireOcpGui
 
         public OmitPrintMessage(Boolean a_isSelected)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_OMIT_PRINT);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.OmitPrintCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
 
@@ -610,7 +610,7 @@ namespace WildfireOcpGui
 
         public OmitPatchMessage(Boolean a_isSelected)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_OMIT_PATCH);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.OmitPatchCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
 
@@ -660,7 +660,7 @@ namespace WildfireOcpGui
 
         public OmitMultiFeedMessage(Boolean a_isSelected)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_OMIT_MULTIFEED);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.OmitMultiFeedCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
 
@@ -708,7 +708,7 @@ namespace WildfireOcpGui
     {
         public SelfTestMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_SELF_TEST);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.SelfTestCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -722,7 +722,7 @@ namespace WildfireOcpGui
         private UInt32 is_enabled;
         public PrintTestMessage(Boolean isEnabled)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_PRINT_TEST);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.PrintTestCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             if (isEnabled)
@@ -770,7 +770,7 @@ namespace WildfireOcpGui
         private UInt32 is_enabled;
         public PatchTestMessage(Boolean isEnabled)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_PATCH_TEST);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.PatchTestCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             if (isEnabled)
@@ -817,7 +817,7 @@ namespace WildfireOcpGui
     {
         public SetElevatorPositionMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_SET_ELEVATOR_POSITION);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.SetElevatorPositionCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -830,7 +830,7 @@ namespace WildfireOcpGui
     {
         public ScannerLifeDataRequestMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_SCANNER_LIFE_DATA);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.ScannerLifeDataRequestCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -847,7 +847,7 @@ namespace WildfireOcpGui
 
         public OcpResponseToMessage(uint a_cmdPerformed, Boolean a_isSuccess)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.OCP_RESPONSE);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.OcpResponseToCmd);
             // The length is converted in one step here rather than assigned and then swapped; the
             // stored result is the same.
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)16);
@@ -901,7 +901,7 @@ namespace WildfireOcpGui
         private UInt32 is_count_only_mode;
         public CountOnlyModeMessage( Boolean isCountOnlyMode)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_COUNT_ONLY_MODE);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.CountOnlyModeCmd);
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)12);
             // The word starts at the enabled value and is replaced only when the flag is false, so
             // it always holds one of the two converted values.
@@ -947,7 +947,7 @@ namespace WildfireOcpGui
     {
         public SetScannerPersonalityFromOCPMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_SCANNER_PERSONALITY);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.SetScannerPersonalityFromOCPCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -971,7 +971,7 @@ namespace WildfireOcpGui
 
         public GMTClock(SystemManager.SYSTEMTIME a_timeDate)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.GMT_CLOCK);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.GMTClockCmd);
 
             // 32 is the header (8) plus six parts of 4 bytes each (24).
             size_in_bytes = 32;
@@ -1050,7 +1050,7 @@ namespace WildfireOcpGui
     {
         public ActivityNotificationMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.ACTIVITY_NOTIFICATION);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.ActivityNotificationCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -1064,7 +1064,7 @@ namespace WildfireOcpGui
     {
         public EndOfJobMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.END_OF_JOB);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.EndOfJobCmd);
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder(8);
         }
     }
@@ -1076,7 +1076,7 @@ namespace WildfireOcpGui
     {
         public EndOfBatchMessage()
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.END_OF_BATCH);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.EndOfBatchCmd);
             size_in_bytes = 8;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
         }
@@ -1092,7 +1092,7 @@ namespace WildfireOcpGui
 
         public ImageAddressModeMessage(Boolean isIAMode)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_SCANNER_PERSONALITY);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.SetScannerPersonalityFromOCPCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             
@@ -1143,7 +1143,7 @@ namespace WildfireOcpGui
         private UInt32 language;
         public LanguageMessage(UInt32 a_language)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.SET_LANGUAGE);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.LanguageCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             // The language number is swapped like the header words, so Serialize can write all
@@ -1191,7 +1191,7 @@ namespace WildfireOcpGui
 
         public AppVersionMessage(UInt32 a_major, UInt32 a_minor, UInt32 a_build, UInt32 a_revision)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.HOST_VERSION);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.VersionCmd);
             size_in_bytes = 24;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             // Each version part is swapped on its own, so every part is sent most significant byte
@@ -1252,7 +1252,7 @@ namespace WildfireOcpGui
 
         public TogglePrinterMessage(Boolean a_IsSelected)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.CM_PRINTER_TOGGLE);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.TogglePrinterCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             
@@ -1305,7 +1305,7 @@ namespace WildfireOcpGui
 
         public PrintOffsetMessage(int a_PrintOffset)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.PRINT_OFFSET);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.PrintOffsetCmd);
             size_in_bytes = 12;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             // The signed value is swapped directly, with no unsigned step. For example, an offset
@@ -1353,7 +1353,7 @@ namespace WildfireOcpGui
 
         public AvailableMemoryMessage(UInt32 a_physMem, UInt32 a_virtMem)
         {
-            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CommandList.cmd_code.SCANNER_MEMORY);
+            cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.AvailableMemoryCmd);
             size_in_bytes = 16;
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             // Each value is swapped on its own, so the two words keep their order and each is sent

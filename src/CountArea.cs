@@ -354,7 +354,7 @@ namespace WildfireOcpGui
                 m_strResource + "AreaLeft.png",
                 m_strResource + "AreaMiddle.png",
                 m_strResource + "AreaRight.png",
-                m_pictureboxBack.Width, out bmpNew) == true)
+                m_pictureboxBack.Width, ref bmpNew) == true)
             {
                 // Set the new image.
                 if (m_pictureboxBack.Image != null)

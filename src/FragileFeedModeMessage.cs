@@ -23,7 +23,7 @@ namespace WildfireOcpGui
         /// <param name="bEnabled">true to enable fragile feed mode</param>
         public FragileFeedModeMessage(bool bEnabled)
         {
-            cmd_code = (uint)IPAddress.HostToNetworkOrder((int)(MessageCodes.FRAGILE_MODE_FEED));
+            cmd_code = (uint)IPAddress.HostToNetworkOrder((int)(CPUMessage.FragileFeedModeCmd));
             size_in_bytes = (uint)IPAddress.HostToNetworkOrder((int)this.GetSizeInBytes());
 
             if (bEnabled)

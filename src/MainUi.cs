@@ -131,6 +131,10 @@ namespace WildfireOcpGui
             m_sendSock              = null;
             m_receiveSock           = null;
 
+            // The receive thread hands each message to this control's thread through Invoke,
+            // which needs a window handle; nothing adds this control to a form.
+            CreateHandle();
+
             m_scannerState          = ScannerState.Init;
 
             m_fileManager           = new FileManager();
@@ -629,7 +633,7 @@ namespace WildfireOcpGui
         public void SendThread()
         {
             int portNumber = 5001;
-            IPAddress ipNumber = IPAddress.Parse("10.0.0.2");
+            IPAddress ipNumber = IPAddress.Parse(Environment.GetEnvironmentVariable("OCP_CPU_ADDRESS") ?? "10.0.0.2");
             IPEndPoint localEndPoint = new IPEndPoint (ipNumber, portNumber);
 
             bool sendSocketReady = true;
@@ -709,7 +713,7 @@ namespace WildfireOcpGui
         {
             int listenCount = 10;
             int portNumber = 5002;
-            IPAddress ipNumber = IPAddress.Parse("10.0.0.4");
+            IPAddress ipNumber = IPAddress.Parse(Environment.GetEnvironmentVariable("OCP_PANEL_ADDRESS") ?? "10.0.0.4");
             IPEndPoint localEndPoint = new IPEndPoint (ipNumber, portNumber);
 
             byte[] headerBytes = new byte[8];
@@ -873,7 +877,7 @@ namespace WildfireOcpGui
                 int command = System.BitConverter.ToInt32(data, 0);
                 command = System.Net.IPAddress.NetworkToHostOrder(command);
                 tempReceiveMessage = (OCPMessage)command;
-                if ((OCPMessage.Length > tempReceiveMessage) && 
+                if ((OCPMessage.NumberOfCommands > tempReceiveMessage) && 
                     Settings.IsOcpEnabled)
                 {
                     m_CommandMethod[(int)tempReceiveMessage](data);
@@ -901,15 +905,15 @@ namespace WildfireOcpGui
         #region OCP Message Method Table
         private void InitMethodArray()
         {
-            m_CommandMethod = new CommandMethod[(int)OCPMessage.Length + 1];
+            m_CommandMethod = new CommandMethod[(int)OCPMessage.NumberOfCommands + 1];
 
             m_CommandMethod[(int)OCPMessage.NoOperation]                 = new CommandMethod(NoOperation);
             m_CommandMethod[(int)OCPMessage.ScannerStateCmd]             = new CommandMethod(ScannerStateCmd);
             m_CommandMethod[(int)OCPMessage.ImageHeaderCmd]              = new CommandMethod(ImageHeaderCmd);
-            m_CommandMethod[(int)OCPMessage.ImageCalibrationStatusRspCmd]= new CommandMethod(ImageCalibrationStatusCmd);
-            m_CommandMethod[(int)OCPMessage.UddsCalibrationStatusRspCmd] = new CommandMethod(UddsCalibrationStatusCmd);
+            m_CommandMethod[(int)OCPMessage.ImageCalibrationStatusCmd]= new CommandMethod(ImageCalibrationStatusCmd);
+            m_CommandMethod[(int)OCPMessage.UddsCalibrationStatusCmd] = new CommandMethod(UddsCalibrationStatusCmd);
             m_CommandMethod[(int)OCPMessage.LampsReadyCmd]               = new CommandMethod(LampsReadyCmd);
-            m_CommandMethod[(int)OCPMessage.InterlockStatusReadCmd]      = new CommandMethod(InterlockStatusCmd);
+            m_CommandMethod[(int)OCPMessage.InterlockStatusCmd]      = new CommandMethod(InterlockStatusCmd);
             m_CommandMethod[(int)OCPMessage.ScannerConfigurationCmd]     = new CommandMethod(ScannerConfigurationCmd);
             m_CommandMethod[(int)OCPMessage.ScannerLifeDataRspCmd]       = new CommandMethod(ScannerLifeDataRspCmd);
             m_CommandMethod[(int)OCPMessage.IsPrinterEnabledCmd]         = new CommandMethod(IsPrinterEnabledCmd);
@@ -917,15 +921,15 @@ namespace WildfireOcpGui
             m_CommandMethod[(int)OCPMessage.CpuResponseToCmd]            = new CommandMethod(CpuResponseToCmd);
             m_CommandMethod[(int)OCPMessage.FileDownloadCmd]             = new CommandMethod(FileDownloadCmd);
             m_CommandMethod[(int)OCPMessage.ProgressBarCmd]              = new CommandMethod(ProgressBarCmd);
-            m_CommandMethod[(int)OCPMessage.SetScannerPersonalityCmd]    = new CommandMethod(SetScannerPersonalityFromCPUCmd);
-            m_CommandMethod[(int)OCPMessage.GetGMTClock]                 = new CommandMethod(GetGMTClockCmd);
-            m_CommandMethod[(int)OCPMessage.EnergyStarCountdownCmd]      = new CommandMethod(EnergyStarCountDownCmd);
+            m_CommandMethod[(int)OCPMessage.SetScannerPersonalityFromCPUCmd]    = new CommandMethod(SetScannerPersonalityFromCPUCmd);
+            m_CommandMethod[(int)OCPMessage.RequestGMTClockCmd]                 = new CommandMethod(GetGMTClockCmd);
+            m_CommandMethod[(int)OCPMessage.EnergyStarCountDownCmd]      = new CommandMethod(EnergyStarCountDownCmd);
             m_CommandMethod[(int)OCPMessage.PatchTestNotifyCmd]          = new CommandMethod(PatchTestNotifyCmd);
 
             m_CommandMethod[(int)OCPMessage.WriteFileCmd]                = new CommandMethod(WriteFileCmd);
-            m_CommandMethod[(int)OCPMessage.LANGUAGE_REQUEST]                    = new CommandMethod(LanguageRequestCmd);
-            m_CommandMethod[(int)OCPMessage.APP_VERSION_REQUEST]                 = new CommandMethod(VersionRequest);
-            m_CommandMethod[(int)OCPMessage.OUT_OF_PAPER]                        = new CommandMethod(OutOfPaper);
+            m_CommandMethod[(int)OCPMessage.LanguageRequestCmd]                    = new CommandMethod(LanguageRequestCmd);
+            m_CommandMethod[(int)OCPMessage.VersionRequest]                 = new CommandMethod(VersionRequest);
+            m_CommandMethod[(int)OCPMessage.OutOfPaperCmd]                        = new CommandMethod(OutOfPaper);
             m_CommandMethod[(int)OCPMessage.ImageCalibrationNotifyCmd]   = new CommandMethod(ImageCalibrationNotifyCmd);
             m_CommandMethod[(int)OCPMessage.UddsCalibrationNotifyCmd]    = new CommandMethod(UddsCalibrationNotifyCmd);
             m_CommandMethod[(int)OCPMessage.PrintTestNotifyCmd]          = new CommandMethod(PrintTestNotifyCmd);
@@ -934,9 +938,9 @@ namespace WildfireOcpGui
             m_CommandMethod[(int)OCPMessage.PaperPresentCmd]             = new CommandMethod(PaperPresentCmd);
             m_CommandMethod[(int)OCPMessage.MechCalibrationNotifyCmd]    = new CommandMethod(MechCalibrationNotifyCmd);
             m_CommandMethod[29]                                          = new CommandMethod(NoOperation);
-            m_CommandMethod[(int)OCPMessage.PatchReadersPresent]         = new CommandMethod(PatchReadersPresentCmd);
-            m_CommandMethod[(int)OCPMessage.FRAGILE_FEED_MODE]           = new CommandMethod(FragileFeedModeCmd);
-            m_CommandMethod[(int)OCPMessage.Length]                      = new CommandMethod(NoOperation);
+            m_CommandMethod[(int)OCPMessage.PatchReadersPresentCmd]         = new CommandMethod(PatchReadersPresentCmd);
+            m_CommandMethod[(int)OCPMessage.FragileFeedModeNotifyCmd]           = new CommandMethod(FragileFeedModeCmd);
+            m_CommandMethod[(int)OCPMessage.NumberOfCommands]                      = new CommandMethod(NoOperation);
         }
         #endregion
 
@@ -1842,7 +1846,7 @@ namespace WildfireOcpGui
             if (null != m_imageaddressarea)
             {
                 Settings.FieldLevelA = levelA;
-                Settings.FieldLevelD = levelB;
+                Settings.FieldLevelB = levelB;
                 Settings.FieldLevelC = levelC;
                 Settings.FieldLevelD = levelD;
                 m_imageaddressarea.SetIAFieldDefinitions((int)levelA, (int)levelB, (int)levelC, (int)levelD);
@@ -2259,7 +2263,7 @@ namespace WildfireOcpGui
                     }
                 }
             }
-            else if ((int)ScannerState.Fault == state)
+            else if ((int)ScannerState.CriticalError == state)
             {
                 // Transition To Fault Scanner State
                 m_scannerState = ScannerState.Idle;
@@ -2267,7 +2271,7 @@ namespace WildfireOcpGui
                 //build screen
                 UiScanIdleShow(true);
             }
-            else if ((int)ScannerState.Shutdown == state)
+            else if ((int)ScannerState.EnergyStar == state)
             {
                 try
                 {
@@ -2391,7 +2395,7 @@ namespace WildfireOcpGui
             m_timer.Enabled = false;
             m_timer.Tick -= new EventHandler(TouchscreenEventProcessor);
 
-            if (Utils.OCP_PLATFORM.WILDFIRE_OCP == Utils.GetOCPPlatform())
+            if (Utils.Platform.PLATFORM_AMPRO == Utils.GetOCPPlatform())
             {
                 if (m_touch == null)
                 {

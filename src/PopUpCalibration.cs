@@ -176,12 +176,12 @@ namespace WildfireOcpGui
                     break;
                 case 1:
                     {
-                        Utils.PlatformType platformType = Utils.GetOCPPlatform();
-                        // On OCP_41L the TouchScreenCal window runs the calibration directly.
+                        Utils.Platform platformType = Utils.GetOCPPlatform();
+                        // On PLATFORM_AMPRO the TouchScreenCal window runs the calibration directly.
                         // Other platforms first show PopUpTouchMessage, and its TouchCalibrateOK
                         // case in OnClickButton then runs TouchCalHandler and disposes the
                         // message.
-                        if (platformType == Utils.PlatformType.OCP_41L)
+                        if (platformType == Utils.Platform.PLATFORM_AMPRO)
                         {
                             if (m_touchscreen == null)//触摸校准
                             {

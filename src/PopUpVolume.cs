@@ -141,11 +141,11 @@ namespace WildfireOcpGui
             Items items = new Items(m_groups);
             items.Description = ResourceString.LoadStr("VERY_HIGH");
             items.Actual = "";
-            items.ScanSetting = (long)Settings.Volumes.VeryHigh;
+            items.ScanSetting = (long)Settings.Volumes.VERY_HIGH;
             items.Enabled = true;
             // For example, if the volume is Medium, only the third block matches, so that entry is
             // Selected and Highlight becomes 2.
-            if (Settings.Volume == Settings.Volumes.VeryHigh)
+            if (Settings.Volume == Settings.Volumes.VERY_HIGH)
             {
                 items.Selected = true;
                 m_groups.Highlight = 0;
@@ -155,9 +155,9 @@ namespace WildfireOcpGui
             items = new Items(m_groups);
             items.Description = ResourceString.LoadStr("HIGH");
             items.Actual = "";
-            items.ScanSetting = (long)Settings.Volumes.High;
+            items.ScanSetting = (long)Settings.Volumes.HIGH;
             items.Enabled = true;
-            if (Settings.Volume == Settings.Volumes.High)
+            if (Settings.Volume == Settings.Volumes.HIGH)
             {
                 items.Selected = true;
                 m_groups.Highlight = 1;
@@ -167,9 +167,9 @@ namespace WildfireOcpGui
             items = new Items(m_groups);
             items.Description = ResourceString.LoadStr("MEDIUM");
             items.Actual = "";
-            items.ScanSetting = (long)Settings.Volumes.Medium;
+            items.ScanSetting = (long)Settings.Volumes.MEDIUM;
             items.Enabled = true;
-            if (Settings.Volume == Settings.Volumes.Medium)
+            if (Settings.Volume == Settings.Volumes.MEDIUM)
             {
                 items.Selected = true;
                 m_groups.Highlight = 2;
@@ -179,9 +179,9 @@ namespace WildfireOcpGui
             items = new Items(m_groups);
             items.Description = ResourceString.LoadStr("NORMAL");
             items.Actual = "";
-            items.ScanSetting = (long)Settings.Volumes.Normal;
+            items.ScanSetting = (long)Settings.Volumes.NORMAL;
             items.Enabled = true;
-            if (Settings.Volume == Settings.Volumes.Normal)
+            if (Settings.Volume == Settings.Volumes.NORMAL)
             {
                 items.Selected = true;
                 m_groups.Highlight = 3;
@@ -191,9 +191,9 @@ namespace WildfireOcpGui
             items = new Items(m_groups);
             items.Description = ResourceString.LoadStr("LOW");
             items.Actual = "";
-            items.ScanSetting = (long)Settings.Volumes.Low;
+            items.ScanSetting = (long)Settings.Volumes.LOW;
             items.Enabled = true;
-            if (Settings.Volume == Settings.Volumes.Low)
+            if (Settings.Volume == Settings.Volumes.LOW)
             {
                 items.Selected = true;
                 m_groups.Highlight = 4;
@@ -203,9 +203,9 @@ namespace WildfireOcpGui
             items = new Items(m_groups);
             items.Description = ResourceString.LoadStr("OFF");
             items.Actual = "";
-            items.ScanSetting = (long)Settings.Volumes.Off;
+            items.ScanSetting = (long)Settings.Volumes.OFF;
             items.Enabled = true;
-            if (Settings.Volume == Settings.Volumes.Off)
+            if (Settings.Volume == Settings.Volumes.OFF)
             {
                 items.Selected = true;
                 m_groups.Highlight = 5;

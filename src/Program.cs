@@ -13,7 +13,7 @@ namespace WildfireOcpGui
 	{
 		static bool NeedToFixFileSystem() 
 		{
-			if(WildfireOcpGui.Utils.GetOCPPlatform() == default(Utils.OCPPlatform))
+			if(WildfireOcpGui.Utils.GetOCPPlatform() == default(Utils.Platform))
 			{
 			   return false;
 			}

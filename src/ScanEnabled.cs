@@ -93,7 +93,7 @@ namespace WildfireOcpGui
 		{
 			m_scannerMode = a_scannerMode;
 			
-			if(ScannerMode.Normal == m_scannerMode)
+			if(ScannerMode.None == m_scannerMode)
 			{
 				// The button area is created first because its AreaHeight is needed to place the
 				// item scroll and, in the special modes, to size the picture box.
@@ -334,7 +334,7 @@ namespace WildfireOcpGui
 			m_groups = new Groups();
 			m_groups.Type = Groups.GroupType.None;
 				
-			if(ScannerMode.Normal == a_scannerMode)
+			if(ScannerMode.None == a_scannerMode)
 			{
 				m_groups.Title = ResourceString.LoadStr("ENABLED");
 				m_groups.Entries = new ArrayList();

@@ -34,7 +34,7 @@ namespace WildfireOcpGui {
 		/// Fixed at construction; decides whether the item list or the picture box is built and
 		/// which title the group gets.
 		/// </summary>
-		private ScannerMode			m_scannerMode = ScannerMode.Undefined;	// indication of what we are doing, which groups to show
+		private ScannerMode			m_scannerMode = ScannerMode.None;	// indication of what we are doing, which groups to show
 		/// <summary>
 		/// Y position of each of the six patch type rows, filled by DrawGrid and reused by
 		/// DrawPatchData.
@@ -135,7 +135,7 @@ namespace WildfireOcpGui {
 
 			// Only Normal mode subscribes to item clicks, so the function-key items are the only
 			// items that act.
-			if (ScannerMode.Normal == a_scannerMode)
+			if (ScannerMode.None == a_scannerMode)
 			{
 				// Create item area
 				m_itemscroll = new ItemScroll(a_controlParent, a_iOffset,
@@ -367,25 +367,25 @@ namespace WildfireOcpGui {
 			// HighlightedIndex indexes m_groups.Entries directly; this works because the list was
 			// filled from that same group in the same order.
 			Items item = (Items)m_groups.Entries[m_itemscroll.HighlightedIndex];
-			if (item.ScanSetting == (int)Send.Commands.ElevatorDown ) //Lower Elevator
+			if (item.ScanSetting == (int)CPUMessage.LowerElevatorCmd ) //Lower Elevator
 			{ 
 				Send.LowerElevator();
 			}
-			else if (item.ScanSetting == (int)Send.Commands.SetBatchPause)			// end of batch
+			else if (item.ScanSetting == (int)CPUMessage.EndOfBatchCmd)			// end of batch
 			{
 				Send.EndOfBatch();
 			}
-			else if (item.ScanSetting == (int)Send.Commands.OmitPrint)			// omit print
+			else if (item.ScanSetting == (int)CPUMessage.OmitPrintCmd)			// omit print
 			{
 				// The omit items act as toggles and send their current Selected state, while end
 				// of batch has IsSelectedEnabled off and acts as a one-shot command.
 				Send.OmitPrint(item.Selected);
 			}
-			else if (item.ScanSetting == (int)Send.Commands.OmitMultifeed)
+			else if (item.ScanSetting == (int)CPUMessage.OmitMultiFeedCmd)
 			{
 				Send.OmitMultifeed(item.Selected);
 			}
-			else if (item.ScanSetting == (int)Send.Commands.OmitPatch)
+			else if (item.ScanSetting == (int)CPUMessage.OmitPatchCmd)
 			{
 				Send.OmitPatch(item.Selected);
 			}
@@ -410,7 +410,7 @@ namespace WildfireOcpGui {
 			m_groups.Type = Groups.GroupType.None;
 
 
-			if (ScannerMode.Normal== a_scannerMode)		// Normal Job Scanning
+			if (ScannerMode.None== a_scannerMode)		// Normal Job Scanning
 			{
 				m_groups.Title = ResourceString.LoadStr("SCANNING");
 				m_groups.Entries = new ArrayList();
@@ -432,7 +432,7 @@ namespace WildfireOcpGui {
 						l_item.Description =
 							ResourceString.LoadStr("END_BATCH");
 						l_item.Actual = "";
-						l_item.ScanSetting = (int)Send.Commands.SetBatchPause; // Batch Pause Setting
+						l_item.ScanSetting = (int)CPUMessage.EndOfBatchCmd; // Batch Pause Setting
 						l_item.Enabled = true;
 						// This item cannot be selected, so it sends end of batch on every press.
 						l_item.IsSelectedEnabled = false;
@@ -446,7 +446,7 @@ namespace WildfireOcpGui {
 						l_item.Description =
 							ResourceString.LoadStr("OMIT_PRINT");
 						l_item.Actual = "";
-						l_item.ScanSetting = (int)Send.Commands.OmitPrint;
+						l_item.ScanSetting = (int)CPUMessage.OmitPrintCmd;
 						l_item.Enabled = true;
 						m_groups.Entries.Add(l_item);
 					}
@@ -458,7 +458,7 @@ namespace WildfireOcpGui {
 						l_item.Description =
 							ResourceString.LoadStr("OMIT_MULTIFEED");
 						l_item.Actual = "";
-						l_item.ScanSetting = (int)Send.Commands.OmitMultifeed;
+						l_item.ScanSetting = (int)CPUMessage.OmitMultiFeedCmd;
 						l_item.Enabled = true;
 						m_groups.Entries.Add(l_item);
 					}
@@ -470,7 +470,7 @@ namespace WildfireOcpGui {
 						l_item.Description =
 							ResourceString.LoadStr("OMIT_PATCH");
 						l_item.Actual = "";
-						l_item.ScanSetting = (int)Send.Commands.OmitPatch;
+						l_item.ScanSetting = (int)CPUMessage.OmitPatchCmd;
 						l_item.Enabled = true;
 						m_groups.Entries.Add(l_item);
 					}

@@ -16,7 +16,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
-using WildfireOcp;
+
 using System.Drawing.Text;
 
 namespace WildfireOcpGui
@@ -1063,13 +1063,13 @@ namespace WildfireOcpGui
                     case (uint)Volumes.NORMAL:
                         return (Volumes.NORMAL);
 
-                    case (uint)Volumes.MEDIUM:
+                    case unchecked((uint)Volumes.MEDIUM):
                         return (Volumes.MEDIUM);
 
-                    case (uint)Volumes.HIGH:
+                    case unchecked((uint)Volumes.HIGH):
                         return (Volumes.HIGH);
 
-                    case (uint)Volumes.VERY_HIGH:
+                    case unchecked((uint)Volumes.VERY_HIGH):
                         return (Volumes.VERY_HIGH);
 
                     // Any level that is not exactly one of the six steps, such as different left

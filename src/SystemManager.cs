@@ -392,7 +392,7 @@ namespace WildfireOcpGui
         public static void SerialPortInit()
         {
             // If platform is Mod Scanner
-            if (Utils.OCPPlatform.ModScanner == Utils.GetOCPPlatform())
+            if (Utils.Platform.PLATFORM_VELNETO == Utils.GetOCPPlatform())
             {
                 // If the serial port does not already exist then create a new one
                 if (null == m_serialPort)

@@ -1,0 +1,52 @@
+/*
+ * The native side of GradientFill (Warmup.cs): the vertex and rectangle structures that coredll's
+ * GradientFill takes, and its import. Colour channels are 16 bits wide, the 8-bit value in the high
+ * byte. Mode 0 fills left to right, mode 1 top to bottom.
+ */
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+
+namespace WildfireOcpGui
+{
+    public sealed class Win32Helper
+    {
+        [StructLayout(LayoutKind.Sequential)]
+        public struct TRIVERTEX
+        {
+            public int x;
+            public int y;
+            public ushort Red;
+            public ushort Green;
+            public ushort Blue;
+            public ushort Alpha;
+
+            public TRIVERTEX(int x, int y, Color color)
+            {
+                this.x = x;
+                this.y = y;
+                Red = (ushort)(color.R << 8);
+                Green = (ushort)(color.G << 8);
+                Blue = (ushort)(color.B << 8);
+                Alpha = (ushort)(color.A << 8);
+            }
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct GRADIENT_RECT
+        {
+            public uint UpperLeft;
+            public uint LowerRight;
+
+            public GRADIENT_RECT(uint upperLeft, uint lowerRight)
+            {
+                UpperLeft = upperLeft;
+                LowerRight = lowerRight;
+            }
+        }
+
+        [DllImport("coredll.dll", SetLastError = true)]
+        public static extern bool GradientFill(IntPtr hdc, TRIVERTEX[] pVertex, uint dwNumVertex,
+            GRADIENT_RECT[] pMesh, uint dwNumMesh, uint dwMode);
+    }
+}

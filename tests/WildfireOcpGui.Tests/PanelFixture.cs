@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WildfireOcpGui.Tests
+{
+    /// <summary>
+    /// Starts the panel as Program.Main does (Form1 on its own UI thread) against this test, which
+    /// plays the scanner's controller over loopback: it sends Init, accepts the panel's link, sends Idle.
+    /// </summary>
+    public class PanelFixture : IDisposable
+    {
+        public Form1 Form;
+        public MainUi Ui;
+        public NetworkStream ToPanel;
+        public NetworkStream FromPanel;
+        TcpListener m_listener;
+
+        public PanelFixture()
+        {
+            Card.Prepare();
+            File.WriteAllText("\\Hard Disk\\TouchCal.txt", "1 2 3 4 5 6 7 8 9 10");
+            string address = Environment.GetEnvironmentVariable("OCP_PANEL_ADDRESS") ?? "127.0.0.1";
+            Environment.SetEnvironmentVariable("OCP_PANEL_ADDRESS", address);
+            Environment.SetEnvironmentVariable("OCP_CPU_ADDRESS", address);
+            m_listener = new TcpListener(IPAddress.Parse(address), 5001);
+            m_listener.Start();
+
+            Exception failure = null;
+            Thread ui = new Thread(() => { try { Form = new Form1(); Application.Run(Form); } catch (Exception e) { failure = e; } });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+
+            TcpClient client = new TcpClient();
+            for (int i = 0; !client.Connected; i++)
+            {
+                try { client.Connect(address, 5002); }
+                catch (SocketException) { if (i > 300 || failure != null) throw new Exception("the panel did not start", failure); Thread.Sleep(100); }
+            }
+            ToPanel = client.GetStream();
+            Ui = (MainUi)Field(Form, "m_mainui");
+            Send(1, 0);                                   // ScannerStateCmd Init
+            FromPanel = m_listener.AcceptTcpClient().GetStream();
+            FromPanel.ReadTimeout = 10000;
+            Send(1, 2);                                   // ScannerStateCmd Idle
+        }
+
+        /// <summary>Sends an incoming message: command, total length, payload words.</summary>
+        public void Send(int command, params int[] words)
+        {
+            byte[] bytes = new byte[8 + 4 * words.Length];
+            Put(bytes, 0, command);
+            Put(bytes, 4, bytes.Length);
+            for (int i = 0; i < words.Length; i++)
+                Put(bytes, 8 + 4 * i, words[i]);
+            SendRaw(bytes);
+        }
+
+        public void SendRaw(byte[] bytes)
+        {
+            ToPanel.Write(bytes, 0, bytes.Length);
+            OnUi(() => { });   // the panel handles a message on its UI thread, one at a time
+            Thread.Sleep(200);
+            OnUi(() => { });
+        }
+
+        public static void Put(byte[] bytes, int offset, int value)
+        {
+            Array.Copy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(value)), 0, bytes, offset, 4);
+        }
+
+        /// <summary>Reads the next message the panel sent: command code and payload words.</summary>
+        public int[] Receive()
+        {
+            byte[] header = ReadExactly(8);
+            int length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(header, 4));
+            byte[] payload = ReadExactly(length - 8);
+            int[] message = new int[1 + payload.Length / 4];
+            message[0] = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(header, 0));
+            for (int i = 1; i < message.Length; i++)
+                message[i] = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(payload, 4 * (i - 1)));
+            return message;
+        }
+
+        /// <summary>Reads messages until one with this command code arrives.</summary>
+        internal int[] ReceiveCommand(CPUMessage command)
+        {
+            while (true)
+            {
+                int[] message = Receive();
+                if (message[0] == (int)command)
+                    return message;
+            }
+        }
+
+        /// <summary>Drops whatever the panel has sent so far.</summary>
+        public void Drain()
+        {
+            OnUi(() => { });
+            Thread.Sleep(300);
+            while (FromPanelHasData())
+                Receive();
+        }
+
+        bool FromPanelHasData() { return FromPanel.DataAvailable; }
+
+        byte[] ReadExactly(int count)
+        {
+            byte[] bytes = new byte[count];
+            for (int read = 0; read < count; )
+            {
+                int n = FromPanel.Read(bytes, read, count - read);
+                if (n == 0) throw new IOException("the panel closed the link");
+                read += n;
+            }
+            return bytes;
+        }
+
+        public void OnUi(Action action)
+        {
+            Form.Invoke(action);
+        }
+
+        public T OnUi<T>(Func<T> func)
+        {
+            return (T)Form.Invoke(func);
+        }
+
+        public object Field(string name)
+        {
+            return Field(Ui, name);
+        }
+
+        public static object Field(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        public void Dispose()
+        {
+            m_listener.Stop();
+        }
+    }
+
+    [CollectionDefinition("Panel")]
+    public class PanelCollection : ICollectionFixture<PanelFixture> { }
+
+    /// <summary>The device's card and Windows folders, as MONO_IOMAP maps them.</summary>
+    public static class Card
+    {
+        public static void Prepare()
+        {
+            Directory.CreateDirectory("\\Hard Disk");
+            Directory.CreateDirectory("\\Windows");
+        }
+    }
+}
