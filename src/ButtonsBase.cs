@@ -4,8 +4,9 @@
  * GraphicPrefix, scales them by ScaleNumerator / ScaleDenominator and shows the up graphic in a
  * PictureBox that Utils.UseParent moves to the top-level form, so Location is a position on that
  * form. A press (mouse down, then mouse up) inside the touch area shows the down graphic and
- * raises Click with this object as sender. Presses are taken from the picture and from the parent:
- * the touch area is the picture itself until SetTouchArea gives a rectangle in parent coordinates.
+ * raises Click with this object as sender. Presses are taken from the form's message loop, so a
+ * press on a label lying over the area counts too, as on the device's touch screen: the touch area
+ * is the picture itself until SetTouchArea gives a rectangle in parent coordinates.
  * SetKeyEvent raises Click for one key on a control's KeyDown or KeyUp; the highlight key only
  * reaches a highlighted button. Hidden or disabled buttons ignore both. SetLabelGraphic draws an
  * icon and a status overlay inside the button's square, inset by BorderButtonGraphic.
@@ -110,10 +111,8 @@ namespace WildfireOcpGui {
       Utils.UseParent( ref m_picturebox, m_controlParent );
       ShowGraphic();
 
-      m_picturebox.MouseDown += new MouseEventHandler( OnMouseDown );
-      m_picturebox.MouseUp += new MouseEventHandler( OnMouseUp );
-      m_controlParent.MouseDown += new MouseEventHandler( OnMouseDown );
-      m_controlParent.MouseUp += new MouseEventHandler( OnMouseUp );
+      m_touchfilter = new TouchFilter( this );
+      Application.AddMessageFilter( m_touchfilter );
     }
 
     #region Key events
@@ -251,14 +250,12 @@ namespace WildfireOcpGui {
     protected virtual void Dispose( bool a_blDisposing ) {
       if ( a_blDisposing ) {
         ClearKeyEvent();
-        if ( m_controlParent != null ) {
-          m_controlParent.MouseDown -= new MouseEventHandler( OnMouseDown );
-          m_controlParent.MouseUp -= new MouseEventHandler( OnMouseUp );
-          m_controlParent = null;
+        if ( m_touchfilter != null ) {
+          Application.RemoveMessageFilter( m_touchfilter );
+          m_touchfilter = null;
         }
+        m_controlParent = null;
         if ( m_picturebox != null ) {
-          m_picturebox.MouseDown -= new MouseEventHandler( OnMouseDown );
-          m_picturebox.MouseUp -= new MouseEventHandler( OnMouseUp );
           m_picturebox.Image = null;
           m_picturebox.Parent = null;
           m_picturebox.Dispose();
@@ -357,48 +354,61 @@ namespace WildfireOcpGui {
     }
 
     /// <summary>
-    ///   True when the point of a mouse event on the picture or the parent lies in the touch area.
-    ///   Picture points are turned into parent points through both positions on the top-level form.
+    ///   True when a point on the screen lies in the touch area: the picture, or the rectangle
+    ///   SetTouchArea gave in coordinates of the parent where it is now.
     /// </summary>
-    private bool IsInTouchArea( object a_objectSender, MouseEventArgs a_mouseeventargs ) {
-      if ( !m_blTouchArea ) {
-        return a_objectSender == m_picturebox &&
-          m_picturebox.ClientRectangle.Contains( a_mouseeventargs.X, a_mouseeventargs.Y );
-      }
-
-      Point point = new Point( a_mouseeventargs.X, a_mouseeventargs.Y );
-      if ( a_objectSender == m_picturebox ) {
-        point.X += m_picturebox.Left;
-        point.Y += m_picturebox.Top;
-        // Same walk as Utils.UseParent: the parent and each ancestor below the top-level form.
-        for ( Control control = m_controlParent; control.Parent != null; control = control.Parent ) {
-          point.X -= control.Left;
-          point.Y -= control.Top;
-        }
-      }
-      return m_rectTouch.Contains( point );
+    private bool IsInTouchArea( Point a_pointScreen ) {
+      if ( !m_blTouchArea )
+        return m_picturebox.ClientRectangle.Contains( m_picturebox.PointToClient( a_pointScreen ) );
+      return m_rectTouch.Contains( m_controlParent.PointToClient( a_pointScreen ) );
     }
 
     private bool IsActive {
       get { return m_picturebox != null && m_blVisible && !m_blDisabled; }
     }
 
-    private void OnMouseDown( object a_objectSender, MouseEventArgs a_mouseeventargs ) {
-      if ( !IsActive || !IsInTouchArea( a_objectSender, a_mouseeventargs ) )
+    /// <summary>
+    ///   A left button press or release on any control of the form that shows this button.
+    /// </summary>
+    private void OnTouch( Control a_control, bool a_blDown, Point a_pointScreen ) {
+      if ( a_blDown ) {
+        if ( !IsActive || a_control.TopLevelControl != m_picturebox.TopLevelControl || !IsInTouchArea( a_pointScreen ) )
+          return;
+        m_blPressed = true;
+        ShowGraphic();
+        m_picturebox.Update();
         return;
-      m_blPressed = true;
-      ShowGraphic();
-      m_picturebox.Update();
-    }
-
-    private void OnMouseUp( object a_objectSender, MouseEventArgs a_mouseeventargs ) {
+      }
       if ( !m_blPressed )
         return;
       // The up graphic is back before Click, since a handler may hide or dispose this button.
       m_blPressed = false;
       ShowGraphic();
-      if ( IsActive && IsInTouchArea( a_objectSender, a_mouseeventargs ) && Click != null )
+      if ( IsActive && IsInTouchArea( a_pointScreen ) && Click != null )
         Click( this, new EventArgs() );
+    }
+
+    private class TouchFilter : IMessageFilter {
+      private const int WM_LBUTTONDOWN = 0x0201;
+      private const int WM_LBUTTONUP = 0x0202;
+      private ButtonsBase m_buttonsbase;
+
+      public TouchFilter( ButtonsBase a_buttonsbase ) {
+        m_buttonsbase = a_buttonsbase;
+      }
+
+      public bool PreFilterMessage( ref System.Windows.Forms.Message a_message ) {
+        if ( a_message.Msg != WM_LBUTTONDOWN && a_message.Msg != WM_LBUTTONUP )
+          return false;
+        Control control = Control.FromHandle( a_message.HWnd );
+        if ( control == null )
+          return false;
+        // The point comes in the client coordinates of the control under the pen.
+        int iParam = a_message.LParam.ToInt32();
+        Point point = control.PointToScreen( new Point( (short)( iParam & 0xFFFF ), (short)( iParam >> 16 ) ) );
+        m_buttonsbase.OnTouch( control, a_message.Msg == WM_LBUTTONDOWN, point );
+        return false;
+      }
     }
 
     private void OnKey( object a_objectSender, KeyEventArgs a_keyeventargs ) {
@@ -417,6 +427,7 @@ namespace WildfireOcpGui {
     private Assembly m_assembly;
     private Control m_controlParent;
     private PictureBox m_picturebox;
+    private TouchFilter m_touchfilter;
 
     private int m_iBorderButtonGraphic = 0;
     private Keys m_keysHighlight = Keys.None;
