@@ -1732,9 +1732,12 @@ public enum ItemStyle
       }
 
       // Rows that fit is the select height divided by the row height: a 200-pixel area with
-      // 40-pixel rows holds 5.
+      // 40-pixel rows holds 5, but never more than the row controls built, or DoScroll would
+      // find too few rows and draw none.
       if (m_sizeButton.Height != 0)
          iMaxItemsInView = m_rectSelectArea.Height / m_sizeButton.Height;
+      if (iMaxItemsInView > m_arraylistArea.Count)
+         iMaxItemsInView = m_arraylistArea.Count;
 
       // Check if the buttons need to be made visible.
       bool blTrue = (m_arraylistItems != null && m_arraylistItems.Count > 0);

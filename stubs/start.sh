@@ -15,5 +15,5 @@ else
   xvfb-run -a -s "-screen 0 480x640x24" mono bin/Debug/net48/WildfireOcpGui.exe &
 fi
 panel=$!
-trap 'kill $panel 2>/dev/null' EXIT
+trap 'pkill -P $panel mono || kill $panel; wait $panel || true' EXIT
 mono stubs/Controller/bin/Debug/net48/Controller.exe
