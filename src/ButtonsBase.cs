@@ -7,9 +7,10 @@
  * raises Click with this object as sender. Presses are taken from the form's message loop, so a
  * press on a label lying over the area counts too, as on the device's touch screen: the touch area
  * is the picture itself until SetTouchArea gives a rectangle in parent coordinates.
- * SetKeyEvent raises Click for one key on a control's KeyDown or KeyUp; the highlight key only
- * reaches a highlighted button. Hidden or disabled buttons ignore both. SetLabelGraphic draws an
- * icon and a status overlay inside the button's square, inset by BorderButtonGraphic.
+ * SetKeyEvent raises Click for one key going down or up on a control's form, also taken from the
+ * message loop; the highlight key only reaches a highlighted button. Hidden or disabled buttons
+ * ignore both. SetLabelGraphic draws an icon and a status overlay inside the button's square,
+ * inset by BorderButtonGraphic.
  */
 #region
 
@@ -125,8 +126,11 @@ namespace WildfireOcpGui {
     }
 
     /// <summary>
-    ///   Raises Click when a_keys goes up (a_blKeyUp true) or down on a_control. Any earlier
-    ///   registration of this button is removed first.
+    ///   Raises Click when a_keys goes up (a_blKeyUp true) or down on a_control's form. Any earlier
+    ///   registration of this button is removed first. The key is taken from the message loop
+    ///   (see TouchFilter), whichever control of that form has the focus: the form's own KeyDown
+    ///   and KeyUp miss every key once a child has the focus, and the arrow keys always, which the
+    ///   form spends on moving the focus.
     /// </summary>
     public void SetKeyEvent( Control a_control, Keys a_keys, bool a_blKeyUp ) {
       ClearKeyEvent();
@@ -134,19 +138,11 @@ namespace WildfireOcpGui {
         return;
       m_controlKey = a_control;
       m_keys = a_keys;
-      if ( a_blKeyUp )
-        m_controlKey.KeyUp += new KeyEventHandler( OnKey );
-      else
-        m_controlKey.KeyDown += new KeyEventHandler( OnKey );
+      m_blKeyUp = a_blKeyUp;
     }
 
     public void ClearKeyEvent() {
-      if ( m_controlKey != null ) {
-        // Removing a handler that was never added does nothing, so both are removed.
-        m_controlKey.KeyUp -= new KeyEventHandler( OnKey );
-        m_controlKey.KeyDown -= new KeyEventHandler( OnKey );
-        m_controlKey = null;
-      }
+      m_controlKey = null;
     }
 
     #endregion
@@ -363,8 +359,12 @@ namespace WildfireOcpGui {
       return m_rectTouch.Contains( m_controlParent.PointToClient( a_pointScreen ) );
     }
 
+    /// <summary>
+    ///   A picture disposed with its form (a pop-up disposed without Close keeps its buttons)
+    ///   leaves the button inert.
+    /// </summary>
     private bool IsActive {
-      get { return m_picturebox != null && m_blVisible && !m_blDisabled; }
+      get { return m_picturebox != null && !m_picturebox.IsDisposed && m_blVisible && !m_blDisabled; }
     }
 
     /// <summary>
@@ -391,6 +391,8 @@ namespace WildfireOcpGui {
     private class TouchFilter : IMessageFilter {
       private const int WM_LBUTTONDOWN = 0x0201;
       private const int WM_LBUTTONUP = 0x0202;
+      private const int WM_KEYDOWN = 0x0100;
+      private const int WM_KEYUP = 0x0101;
       private ButtonsBase m_buttonsbase;
 
       public TouchFilter( ButtonsBase a_buttonsbase ) {
@@ -398,9 +400,13 @@ namespace WildfireOcpGui {
       }
 
       public bool PreFilterMessage( ref System.Windows.Forms.Message a_message ) {
-        if ( a_message.Msg != WM_LBUTTONDOWN && a_message.Msg != WM_LBUTTONUP )
+        if ( a_message.Msg != WM_LBUTTONDOWN && a_message.Msg != WM_LBUTTONUP && a_message.Msg != WM_KEYDOWN && a_message.Msg != WM_KEYUP )
           return false;
         Control control = Control.FromHandle( a_message.HWnd );
+        if ( a_message.Msg == WM_KEYDOWN || a_message.Msg == WM_KEYUP ) {
+          m_buttonsbase.OnKey( control, a_message.Msg == WM_KEYUP, (Keys)a_message.WParam.ToInt32() & Keys.KeyCode );
+          return false;
+        }
         if ( control == null )
           return false;
         // The point comes in the client coordinates of the control under the pen.
@@ -411,8 +417,22 @@ namespace WildfireOcpGui {
       }
     }
 
-    private void OnKey( object a_objectSender, KeyEventArgs a_keyeventargs ) {
-      if ( !IsActive || a_keyeventargs.KeyCode != m_keys )
+    /// <summary>
+    ///   A key going down or up on the control with the focus (null when none has it). It counts on
+    ///   the registered control's form or on the form this button shows on. A pop-up that was hidden
+    ///   or closed may keep the focus under Mono without a window manager; its keys count on the
+    ///   registered form while that shows, as the device gives the focus back to the form below.
+    /// </summary>
+    private void OnKey( Control a_control, bool a_blKeyUp, Keys a_keys ) {
+      if ( m_controlKey == null || !IsActive || a_keys != m_keys || a_blKeyUp != m_blKeyUp )
+        return;
+      Control controlFocus = ( a_control == null ) ? null : a_control.TopLevelControl;
+      Control controlForm = m_controlKey.TopLevelControl;
+      if ( controlFocus != null && controlFocus.Visible ) {
+        if ( controlFocus != controlForm && controlFocus != m_picturebox.TopLevelControl )
+          return;
+      }
+      else if ( controlForm == null || !controlForm.Visible )
         return;
       if ( m_keys == m_keysHighlight && !m_blHighlighted )
         return;
@@ -451,6 +471,7 @@ namespace WildfireOcpGui {
     // Key registration: at most one control and key per button.
     private Control m_controlKey;
     private Keys m_keys = Keys.None;
+    private bool m_blKeyUp = true;
 
     private Rectangle m_rectTouch;
     private bool m_blTouchArea = false;

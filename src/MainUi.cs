@@ -2355,7 +2355,7 @@ namespace WildfireOcpGui
 
                 if (m_imageaddressarea != null)
                 {
-                    m_imageaddressarea.MakeVisible();
+                    m_imageaddressarea.MakeInvisible();
                 }
             }
 

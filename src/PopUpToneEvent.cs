@@ -443,7 +443,7 @@ namespace WildfireOcpGui {
     ///   Required method for Designer support - do not modify
     ///   the contents of this method with the code editor.
     /// </summary>
-    private void InitializeComponent() { this.mainMenu1 = new System.Windows.Forms.MainMenu(); this.SuspendLayout(); this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F); this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi; this.AutoScroll = true; this.ClientSize = new System.Drawing.Size(638, 455); this.Menu = this.mainMenu1; this.Name = "PopUpToneEvent"; this.Text = "PopUpToneEvent"; this.Closing += new System.ComponentModel.CancelEventHandler(this.PopUpToneEvent_Closing); this.Load += new System.EventHandler(this.PopUpToneEvent_Load); this.ResumeLayout(false); }
+    private void InitializeComponent() { this.mainMenu1 = new System.Windows.Forms.MainMenu(); this.SuspendLayout(); this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F); this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi; this.StartPosition = System.Windows.Forms.FormStartPosition.Manual; this.AutoScroll = true; this.ClientSize = new System.Drawing.Size(638, 455); this.Menu = this.mainMenu1; this.Name = "PopUpToneEvent"; this.Text = "PopUpToneEvent"; this.Closing += new System.ComponentModel.CancelEventHandler(this.PopUpToneEvent_Closing); this.Load += new System.EventHandler(this.PopUpToneEvent_Load); this.ResumeLayout(false); }
     #endregion
   }
 }
