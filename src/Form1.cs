@@ -87,6 +87,7 @@ namespace WildfireOcpGui
             // Form1
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.ClientSize = new System.Drawing.Size(484, 359);
             this.Controls.Add(this.pictureBox1);
             this.Name = "Form1";

@@ -210,6 +210,7 @@ namespace WildfireOcpGui
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF(96, 96);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+      this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
       this.AutoScroll = true;
       this.ClientSize = new System.Drawing.Size(638, 455);
       this.Menu = this.mainMenu1;

@@ -134,6 +134,7 @@ namespace WildfireOcpGui
             this.SuspendLayout();
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(638, 455);
             this.Menu = this.mainMenu1;

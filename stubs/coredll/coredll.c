@@ -31,8 +31,8 @@
  *
  *   GetDiskFreeSpaceEx
  *       The device's card: "\Hard Disk" (also "\.\Hard Disk", any case, with either slash, or
- *       any folder below it) is the Linux folder $OCP_CARD_DIR (default "/Hard Disk", which is
- *       where MONO_IOMAP=all puts the panel's "\Hard Disk\..." files). The card holds
+ *       any folder below it) is the Linux folder "/Hard Disk", which is where
+ *       MONO_IOMAP=all puts the panel's "\Hard Disk\..." files. The card holds
  *       $OCP_CARD_BYTES bytes (default 16777216, the 16 MiB of a good image's partition); the
  *       sizes of all files below the folder (nftw, not following links) are in use. Free =
  *       max(0, size - used) goes to both free outputs, size to the total. A missing folder is
@@ -53,12 +53,9 @@
  *       whose 12-bit readings span the screen, and stores them as CE does:
  *       HKLM\HARDWARE\DEVICEMAP\TOUCH, value CalibrationData, a string "x,y x,y x,y x,y x,y".
  *       It writes Mono's file-backed registry, whose LocalMachine hive is the folder
- *           $MONO_REGISTRY_PATH/LocalMachine, else $MONO_CFG_DIR/mono/registry/LocalMachine,
- *           else /etc/mono/registry/LocalMachine,
- *       one lower-cased folder per key, values in values.xml. So the value lands in
- *           /etc/mono/registry/LocalMachine/hardware/devicemap/touch/values.xml
- *       (folders created; other values in that file are kept). Returns TRUE, FALSE if the file
- *       cannot be written. Mono caches a registry key once a process has read it, so a process
+ *       $MONO_REGISTRY_PATH/LocalMachine, else /etc/mono/registry/LocalMachine, one lower-cased
+ *       folder per key, values in values.xml (the key holds no other value). Returns TRUE,
+ *       FALSE if the file cannot be written. Mono caches a registry key once a process has read it, so a process
  *       sees the value as it was when it first opened the key.
  *
  *   CreateFile / WriteFile / ReadFile / CloseHandle
@@ -68,24 +65,17 @@
  *       (status '0' = done, '1' = failed/unknown command):
  *           SOH 'C' '3' CR   start a three-target calibration  -> 01 30 0D
  *           SOH 'R' CR       reset (ends any calibration)       -> 01 30 0D
- *           SOH 'R' 'D' CR   restore factory defaults           -> 01 30 0D
  *       While calibrating, each target answers one touch report 01 s 0D, s = '1' accepted,
  *       '0' off target, '2' too short. ReadFile never waits: it returns what the controller
  *       has sent so far, 0 bytes if nothing (TRUE either way).
  *       When a target counts as touched (there is no pen): each read that finds nothing waiting
- *       is one poll of the pen; after $OCP_TOUCH_POLLS empty polls (default 1) the next poll
- *       finds the touch. So with the panel's one-second polling each target is touched on the
- *       second poll. A touch other than accepted leaves the target waiting for another touch.
- *       Environment, read when the port is opened:
- *           OCP_TOUCH_ABSENT=1    (any value but empty or 0) the port opens but no controller
- *                                 answers: writes are taken, every read returns 0 bytes (also
- *                                 for the start command, and for the reset).
- *           OCP_TOUCH_POLLS=N     empty polls before each touch (default 1; 10 or more lets the
- *                                 panel's ten-poll wait run out).
- *           OCP_TOUCH_RESULT=ok|off|short   what each touch reports (default ok).
+ *       is one poll of the pen; the poll after an empty one finds an accepted touch. So with the
+ *       panel's one-second polling each target is touched on the second poll.
+ *       With OCP_TOUCH_ABSENT=1 (any value but empty or 0, read when the port is opened) the port
+ *       opens but no controller answers: writes are taken, every read returns 0 bytes.
  *
- * Environment variables read: OCP_CARD_BYTES, OCP_CARD_DIR, OCP_TOUCH_ABSENT, OCP_TOUCH_POLLS,
- * OCP_TOUCH_RESULT, and Mono's own MONO_REGISTRY_PATH and MONO_CFG_DIR.
+ * Environment variables read: OCP_CARD_BYTES, OCP_TOUCH_ABSENT, and Mono's own
+ * MONO_REGISTRY_PATH.
  *
  * Build: cc -shared -fPIC -O2 -Wall -pthread -o libcoredll.so coredll.c
  */
@@ -276,7 +266,7 @@ EXPORT BOOL GetSystemMemoryDivision(DWORD *storePages, DWORD *ramPages, DWORD *p
 /* ------------------------------------------------------------------ card free space */
 
 #define CARD_BYTES_DEFAULT 16777216ull
-#define CARD_DIR_DEFAULT   "/Hard Disk"
+#define CARD_DIR           "/Hard Disk"
 
 static _Thread_local uint64_t t_used;
 
@@ -288,16 +278,10 @@ static int add_file(const char *path, const struct stat *sb, int type, struct FT
     return 0;
 }
 
-static const char *card_dir(void)
-{
-    const char *d = getenv("OCP_CARD_DIR");
-    return (d && *d) ? d : CARD_DIR_DEFAULT;
-}
-
 /* "\Hard Disk", "\.\Hard Disk\", "/hard disk/x", ... or a path under the card folder itself. */
 static int is_card_path(const char *path)
 {
-    const char *dir = card_dir();
+    const char *dir = CARD_DIR;
     size_t n = strlen(dir);
     const char *p = path;
 
@@ -333,7 +317,7 @@ EXPORT BOOL GetDiskFreeSpaceEx(const char *dir, uint64_t *freeToCaller, uint64_t
             size = v;
     }
     t_used = 0;
-    nftw(card_dir(), add_file, 16, FTW_PHYS);       /* a missing folder leaves 0 in use */
+    nftw(CARD_DIR, add_file, 16, FTW_PHYS);       /* a missing folder leaves 0 in use */
     used = t_used;
     avail = size > used ? size - used : 0;
 
@@ -471,42 +455,6 @@ static int mkdirs(char *path)                      /* mkdir -p; path is modified
     return (mkdir(path, 0755) != 0 && errno != EEXIST) ? -1 : 0;
 }
 
-static char *read_file(const char *path)
-{
-    FILE *f = fopen(path, "rb");
-    char *buf = NULL;
-    size_t len = 0, cap = 0, n;
-
-    if (f == NULL)
-        return NULL;
-    for (;;) {
-        if (cap - len < 4096) {
-            char *nb = realloc(buf, cap + 65536);
-            if (nb == NULL) {
-                free(buf);
-                fclose(f);
-                return NULL;
-            }
-            buf = nb;
-            cap += 65536;
-        }
-        n = fread(buf + len, 1, cap - len - 1, f);
-        if (n == 0)
-            break;
-        len += n;
-    }
-    fclose(f);
-    buf[len] = '\0';
-    return buf;
-}
-
-static void rtrim(char *s)
-{
-    size_t n = strlen(s);
-    while (n > 0 && (s[n - 1] == ' ' || s[n - 1] == '\t' || s[n - 1] == '\r' || s[n - 1] == '\n'))
-        s[--n] = '\0';
-}
-
 EXPORT BOOL TouchCalibrate(void)
 {
     /* crosshairs: centre, top-left, bottom-left, bottom-right, top-right */
@@ -518,9 +466,7 @@ EXPORT BOOL TouchCalibrate(void)
         { SCREEN_W - SCREEN_W / 8, SCREEN_H / 8 },
     };
     const char *root = getenv("MONO_REGISTRY_PATH");
-    const char *cfg = getenv("MONO_CFG_DIR");
-    char dir[4096], file[4200], tmp[4200], data[128];
-    char *old, *keep_head = NULL, *keep_tail = NULL;
+    char dir[4096], file[4200], data[128];
     size_t dl = 0;
     FILE *f;
     int i, ok;
@@ -531,50 +477,24 @@ EXPORT BOOL TouchCalibrate(void)
 
     if (root && *root)
         snprintf(dir, sizeof dir, "%s/LocalMachine/hardware/devicemap/touch", root);
-    else if (cfg && *cfg)
-        snprintf(dir, sizeof dir, "%s/mono/registry/LocalMachine/hardware/devicemap/touch", cfg);
     else
         snprintf(dir, sizeof dir, "/etc/mono/registry/LocalMachine/hardware/devicemap/touch");
     snprintf(file, sizeof file, "%s/values.xml", dir);
-    snprintf(tmp, sizeof tmp, "%s/values.xml.%ld", dir, (long)getpid());
     if (mkdirs(dir) != 0) {
         fprintf(stderr, "coredll: TouchCalibrate: cannot create %s: %s\n", dir, strerror(errno));
         return FALSE;
     }
 
-    /* keep the key's other values: drop an old CalibrationData element, insert before </values> */
-    old = read_file(file);
-    if (old != NULL) {
-        char *end = strstr(old, "</values>");
-        char *cd = strstr(old, "<value name=\"CalibrationData\"");
-        if (end != NULL) {
-            *end = '\0';
-            keep_head = old + (strncmp(old, "<values>", 8) == 0 ? 8 : 0);
-            keep_tail = "";
-            if (cd != NULL && cd < end) {
-                char *close = strstr(cd, "</value>");
-                *cd = '\0';
-                keep_tail = close ? close + 8 : "";
-            }
-            rtrim(keep_head);
-            rtrim(keep_tail);
-        }
-    }
-
-    f = fopen(tmp, "w");
+    f = fopen(file, "w");
     if (f == NULL) {
-        fprintf(stderr, "coredll: TouchCalibrate: cannot write %s: %s\n", tmp, strerror(errno));
-        free(old);
+        fprintf(stderr, "coredll: TouchCalibrate: cannot write %s: %s\n", file, strerror(errno));
         return FALSE;
     }
-    fprintf(f, "<values>%s%s\n<value name=\"CalibrationData\"\ntype=\"string\">%s</value>\n</values>",
-            keep_head ? keep_head : "", keep_tail ? keep_tail : "", data);
+    fprintf(f, "<values>\n<value name=\"CalibrationData\"\ntype=\"string\">%s</value>\n</values>", data);
     ok = fflush(f) == 0 && ferror(f) == 0;
     ok = (fclose(f) == 0) && ok;
-    free(old);
-    if (!ok || rename(tmp, file) != 0) {
+    if (!ok) {
         fprintf(stderr, "coredll: TouchCalibrate: cannot write %s: %s\n", file, strerror(errno));
-        unlink(tmp);
         return FALSE;
     }
     return TRUE;
@@ -591,8 +511,6 @@ static pthread_mutex_t tch_lock = PTHREAD_MUTEX_INITIALIZER;
 static struct {
     int open;
     int absent;                 /* OCP_TOUCH_ABSENT: nothing answers */
-    int polls;                  /* OCP_TOUCH_POLLS: empty polls before each touch */
-    unsigned char touch;        /* OCP_TOUCH_RESULT: status of each touch report */
     int receiving;              /* inside SOH ... CR */
     unsigned char cmd[16];
     size_t cmdlen;
@@ -621,24 +539,9 @@ static void tch_command(const unsigned char *c, size_t n)
         tch.targets = 0;
         tch.outlen = 0;
         tch_send('0');
-    } else if (n == 2 && c[0] == 'R' && c[1] == 'D') {
-        tch.targets = 0;
-        tch.outlen = 0;
-        tch_send('0');
     } else {
         tch_send('1');
     }
-}
-
-static int env_int(const char *name, int dflt)
-{
-    const char *v = getenv(name);
-    char *end;
-    long n;
-    if (v == NULL || *v == '\0')
-        return dflt;
-    n = strtol(v, &end, 10);
-    return (*end == '\0' && n >= 0 && n < 1000000) ? (int)n : dflt;
 }
 
 EXPORT int CreateFile(const char *name, DWORD access, int share, int security, int creation,
@@ -661,9 +564,6 @@ EXPORT int CreateFile(const char *name, DWORD access, int share, int security, i
     tch.open = 1;
     r = getenv("OCP_TOUCH_ABSENT");
     tch.absent = r && *r && strcmp(r, "0") != 0;
-    tch.polls = env_int("OCP_TOUCH_POLLS", 1);
-    r = getenv("OCP_TOUCH_RESULT");
-    tch.touch = (r && strcasecmp(r, "off") == 0) ? '0' : (r && strcasecmp(r, "short") == 0) ? '2' : '1';
     pthread_mutex_unlock(&tch_lock);
     return TCH_HANDLE;
 }
@@ -692,9 +592,6 @@ EXPORT BOOL WriteFile(int h, const unsigned char *buf, int n, int *written, int 
             tch_command(tch.cmd, tch.cmdlen);
         } else if (tch.cmdlen < sizeof tch.cmd) {
             tch.cmd[tch.cmdlen++] = c;
-        } else {
-            tch.receiving = 0;                      /* overlong: dropped */
-            tch_send('1');
         }
     }
     pthread_mutex_unlock(&tch_lock);
@@ -715,13 +612,12 @@ EXPORT BOOL ReadFile(int h, unsigned char *buf, int n, int *nread, int overlappe
         return FALSE;
     }
     if (tch.outlen == 0 && tch.targets > 0) {      /* one poll of the pen */
-        if (tch.idle < tch.polls) {
-            tch.idle++;
+        if (tch.idle == 0) {
+            tch.idle = 1;
         } else {
             tch.idle = 0;
-            tch_send(tch.touch);
-            if (tch.touch == '1')
-                tch.targets--;
+            tch_send('1');
+            tch.targets--;
         }
     }
     k = tch.outlen < (size_t)n ? tch.outlen : (size_t)n;
