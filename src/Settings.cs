@@ -16,7 +16,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
-
 using System.Drawing.Text;
 
 namespace WildfireOcpGui

@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static WildfireOcpGui.Tests.PanelFixture;
 
 namespace WildfireOcpGui.Tests
 {
@@ -40,7 +38,7 @@ namespace WildfireOcpGui.Tests
             Assert.True(m_panel.OnUi(() => popUp.Visible));
             Assert.Equal("Printer door open", m_panel.OnUi(() => ((Label)Field(popUp, "m_messageLabel")).Text));
 
-            Tap(popUp);
+            m_panel.Tap(Button(popUp, "m_buttonsRight"));
             m_panel.ReceiveCommand(CPUMessage.ActivityNotificationCmd);
             Assert.Null(m_panel.Field("m_printerMessage"));
             Assert.True(popUp.IsDisposed);
@@ -128,7 +126,7 @@ namespace WildfireOcpGui.Tests
             Assert.Null(m_panel.Field("m_progressBar"));
 
             m_panel.Send((int)OCPMessage.ProgressBarCmd, 30, DownloadProgress.iLAMP_WARMUP_BAR, 0, 0);
-            Tap(m_panel.Field("m_progressBar"));
+            m_panel.Tap(Button(m_panel.Field("m_progressBar"), "m_buttonsRight"));
             Assert.Null(m_panel.Field("m_progressBar"));
             Assert.NotNull(m_panel.Field("m_scanidle"));
             Assert.False(((System.Windows.Forms.Timer)m_panel.Field("m_timer")).Enabled);
@@ -147,7 +145,7 @@ namespace WildfireOcpGui.Tests
             Assert.Matches(":1[0-9]", m_panel.OnUi(() => count.Text));
 
             m_panel.Drain();
-            Tap(popUp);
+            m_panel.Tap(Button(popUp, "m_buttonsRight"));
             m_panel.ReceiveCommand(CPUMessage.ActivityNotificationCmd);
             Assert.True(popUp.IsDisposed);
             Assert.NotNull(m_panel.Field("m_scanidle"));
@@ -170,7 +168,7 @@ namespace WildfireOcpGui.Tests
 
             // The send thread connects again once it has something to send.
             m_panel.Send((int)OCPMessage.EnergyStarCountDownCmd, 20, 1, 0);
-            Reconnect();
+            m_panel.Reconnect();
             m_panel.Send((int)OCPMessage.VersionRequest);
             m_panel.ReceiveCommand(CPUMessage.VersionCmd);
         }
@@ -203,39 +201,25 @@ namespace WildfireOcpGui.Tests
         }
 
         [Fact]
-        public void DownloadLargerThanTheCardIsRefusedAndWhatFollowsIsAMessageAgain()
+        public void DownloadLargerThanTheCardsFreeSpaceIsRefusedWhatFollowsIsAMessageAgainAndOneThatJustFitsIsTaken()
         {
-            Environment.SetEnvironmentVariable("OCP_CARD_BYTES", "1000");
-            try
-            {
-                m_panel.SendRaw(Build(OCPMessage.FileDownloadCmd, 1, 1 << 20, "big.bin"));
-                Assert.Equal(0, m_panel.ReceiveCommand(CPUMessage.OcpResponseToCmd)[2]);
-                m_panel.Send((int)OCPMessage.VersionRequest);
-                m_panel.ReceiveCommand(CPUMessage.VersionCmd);
-                Assert.False(File.Exists("\\Hard Disk\\Tempbig.bin"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("OCP_CARD_BYTES", null);
-            }
-        }
-
-        [Fact]
-        public void FileManagerRefusesAFileLargerThanTheCardsFreeSpace()
-        {
-            FileManager manager = new FileManager();
             try
             {
                 // The stand-in reads OCP_CARD_BYTES at each call: 1 GiB, then the bytes in use plus 100.
                 Environment.SetEnvironmentVariable("OCP_CARD_BYTES", (1L << 30).ToString());
-                ulong used = (1UL << 30) - manager.CFAvailableInBytes();
+                ulong used = (1UL << 30) - new FileManager().CFAvailableInBytes();
                 Environment.SetEnvironmentVariable("OCP_CARD_BYTES", (used + 100).ToString());
-                Assert.Equal(100UL, manager.CFAvailableInBytes());
 
-                Assert.False(manager.OpenFile(101, "refused.bin"));
-                Assert.False(File.Exists("\\Hard Disk\\Temprefused.bin"));
-                Assert.True(manager.OpenFile(100, "fits.bin"));
-                Assert.True(manager.CloseFile());
+                m_panel.SendRaw(Build(OCPMessage.FileDownloadCmd, 1, 101, "big.bin"));
+                Assert.Equal(0, m_panel.ReceiveCommand(CPUMessage.OcpResponseToCmd)[2]);
+                m_panel.Send((int)OCPMessage.VersionRequest);
+                m_panel.ReceiveCommand(CPUMessage.VersionCmd);
+                Assert.False(File.Exists("\\Hard Disk\\Tempbig.bin"));
+
+                m_panel.SendRaw(Build(OCPMessage.FileDownloadCmd, 1, 100, "fits.bin"));
+                Assert.Equal(1, m_panel.ReceiveCommand(CPUMessage.OcpResponseToCmd)[2]);
+                m_panel.SendRaw(new byte[100]);
+                Assert.Equal(1, m_panel.ReceiveCommand(CPUMessage.OcpResponseToCmd)[2]);
             }
             finally
             {
@@ -263,18 +247,6 @@ namespace WildfireOcpGui.Tests
         }
 
         // ---------------------------------------------------------------- settings from the controller
-
-        [Fact]
-        public void PrinterEnabledShowsThePrintOffsetItemWhenScanningIsEnabled()
-        {
-            m_panel.Send((int)OCPMessage.IsPrinterEnabledCmd, 1);
-            Assert.True(Settings.IsPrinterEnabled);
-            m_panel.Send((int)OCPMessage.ScannerStateCmd, (int)ScannerState.Enabled);
-            Assert.Contains(ResourceString.LoadStr("PRINT_OFFSET"), Rows(Field(m_panel.Field("m_scanenabled"), "m_groups")).Select(row => row.Description));
-
-            m_panel.Send((int)OCPMessage.IsPrinterEnabledCmd, 0);
-            Assert.False(Settings.IsPrinterEnabled);
-        }
 
         [Fact]
         public void PersonalityShowsOrHidesTheImageAddressArea()
@@ -338,40 +310,6 @@ namespace WildfireOcpGui.Tests
             return m_panel.OnUi(() => ((Label)Field(MainUi.m_countarea, "m_labelMessage")).Text);
         }
 
-        /// <summary>A message: each int a big-endian word, each string a length word and a 128-byte UTF-16BE slot.</summary>
-        static byte[] Build(OCPMessage command, params object[] parts)
-        {
-            List<byte> bytes = new List<byte>(new byte[8]);
-            foreach (object part in parts)
-            {
-                byte[] text = part is string ? Encoding.BigEndianUnicode.GetBytes((string)part) : null;
-                bytes.AddRange(Word(text == null ? (int)part : text.Length));
-                if (text != null)
-                    bytes.AddRange(text.Concat(new byte[MainUi.iOCP_MESSAGE_STRING_SIZE_IN_BYTES - text.Length]));
-            }
-            byte[] message = bytes.ToArray();
-            PanelFixture.Put(message, 0, (int)command);
-            PanelFixture.Put(message, 4, message.Length);
-            return message;
-        }
-
-        static byte[] Word(int value)
-        {
-            byte[] word = new byte[4];
-            PanelFixture.Put(word, 0, value);
-            return word;
-        }
-
-        static object Field(object owner, string name)
-        {
-            return PanelFixture.Field(owner, name);
-        }
-
-        static Items[] Rows(object groups)
-        {
-            return ((Groups)groups).Entries.Cast<Items>().ToArray();
-        }
-
         /// <summary>Shows a pop-up as the panel does, takes its rows and closes it.</summary>
         Items[] PopUpRows(Func<Form> create)
         {
@@ -379,50 +317,16 @@ namespace WildfireOcpGui.Tests
             {
                 Form popUp = create();
                 popUp.Show();
-                Items[] rows = Rows(Field(popUp, "m_groups"));
+                Items[] rows = ((Groups)Field(popUp, "m_groups")).Entries.Cast<Items>().ToArray();
                 popUp.Close();
                 return rows;
             });
         }
 
-        /// <summary>A tap on the right button of a pop-up's button area: the press and release its button sees.</summary>
-        void Tap(object popUp)
-        {
-            Control button = (Control)Field(Field(popUp, "m_buttonarea"), "m_buttonsRight");
-            MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-            m_panel.OnUi(() =>
-            {
-                PanelFixture.Call(button, "OnMouseDown", press);
-                PanelFixture.Call(button, "OnMouseUp", press);
-            });
-        }
-
-        /// <summary>After the panel closed its send link: takes its new connection to the fixture's listener.</summary>
-        void Reconnect()
-        {
-            System.Net.Sockets.TcpListener listener = (System.Net.Sockets.TcpListener)Field(m_panel, "m_listener");
-            m_panel.FromPanel = listener.AcceptTcpClient().GetStream();
-            m_panel.FromPanel.ReadTimeout = 10000;
-        }
-
-        [DllImport("libc")] static extern int dup(int fd);
-        [DllImport("libc")] static extern int dup2(int fd, int fd2);
-        [DllImport("libc")] static extern int close(int fd);
-
         /// <summary>Sounds played during the action: the coredll stand-in reports each on standard error.</summary>
         static int Sounds(Action action)
         {
-            string path = Path.GetTempFileName();
-            int saved = dup(2);
-            using (FileStream file = new FileStream(path, FileMode.Create))
-            {
-                dup2(file.SafeFileHandle.DangerousGetHandle().ToInt32(), 2);
-                try { action(); }
-                finally { dup2(saved, 2); close(saved); }
-            }
-            string report = File.ReadAllText(path);
-            File.Delete(path);
-            return report.Split('\n').Count(line => line.Contains("PlaySound"));
+            return Stderr(action).Split('\n').Count(line => line.Contains("PlaySound"));
         }
     }
 }

@@ -1,9 +1,14 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -76,6 +81,35 @@ namespace WildfireOcpGui.Tests
             Array.Copy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(value)), 0, bytes, offset, 4);
         }
 
+        /// <summary>
+        /// A message as the controller builds it: each int a big-endian word, each string its byte count and
+        /// UTF-16BE text in a 128-byte slot, each byte[] as it is (a string in another slot: Text).
+        /// </summary>
+        internal static byte[] Build(OCPMessage command, params object[] parts)
+        {
+            IEnumerable<byte> bytes = new byte[8];
+            foreach (object part in parts)
+                bytes = bytes.Concat(part as byte[] ?? (part is string ? Text((string)part, MainUi.iOCP_MESSAGE_STRING_SIZE_IN_BYTES) : Word((int)part)));
+            byte[] message = bytes.ToArray();
+            Put(message, 0, (int)command);
+            Put(message, 4, message.Length);
+            return message;
+        }
+
+        /// <summary>A string's byte count (plus a_terminator) and its UTF-16BE text in a slot of a_slot bytes.</summary>
+        public static byte[] Text(string a_text, int a_slot, int a_terminator = 0)
+        {
+            byte[] text = Encoding.BigEndianUnicode.GetBytes(a_text);
+            return Word(text.Length + a_terminator).Concat(text).Concat(new byte[a_slot - text.Length]).ToArray();
+        }
+
+        static byte[] Word(int value)
+        {
+            byte[] word = new byte[4];
+            Put(word, 0, value);
+            return word;
+        }
+
         /// <summary>Reads the next message the panel sent: command code and payload words.</summary>
         public int[] Receive()
         {
@@ -121,6 +155,73 @@ namespace WildfireOcpGui.Tests
                 read += n;
             }
             return bytes;
+        }
+
+        /// <summary>After the panel closed its send link: accepts its new connection on this listener.</summary>
+        public void Reconnect()
+        {
+            FromPanel = m_listener.AcceptTcpClient().GetStream();
+            FromPanel.ReadTimeout = 10000;
+        }
+
+        /// <summary>
+        /// A pen press and release in the middle of a control, or of a ButtonsBase button's picture, as the
+        /// form's message loop delivers them on the UI thread: through the message filters (ButtonsBase's
+        /// TouchFilter), then to the control under the pen.
+        /// </summary>
+        public void Tap(object target)
+        {
+            OnUi(() =>
+            {
+                Control control = target as Control ?? (Control)Field(target, "m_picturebox");
+                Point screen = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+                Control under = control.TopLevelControl;
+                for (Control child; (child = under.GetChildAtPoint(under.PointToClient(screen), GetChildAtPointSkip.Invisible)) != null; )
+                    under = child;
+                Point point = under.PointToClient(screen);
+                foreach (int msg in new[] { 0x201, 0x202 })
+                {
+                    System.Windows.Forms.Message message = System.Windows.Forms.Message.Create(under.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((point.Y << 16) | point.X));
+                    if (!Application.FilterMessage(ref message) && !under.IsDisposed)
+                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(under, new object[] { message });
+                }
+            });
+        }
+
+        /// <summary>Taps the row of item a_item of an ItemScroll (or its owner's), first scrolling it into view with the list's arrows.</summary>
+        public void TapItem(object a_list, int a_item)
+        {
+            ItemScroll list = a_list as ItemScroll ?? (ItemScroll)Field(a_list, "m_itemscroll");
+            Func<int> row = () => OnUi(() => a_item - (int)Field(list, "m_iIndexFirstItemInView"));
+            for (int i = 0; (row() < 0 || row() >= OnUi(() => (int)Field(list, "m_iNumberItemsInView"))) && i < 20; i++)
+                Tap(Field(list, row() < 0 ? "m_buttonsUp" : "m_buttonsDown"));
+            Tap(((ArrayList)Field(list, "m_arraylistArea"))[row()]);
+        }
+
+        /// <summary>A button of an owner's button area.</summary>
+        public static object Button(object owner, string name)
+        {
+            return Field(Field(owner, "m_buttonarea"), name);
+        }
+
+        [DllImport("libc")] static extern int dup(int fd);
+        [DllImport("libc")] static extern int dup2(int fd, int fd2);
+        [DllImport("libc")] static extern int close(int fd);
+
+        /// <summary>What is written to standard error while the action runs (the coredll stand-in reports each sound there).</summary>
+        public static string Stderr(Action action)
+        {
+            string path = Path.GetTempFileName();
+            int saved = dup(2);
+            using (FileStream file = new FileStream(path, FileMode.Create))
+            {
+                dup2(file.SafeFileHandle.DangerousGetHandle().ToInt32(), 2);
+                try { action(); }
+                finally { dup2(saved, 2); close(saved); }
+            }
+            string text = File.ReadAllText(path);
+            File.Delete(path);
+            return text;
         }
 
         public void OnUi(Action action)

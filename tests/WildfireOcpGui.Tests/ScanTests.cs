@@ -3,9 +3,9 @@ using System.Collections;
 using System.IO;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WildfireOcpGui.Tests.PanelFixture;
 
 namespace WildfireOcpGui.Tests
 {
@@ -38,15 +38,15 @@ namespace WildfireOcpGui.Tests
             Config(2, 3, 5);                                  // end of batch, omit multifeed, omit patch
             object enabled = State(ScannerState.Enabled);
 
-            TapItem(enabled, 0); Expect(CPUMessage.LowerElevatorCmd);
-            TapItem(enabled, 2); Expect(CPUMessage.TogglePrinterCmd, 1);
-            TapItem(enabled, 3); Expect(CPUMessage.EndOfBatchCmd);
-            TapItem(enabled, 4); Expect(CPUMessage.OmitMultiFeedCmd, 1);
-            TapItem(enabled, 5); Expect(CPUMessage.OmitPatchCmd, 1);
-            TapItem(enabled, 6); Expect(CPUMessage.CycleTransportCmd);
-            TapItem(enabled, 5); Expect(CPUMessage.OmitPatchCmd, 0);
-            Tap(Button(enabled, "m_buttonsLeft")); Expect(CPUMessage.StartCmd);
-            Tap(Button(enabled, "m_buttonsRight")); Expect(CPUMessage.EndOfJobCmd);
+            m_panel.TapItem(enabled, 0); Expect(CPUMessage.LowerElevatorCmd);
+            m_panel.TapItem(enabled, 2); Expect(CPUMessage.TogglePrinterCmd, 1);
+            m_panel.TapItem(enabled, 3); Expect(CPUMessage.EndOfBatchCmd);
+            m_panel.TapItem(enabled, 4); Expect(CPUMessage.OmitMultiFeedCmd, 1);
+            m_panel.TapItem(enabled, 5); Expect(CPUMessage.OmitPatchCmd, 1);
+            m_panel.TapItem(enabled, 6); Expect(CPUMessage.CycleTransportCmd);
+            m_panel.TapItem(enabled, 5); Expect(CPUMessage.OmitPatchCmd, 0);
+            m_panel.Tap(Button(enabled, "m_buttonsLeft")); Expect(CPUMessage.StartCmd);
+            m_panel.Tap(Button(enabled, "m_buttonsRight")); Expect(CPUMessage.EndOfJobCmd);
         }
 
         [Fact]
@@ -56,10 +56,10 @@ namespace WildfireOcpGui.Tests
             object enabled = State(ScannerState.Enabled);
             Form popUp = OpenPrintOffset(enabled);
 
-            Tap(Field(popUp, "m_buttonCoarseDown"));
-            Tap(Field(popUp, "m_buttonFineDown"));
+            m_panel.Tap(Field(popUp, "m_buttonCoarseDown"));
+            m_panel.Tap(Field(popUp, "m_buttonFineDown"));
             Assert.Equal("-28" + ResourceString.LoadStr("PRINTER_UNITS_METRIC_ABBREV"), OffsetText(popUp));
-            Tap(Field(Field(popUp, "m_buttonarea"), "m_buttonsMiddle"));
+            m_panel.Tap(Button(popUp, "m_buttonsMiddle"));
 
             Expect(CPUMessage.PrintOffsetCmd, -110);          // -28 mm x 0.03937 x 100
             Assert.Equal(-28m, Settings.PrintOffsetMM);
@@ -73,29 +73,27 @@ namespace WildfireOcpGui.Tests
             Config(2, 4, 3);
             object scanning = State(ScannerState.Scanning);
 
-            Tap(Button(scanning, "m_buttonsLeft")); Expect(CPUMessage.PauseCmd);
+            m_panel.Tap(Button(scanning, "m_buttonsLeft")); Expect(CPUMessage.PauseCmd);
             m_panel.Send((int)OCPMessage.OutOfPaperCmd);
             Assert.Equal(ButtonAreaLarge.ButtonAreaStyle.ScanningResume, Style(scanning));
-            Tap(Button(scanning, "m_buttonsLeft")); Expect(CPUMessage.StartCmd);
+            m_panel.Tap(Button(scanning, "m_buttonsLeft")); Expect(CPUMessage.StartCmd);
             Assert.Equal(ButtonAreaLarge.ButtonAreaStyle.Scanning, Style(scanning));
             m_panel.Send((int)OCPMessage.OutOfPaperCmd);
             m_panel.Send((int)OCPMessage.PaperPresentCmd);
             Assert.Equal(ButtonAreaLarge.ButtonAreaStyle.Scanning, Style(scanning));
-            Tap(Button(scanning, "m_buttonsRight")); Expect(CPUMessage.EndOfJobCmd);
+            m_panel.Tap(Button(scanning, "m_buttonsRight")); Expect(CPUMessage.EndOfJobCmd);
 
-            TapItem(scanning, 0); Expect(CPUMessage.EndOfBatchCmd);
-            TapItem(scanning, 1); Expect(CPUMessage.OmitPrintCmd, 1);
-            TapItem(scanning, 2); Expect(CPUMessage.OmitMultiFeedCmd, 1);
+            m_panel.TapItem(scanning, 0); Expect(CPUMessage.EndOfBatchCmd);
+            m_panel.TapItem(scanning, 1); Expect(CPUMessage.OmitPrintCmd, 1);
+            m_panel.TapItem(scanning, 2); Expect(CPUMessage.OmitMultiFeedCmd, 1);
         }
 
         [Fact]
-        public void PatchTestShowsItsTitleAndInstructionThenFrontAndRearCountsRedrawnByPatchTestData()
+        public void PatchTestStartsWithStartAndItsFrontAndRearCountsAreRedrawnByPatchTestData()
         {
             m_panel.Send((int)OCPMessage.PatchTestNotifyCmd, 1);
             object enabled = State(ScannerState.Enabled);
-            Assert.Equal(ResourceString.LoadStr("PATCH_TEST"), Title(enabled));
-            Assert.Equal(ResourceString.LoadStr("PATCH_TEST_MSG"), m_panel.OnUi(() => ((Label)Field(enabled, "m_labelText")).Text));
-            Tap(Button(enabled, "m_buttonsLeft")); Expect(CPUMessage.StartCmd);
+            m_panel.Tap(Button(enabled, "m_buttonsLeft")); Expect(CPUMessage.StartCmd);
 
             Scanning scanning = (Scanning)State(ScannerState.Scanning);
             byte[] before = Png(m_panel.OnUi(() => scanning.GetPatchBmp()));
@@ -117,12 +115,12 @@ namespace WildfireOcpGui.Tests
                 Assert.Equal("7", m_panel.OnUi(() => ((Label)Field(area, "m_labelBatchNumber")).Text));
                 Assert.True(m_panel.OnUi(() => ((Label)Field(area, "m_labelBatchNumber")).Visible));
 
-                Tap(Field(area, "m_buttonD"));                    // Idle: the area is disabled
+                m_panel.Tap(Field(area, "m_buttonD"));                    // Idle: the area is disabled
                 State(ScannerState.Enabled);
-                Tap(Field(area, "m_buttonA"));                    // the fixed field sends nothing
-                Tap(Field(area, "m_buttonB")); Expect(CPUMessage.IncrementImageAddressCmd, 3);
-                Tap(Field(area, "m_buttonC")); Expect(CPUMessage.IncrementImageAddressCmd, 2);
-                Tap(Field(area, "m_buttonD")); Expect(CPUMessage.IncrementImageAddressCmd, 1);
+                m_panel.Tap(Field(area, "m_buttonA"));                    // the fixed field sends nothing
+                m_panel.Tap(Field(area, "m_buttonB")); Expect(CPUMessage.IncrementImageAddressCmd, 3);
+                m_panel.Tap(Field(area, "m_buttonC")); Expect(CPUMessage.IncrementImageAddressCmd, 2);
+                m_panel.Tap(Field(area, "m_buttonD")); Expect(CPUMessage.IncrementImageAddressCmd, 1);
             });
         }
 
@@ -147,15 +145,15 @@ namespace WildfireOcpGui.Tests
         [Fact]
         public void FunctionKeyItemsFollowTheConfigurationAndThePrinter()
         {
-            Config(0, 0, 0);                                  // all none: PF1 lower elevator, which adds no item
-            Assert.Equal(new long[] { 3, 5 }, ScanSettings(State(ScannerState.Enabled)));
-            Assert.Empty(ScanSettings(State(ScannerState.Scanning)));
-
-            State(ScannerState.Idle);
             m_panel.Send((int)OCPMessage.IsPrinterEnabledCmd, 1);
             Config(4, 1, 4);                                  // omit print twice, end of job adds nothing
             Assert.Equal(new long[] { 3, 28, 27, 8, 8, 5 }, ScanSettings(State(ScannerState.Enabled)));
             Assert.Equal(new long[] { 8, 8 }, ScanSettings(State(ScannerState.Scanning)));
+
+            m_panel.Send((int)OCPMessage.IsPrinterEnabledCmd, 0);
+            Config(0, 0, 0);                                  // all none: PF1 lower elevator, which adds no item
+            Assert.Equal(new long[] { 3, 5 }, ScanSettings(State(ScannerState.Enabled)));
+            Assert.Empty(ScanSettings(State(ScannerState.Scanning)));
         }
 
         [Fact]
@@ -168,18 +166,18 @@ namespace WildfireOcpGui.Tests
                 Settings.PrinterUnits = Settings.PrinterUnitsType.English;
                 Form popUp = OpenPrintOffset(enabled);
                 Assert.Equal(new[] { "1.0", "1.125", "1.000", "0.000" }.Select(v => v + ResourceString.LoadStr("PRINTER_UNITS_ENGLISH_ABBREV")),
-                    new[] { "m_buttonCoarseUp", "m_buttonFineUp", "m_buttonFineDown", "m_buttonCoarseDown" }.Select(b => { Tap(Field(popUp, b)); return OffsetText(popUp); }).ToArray());
-                Tap(Field(popUp, "m_buttonCoarseDown"));
-                Tap(Field(popUp, "m_buttonFineUp"));
-                Tap(Field(Field(popUp, "m_buttonarea"), "m_buttonsMiddle"));
+                    new[] { "m_buttonCoarseUp", "m_buttonFineUp", "m_buttonFineDown", "m_buttonCoarseDown" }.Select(b => { m_panel.Tap(Field(popUp, b)); return OffsetText(popUp); }).ToArray());
+                m_panel.Tap(Field(popUp, "m_buttonCoarseDown"));
+                m_panel.Tap(Field(popUp, "m_buttonFineUp"));
+                m_panel.Tap(Button(popUp, "m_buttonsMiddle"));
                 Expect(CPUMessage.PrintOffsetCmd, -87);           // -0.875 in x 100
 
                 Settings.PrinterUnits = Settings.PrinterUnitsType.Metric;
                 popUp = OpenPrintOffset(enabled);
                 Assert.Equal(new[] { "25", "28", "25", "0" }.Select(v => v + ResourceString.LoadStr("PRINTER_UNITS_METRIC_ABBREV")),
-                    new[] { "m_buttonCoarseUp", "m_buttonFineUp", "m_buttonFineDown", "m_buttonCoarseDown" }.Select(b => { Tap(Field(popUp, b)); return OffsetText(popUp); }).ToArray());
-                Tap(Field(popUp, "m_buttonFineUp"));
-                Tap(Field(Field(popUp, "m_buttonarea"), "m_buttonsRight"));
+                    new[] { "m_buttonCoarseUp", "m_buttonFineUp", "m_buttonFineDown", "m_buttonCoarseDown" }.Select(b => { m_panel.Tap(Field(popUp, b)); return OffsetText(popUp); }).ToArray());
+                m_panel.Tap(Field(popUp, "m_buttonFineUp"));
+                m_panel.Tap(Button(popUp, "m_buttonsRight"));
                 Expect(CPUMessage.PrintOffsetCmd, 0);             // Cancel: the stored 0 mm again
                 Assert.Equal(0m, Settings.PrintOffsetMM);
             }
@@ -219,24 +217,25 @@ namespace WildfireOcpGui.Tests
             });
         }
 
-        [Fact]
-        public void EachTestAndCalibrationModeShowsItsTitleAndInstructionOnEnabledAndItsTitleOnScanning()
+        [Theory]
+        [InlineData(22, "IMAGE_CALIBRATION_TITLE", "IMAGE_CAL_MSG")]     // ImageCalibrationNotifyCmd
+        [InlineData(23, "UDDS_CALIBRATION_TITLE", "UDDS_CAL_MSG")]       // UddsCalibrationNotifyCmd
+        [InlineData(24, "PRINT_TEST", "PRINT_TEST_MSG")]                 // PrintTestNotifyCmd
+        [InlineData(25, "PATCH_TEST", "PATCH_TEST_MSG")]                 // PatchTestNotifyCmd
+        [InlineData(26, "COUNT_ONLY_TEST", "COUNT_ONLY_MSG")]            // CountOnlyNotifyCmd
+        [InlineData(28, "MECH_CALIBRATION", "IMAGE_CAL_MSG")]            // MechCalibrationNotifyCmd
+        public void ModeNotifyGivesEnabledItsTitleAndInstructionAndScanningItsTitleAndFlagZeroTheNormalScreen(int a_notify, string a_title, string a_instruction)
         {
-            var modes = new[] {
-                Tuple.Create(OCPMessage.CountOnlyNotifyCmd, "COUNT_ONLY_TEST", "COUNT_ONLY_MSG"),
-                Tuple.Create(OCPMessage.PrintTestNotifyCmd, "PRINT_TEST", "PRINT_TEST_MSG"),
-                Tuple.Create(OCPMessage.ImageCalibrationNotifyCmd, "IMAGE_CALIBRATION_TITLE", "IMAGE_CAL_MSG"),
-                Tuple.Create(OCPMessage.UddsCalibrationNotifyCmd, "UDDS_CALIBRATION_TITLE", "UDDS_CAL_MSG"),
-                Tuple.Create(OCPMessage.MechCalibrationNotifyCmd, "MECH_CALIBRATION", "IMAGE_CAL_MSG") };
-            foreach (var mode in modes)
-            {
-                State(ScannerState.Idle);
-                m_panel.Send((int)mode.Item1, 1);
-                object enabled = State(ScannerState.Enabled);
-                Assert.Equal(ResourceString.LoadStr(mode.Item2), Title(enabled));
-                Assert.Equal(ResourceString.LoadStr(mode.Item3), m_panel.OnUi(() => ((Label)Field(enabled, "m_labelText")).Text));
-                Assert.Equal(ResourceString.LoadStr(mode.Item2), Title(State(ScannerState.Scanning)));
-            }
+            m_panel.Send(a_notify, 1);
+            object enabled = State(ScannerState.Enabled);
+            Assert.Equal(ResourceString.LoadStr(a_title), Title(enabled));
+            Assert.Equal(ResourceString.LoadStr(a_instruction), m_panel.OnUi(() => ((Label)Field(enabled, "m_labelText")).Text));
+            Assert.Equal(ResourceString.LoadStr(a_title), Title(State(ScannerState.Scanning)));
+
+            State(ScannerState.Idle);
+            m_panel.Send(a_notify, 1);
+            m_panel.Send(a_notify, 0);
+            Assert.Equal(ResourceString.LoadStr("ENABLED"), Title(State(ScannerState.Enabled)));
         }
 
         // ---------------------------------------------------------------- helpers
@@ -255,12 +254,7 @@ namespace WildfireOcpGui.Tests
         /// <summary>ImageHeaderCmd: filter status, address length and UTF-16BE address in its 60-byte slot, count, batch, level, levels.</summary>
         void Header(string address, int count, int batch, int level)
         {
-            int[] words = new int[21];
-            words[1] = address.Length * 2;
-            for (int i = 0; i < address.Length; i++)
-                words[2 + i / 2] |= address[i] << (i % 2 == 0 ? 16 : 0);
-            words[17] = count; words[18] = batch; words[19] = level; words[20] = 4;
-            m_panel.Send((int)OCPMessage.ImageHeaderCmd, words);
+            m_panel.SendRaw(Build(OCPMessage.ImageHeaderCmd, 0, Text(address, 60), count, batch, level, 4));
         }
 
         void Personality(int personality, Action action)
@@ -280,7 +274,7 @@ namespace WildfireOcpGui.Tests
 
         Form OpenPrintOffset(object enabled)
         {
-            TapItem(enabled, 1);
+            m_panel.TapItem(enabled, 1);
             return (Form)Field(enabled, "m_popUpPrintOffset");
         }
 
@@ -296,8 +290,6 @@ namespace WildfireOcpGui.Tests
 
         string Title(object screen) { return ((Groups)Field(screen, "m_groups")).Title; }
 
-        object Button(object screen, string name) { return Field(Field(screen, "m_buttonarea"), name); }
-
         ButtonAreaLarge.ButtonAreaStyle Style(object screen) { return (ButtonAreaLarge.ButtonAreaStyle)Field(Field(screen, "m_buttonarea"), "m_buttonareastyle"); }
 
         bool[] Highlighted(ImageAddressArea area)
@@ -305,47 +297,9 @@ namespace WildfireOcpGui.Tests
             return m_panel.OnUi(() => "ABCD".Select(f => ((Control)Field(area, "m_button" + f)).ForeColor == Utils.colorMID_TEXT_SEL).ToArray());
         }
 
-        /// <summary>Moves the highlight to the item with the list's arrows, then taps its row.</summary>
-        void TapItem(object screen, int index)
-        {
-            ItemScroll scroll = (ItemScroll)Field(screen, "m_itemscroll");
-            for (int highlighted, i = 0; (highlighted = m_panel.OnUi(() => scroll.HighlightedIndex)) != index && i < 10; i++)
-                Tap(Field(scroll, highlighted < index ? "m_buttonsDown" : "m_buttonsUp"));
-            int first = ((Groups)Field(screen, "m_groups")).FirstInView;
-            Tap(((ArrayList)Field(scroll, "m_arraylistButtons"))[index - first]);
-        }
-
-        /// <summary>
-        /// A pen tap in the middle of a control (or of a ButtonsBase's picture) as the form's message loop
-        /// delivers it: press and release through the application's message filters, then to the control under the pen.
-        /// </summary>
-        void Tap(object target)
-        {
-            m_panel.OnUi(() =>
-            {
-                Control control = target as Control ?? (Control)Field(target, "m_picturebox");
-                Point screen = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
-                Control under = control.TopLevelControl;
-                for (Control child; (child = under.GetChildAtPoint(under.PointToClient(screen), GetChildAtPointSkip.Invisible)) != null; )
-                    under = child;
-                Point point = under.PointToClient(screen);
-                ArrayList filters = (ArrayList)typeof(Application).GetField("message_filters", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                foreach (int msg in new[] { 0x201, 0x202 })
-                {
-                    System.Windows.Forms.Message message = System.Windows.Forms.Message.Create(under.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((point.Y << 16) | point.X));
-                    foreach (IMessageFilter filter in filters.ToArray())
-                        filter.PreFilterMessage(ref message);
-                    if (!under.IsDisposed)
-                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(under, new object[] { message });
-                }
-            });
-        }
-
         static byte[] Png(Bitmap bitmap)
         {
             using (MemoryStream stream = new MemoryStream()) { bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png); return stream.ToArray(); }
         }
-
-        static object Field(object owner, string name) { return PanelFixture.Field(owner, name); }
     }
 }

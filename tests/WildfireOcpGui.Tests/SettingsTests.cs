@@ -2,10 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
+using static WildfireOcpGui.Tests.PanelFixture;
 
 namespace WildfireOcpGui.Tests
 {
@@ -64,11 +63,13 @@ namespace WildfireOcpGui.Tests
         {
             Settings.Volume = Settings.Volumes.NORMAL;
             PopUpSettings settings = OpenSettings();
-            m_panel.OnUi(() => { Form volume = (Form)TapItem(settings, 0, "m_popUpVolume"); TapItem(volume, 1); Close(volume); });
+            Form volume = OpenPopUp(settings, 0, "m_popUpVolume");
+            m_panel.TapItem(volume, 1);
+            Close(volume);
 
             Assert.Equal(Settings.Volumes.HIGH, Settings.Volume);            // read back from the stand-in
             Assert.Equal(ResourceString.LoadStr("HIGH"), Shown(settings, 0));
-            m_panel.OnUi(() => Close(settings));                             // Save
+            Close(settings);                                                 // Save
             Assert.Equal(new byte[] { 0xCC, 0xCC, 0xCC, 0xCC }, File.ReadAllBytes(SettingsFile).Take(4));
             Settings.Volume = Settings.Volumes.OFF;
             Settings.ReadSettings();                                         // as at start-up
@@ -80,18 +81,19 @@ namespace WildfireOcpGui.Tests
         {
             Settings.SetToneFromEvent(Settings.ToneEvent.Jam, Settings.ToneType.DingFlat);
             PopUpSettings settings = OpenSettings();
-            Form select = null, tone = null;
-            m_panel.OnUi(() => { select = (Form)TapItem(settings, 1, "m_popUpToneSelect"); tone = (Form)TapItem(select, (int)Settings.ToneEvent.Jam, "m_popUpToneEvent"); });
-            int first = m_panel.OnUi(() => (int)PanelFixture.Field(PanelFixture.Field(tone, "m_itemscroll"), "m_iIndexFirstItemInView"));
-            string played = Stderr(() => m_panel.OnUi(() => TapItem(tone, first)));
+            Form select = OpenPopUp(settings, 1, "m_popUpToneSelect");
+            Form tone = OpenPopUp(select, (int)Settings.ToneEvent.Jam, "m_popUpToneEvent");
+            int first = m_panel.OnUi(() => (int)Field(Field(tone, "m_itemscroll"), "m_iIndexFirstItemInView"));
+            string played = Stderr(() => m_panel.TapItem(tone, first));
             Settings.ToneType picked = (Settings.ToneType)Entries(tone)[first].ScanSetting;
 
             Assert.NotEqual(Settings.ToneType.DingFlat, picked);
             Assert.Equal(picked, Settings.GetToneFromEvent(Settings.ToneEvent.Jam));
             Assert.Equal(2, played.Split('\n').Count(l => l.StartsWith("coredll: PlaySound:")));   // the tap's click, then the tone
-            m_panel.OnUi(() => Close(tone));
+            Close(tone);
             Assert.Equal(Settings.GetToneString(picked), Shown(select, (int)Settings.ToneEvent.Jam));
-            m_panel.OnUi(() => { Close(select); Close(settings); });
+            Close(select);
+            Close(settings);
             Assert.Equal((byte)picked, File.ReadAllBytes(SettingsFile)[4 + (int)Settings.ToneEvent.Jam]);
         }
 
@@ -101,22 +103,23 @@ namespace WildfireOcpGui.Tests
             PopUpSettings settings = OpenSettings();
             try
             {
-                Form language = m_panel.OnUi(() => (Form)TapItem(settings, 2, "m_popUpLanguage"));
+                Form language = OpenPopUp(settings, 2, "m_popUpLanguage");
                 Assert.Equal(new[] { "English", "Français", "Deutsch" }, Enumerable.Range(0, 3).Select(i => Shown(language, i, "m_arraylistDesc")));
-                m_panel.OnUi(() => { TapItem(language, 2); Close(language); });
+                m_panel.TapItem(language, 2);
+                Close(language);
 
                 Assert.Equal(new[] { (int)CPUMessage.LanguageCmd, (int)Settings.LanguageType.German }, m_panel.ReceiveCommand(CPUMessage.LanguageCmd));
                 Assert.Equal("Lautstärke", Shown(settings, 0, "m_arraylistDesc"));
-                m_panel.OnUi(() => Close(settings));                         // Save: the Idle screen is built anew
+                Close(settings);                                             // Save: the Idle screen is built anew
                 Assert.Equal((byte)Settings.LanguageType.German, File.ReadAllBytes(SettingsFile)[12]);
                 object idle = m_panel.OnUi(() => m_panel.Field("m_scanidle"));
                 Assert.Equal("DUPLICATO-Protokoll", Entries(idle)[0].Description);
-                Assert.Equal("Einstellungen", m_panel.OnUi(() => ((Control)PanelFixture.Field(PanelFixture.Field(idle, "m_buttonarea"), "m_buttonsMiddle")).Text));
+                Assert.Equal("Einstellungen", m_panel.OnUi(() => ((Control)Button(idle, "m_buttonsMiddle")).Text));
             }
             finally
             {
                 Settings.Language = m_language;
-                m_panel.OnUi(() => PanelFixture.Call(m_panel.Ui, "OnClickButton", m_panel.Ui, new ButtonEventArgs(Utils.Button.ChangeLanguage)));
+                m_panel.OnUi(() => Call(m_panel.Ui, "OnClickButton", m_panel.Ui, new ButtonEventArgs(Utils.Button.ChangeLanguage)));
             }
         }
 
@@ -124,15 +127,16 @@ namespace WildfireOcpGui.Tests
         public void LanguageListGivesEachLanguageTheOrdinalOfItsListCode()
         {
             PopUpSettings settings = OpenSettings();
-            Form language = m_panel.OnUi(() => (Form)TapItem(settings, 2, "m_popUpLanguage"));
+            Form language = OpenPopUp(settings, 2, "m_popUpLanguage");
             Items[] entries = Entries(language);
             foreach (int i in Enumerable.Range(1, entries.Length - 1).Concat(new[] { 0 }))
             {
-                m_panel.OnUi(() => Choose(language, i));
+                m_panel.TapItem(language, i);
                 Send.Language();
                 Assert.Equal((int)entries[i].ScanSetting, m_panel.ReceiveCommand(CPUMessage.LanguageCmd)[1]);
             }
-            m_panel.OnUi(() => { Close(language); Close(settings); });
+            Close(language);
+            Close(settings);
         }
 
         [Fact]
@@ -141,7 +145,7 @@ namespace WildfireOcpGui.Tests
             Settings.PatchReadersPresent = 2;
             bool before = Settings.ImageAddressMode;
             PopUpSettings settings = OpenSettings();
-            m_panel.OnUi(() => Click(Button(AnswerOtherMode(settings, before), "m_buttonsMiddle")));    // Yes
+            m_panel.Tap(Button(AnswerOtherMode(settings, before), "m_buttonsMiddle"));    // Yes
 
             Assert.Equal(before ? 600 : 1800, m_panel.ReceiveCommand(CPUMessage.SetScannerPersonalityFromOCPCmd)[1]);
             Assert.Equal(!before, Settings.ImageAddressMode);
@@ -154,30 +158,34 @@ namespace WildfireOcpGui.Tests
             Settings.PatchReadersPresent = 2;
             bool before = Settings.ImageAddressMode;
             PopUpSettings settings = OpenSettings();
-            Form ia = null;
-            m_panel.OnUi(() => { Form yesNo = AnswerOtherMode(settings, before); ia = (Form)PanelFixture.Field(settings, "m_popUpIA"); Click(Button(yesNo, "m_buttonsRight")); });   // No
+            Close(AnswerOtherMode(settings, before));                        // No
+            Form ia = (Form)Field(settings, "m_popUpIA");
 
             Assert.Equal(before, Settings.ImageAddressMode);
-            Assert.Equal(before ? 1 : 0, m_panel.OnUi(() => ((ItemScroll)PanelFixture.Field(ia, "m_itemscroll")).HighlightedIndex));
+            Assert.Equal(before ? 1 : 0, m_panel.OnUi(() => ((ItemScroll)Field(ia, "m_itemscroll")).HighlightedIndex));
             Send.Language();                                                 // a marker after the answer
             for (int[] m; (m = m_panel.Receive())[0] != (int)CPUMessage.LanguageCmd; )
                 Assert.NotEqual((int)CPUMessage.SetScannerPersonalityFromOCPCmd, m[0]);
-            m_panel.OnUi(() => { Close(ia); Close(settings); });
+            Close(ia);
+            Close(settings);
         }
 
         [Fact]
         public void CalibrationRowsSendUddsAndImageCalibrationAndOpenTouchCalibration()
         {
             PopUpSettings settings = OpenSettings();
-            Form calibration = m_panel.OnUi(() => (Form)TapItem(settings, 4, "m_popUpCalibration"));
+            Form calibration = OpenPopUp(settings, 4, "m_popUpCalibration");
 
-            m_panel.OnUi(() => TapItem(calibration, 0));
+            m_panel.TapItem(calibration, 0);
             m_panel.ReceiveCommand(CPUMessage.UddsCalibrationCmd);
-            m_panel.OnUi(() => TapItem(calibration, 2));
+            m_panel.TapItem(calibration, 2);
             m_panel.ReceiveCommand(CPUMessage.ImageCalibrationCmd);
-            Form touch = m_panel.OnUi(() => (Form)(TapItem(calibration, 1, "m_touchmessage") ?? PanelFixture.Field(calibration, "m_touchscreen")));
+            Form touch = OpenPopUp(calibration, 1, "m_touchmessage");
             Assert.True(m_panel.OnUi(() => touch.Visible));
-            m_panel.OnUi(() => { PanelFixture.Call(calibration, "OnClickButton", touch, new ButtonEventArgs(Utils.Button.TouchCalibrateCancel)); touch.Hide(); Close(calibration); Close(settings); });
+            Close(touch);                                                    // Cancel
+            Assert.Null(Field(calibration, "m_touchmessage"));
+            Close(calibration);
+            Close(settings);
         }
 
         [Fact]
@@ -185,11 +193,13 @@ namespace WildfireOcpGui.Tests
         {
             Settings.PrinterUnits = Settings.PrinterUnitsType.Metric;
             PopUpSettings settings = OpenSettings();
-            m_panel.OnUi(() => { Form print = (Form)TapItem(settings, 5, "m_popUpPrintSetup"); TapItem(print, 0); Close(print); });
+            Form print = OpenPopUp(settings, 5, "m_popUpPrintSetup");
+            m_panel.TapItem(print, 0);
+            Close(print);
 
             Assert.Equal(Settings.PrinterUnitsType.English, Settings.PrinterUnits);
             Assert.Equal(ResourceString.LoadStr("PRINTER_UNITS_ENGLISH"), Shown(settings, 5));
-            m_panel.OnUi(() => Close(settings));
+            Close(settings);
             Assert.Equal((byte)Settings.PrinterUnitsType.English, File.ReadAllBytes(SettingsFile)[16]);
         }
 
@@ -198,19 +208,14 @@ namespace WildfireOcpGui.Tests
         {
             Settings.FragileFeedModeEnabled = false;
             PopUpSettings settings = OpenSettings();
-            m_panel.OnUi(() =>
-            {
-                ItemScroll list = (ItemScroll)PanelFixture.Field(settings, "m_itemscroll");
-                while (list.HighlightedIndex != 6) Tap(PanelFixture.Field(list, "m_buttonsDown"));   // scroll to the last row
-                Form fragile = (Form)TapItem(settings, 6, "m_popUpFragileFeedMode");
-                TapItem(fragile, 1);
-                Close(fragile);
-            });
+            Form fragile = OpenPopUp(settings, 6, "m_popUpFragileFeedMode");   // scrolled into view
+            m_panel.TapItem(fragile, 1);
+            Close(fragile);
 
             Assert.Equal(new[] { (int)CPUMessage.FragileFeedModeCmd, 1 }, m_panel.ReceiveCommand(CPUMessage.FragileFeedModeCmd));
             Assert.True(Settings.FragileFeedModeEnabled);
             Assert.Equal(ResourceString.LoadStr("ENABLED"), Shown(settings, 6));
-            m_panel.OnUi(() => Close(settings));
+            Close(settings);
         }
 
         [Fact]
@@ -292,70 +297,35 @@ namespace WildfireOcpGui.Tests
 
         PopUpSettings OpenSettings()
         {
-            return m_panel.OnUi(() =>
-            {
-                object idle = m_panel.Field("m_scanidle");
-                Click(Button(idle, "m_buttonsMiddle"));
-                return (PopUpSettings)PanelFixture.Field(idle, "m_settingsPopUp");
-            });
+            object idle = m_panel.Field("m_scanidle");
+            m_panel.Tap(Button(idle, "m_buttonsMiddle"));
+            return (PopUpSettings)Field(idle, "m_settingsPopUp");
         }
 
-        /// <summary>Taps list item a_item (in view) of a pop-up and returns its field a_field afterwards.</summary>
-        static object TapItem(object a_owner, int a_item, string a_field = null)
+        /// <summary>Taps list item a_item of a pop-up and returns the pop-up it opened, its field a_field.</summary>
+        Form OpenPopUp(object a_owner, int a_item, string a_field)
         {
-            object list = PanelFixture.Field(a_owner, "m_itemscroll");
-            int row = a_item - (int)PanelFixture.Field(list, "m_iIndexFirstItemInView");
-            Tap(((ArrayList)PanelFixture.Field(list, "m_arraylistButtons"))[row]);
-            return a_field == null ? null : PanelFixture.Field(a_owner, a_field);
+            m_panel.TapItem(a_owner, a_item);
+            return (Form)Field(a_owner, a_field);
         }
 
-        /// <summary>A pen down and up in the middle of a ButtonsBase button, through its message filter.</summary>
-        static void Tap(object a_buttons)
+        void Close(object a_popUp)
         {
-            Control box = (Control)PanelFixture.Field(a_buttons, "m_picturebox");
-            object filter = PanelFixture.Field(a_buttons, "m_touchfilter");
-            IntPtr point = (IntPtr)((box.Height / 2) << 16 | box.Width / 2);
-            foreach (int message in new[] { 0x201, 0x202 })
-                filter.GetType().GetMethod("PreFilterMessage").Invoke(filter, new object[] { System.Windows.Forms.Message.Create(box.Handle, message, IntPtr.Zero, point) });
-        }
-
-        /// <summary>A tap on a button area's PictureButton reaches its Click.</summary>
-        static void Click(object a_button)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null)
-                .Invoke(a_button, new object[] { EventArgs.Empty });
-        }
-
-        static object Button(object a_owner, string a_name)
-        {
-            return PanelFixture.Field(PanelFixture.Field(a_owner, "m_buttonarea"), a_name);
-        }
-
-        static void Close(object a_popUp)
-        {
-            Click(Button(a_popUp, "m_buttonsRight"));
-        }
-
-        /// <summary>Moves a list's highlight to a_item and selects it, as a tap on its row does.</summary>
-        static void Choose(object a_owner, int a_item)
-        {
-            ItemScroll list = (ItemScroll)PanelFixture.Field(a_owner, "m_itemscroll");
-            typeof(ItemScroll).GetMethod("DoScroll", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(int), typeof(bool) }, null)
-                .Invoke(list, new object[] { a_item - list.HighlightedIndex, true });
+            m_panel.Tap(Button(a_popUp, "m_buttonsRight"));
         }
 
         /// <summary>Opens Image address, picks the mode not in force and closes, which asks yes or no.</summary>
-        static Form AnswerOtherMode(PopUpSettings a_settings, bool a_before)
+        Form AnswerOtherMode(PopUpSettings a_settings, bool a_before)
         {
-            Form ia = (Form)TapItem(a_settings, 3, "m_popUpIA");
-            TapItem(ia, a_before ? 0 : 1);
+            Form ia = OpenPopUp(a_settings, 3, "m_popUpIA");
+            m_panel.TapItem(ia, a_before ? 0 : 1);
             Close(ia);
-            return (Form)PanelFixture.Field(ia, "m_popUp");
+            return (Form)Field(ia, "m_popUp");
         }
 
         Items[] Entries(object a_owner)
         {
-            return m_panel.OnUi(() => ((Groups)PanelFixture.Field(a_owner, "m_groups")).Entries.Cast<Items>().ToArray());
+            return m_panel.OnUi(() => ((Groups)Field(a_owner, "m_groups")).Entries.Cast<Items>().ToArray());
         }
 
         /// <summary>The text on screen (value, or description) in the row of list item a_item (in view).</summary>
@@ -363,30 +333,10 @@ namespace WildfireOcpGui.Tests
         {
             return m_panel.OnUi(() =>
             {
-                object list = PanelFixture.Field(a_owner, "m_itemscroll");
-                int row = a_item - (int)PanelFixture.Field(list, "m_iIndexFirstItemInView");
-                return ((Label)((ArrayList)PanelFixture.Field(list, a_labels))[row]).Text;
+                object list = Field(a_owner, "m_itemscroll");
+                int row = a_item - (int)Field(list, "m_iIndexFirstItemInView");
+                return ((Label)((ArrayList)Field(list, a_labels))[row]).Text;
             });
-        }
-
-        [DllImport("libc")] static extern int dup(int a_fd);
-        [DllImport("libc")] static extern int dup2(int a_fd, int a_fd2);
-        [DllImport("libc")] static extern int close(int a_fd);
-
-        /// <summary>What the coredll stand-in writes to standard error while a_action runs.</summary>
-        static string Stderr(Action a_action)
-        {
-            string path = Path.GetTempFileName();
-            int saved = dup(2);
-            using (FileStream file = new FileStream(path, FileMode.Create))
-            {
-                dup2(file.SafeFileHandle.DangerousGetHandle().ToInt32(), 2);
-                try { a_action(); }
-                finally { dup2(saved, 2); close(saved); }
-            }
-            string text = File.ReadAllText(path);
-            File.Delete(path);
-            return text;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -7,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
+using static WildfireOcpGui.Tests.PanelFixture;
 
 namespace WildfireOcpGui.Tests
 {
@@ -32,17 +32,12 @@ namespace WildfireOcpGui.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
             File.Delete(TouchCal);
             File.Delete("\\Hard Disk\\TouchCalStrings.txt");
-            PopUpTouchMessage message = null;
-            m_panel.OnUi(() =>
-            {
-                PopUpCalibration calibration = new PopUpCalibration(m_panel.Form, 0);
-                calibration.Show();
-                object list = PanelFixture.Field(calibration, "m_itemscroll");
-                Tap(((ArrayList)PanelFixture.Field(list, "m_arraylistButtons"))[1]);   // touchscreen
-                message = (PopUpTouchMessage)PanelFixture.Field(calibration, "m_touchmessage");
-                PanelFixture.Call(PanelFixture.Field(PanelFixture.Field(message, "m_buttonarea"), "m_buttonsMiddle"), "OnClick", EventArgs.Empty);
-                calibration.Close();
-            });
+            PopUpCalibration calibration = m_panel.OnUi(() => new PopUpCalibration(m_panel.Form, 0));
+            m_panel.OnUi(() => calibration.Show());
+            m_panel.TapItem(calibration, 1);                                     // touchscreen
+            PopUpTouchMessage message = (PopUpTouchMessage)Field(calibration, "m_touchmessage");
+            m_panel.Tap(Button(message, "m_buttonsMiddle"));
+            m_panel.OnUi(() => calibration.Close());
 
             object value = Registry.GetValue("HKEY_LOCAL_MACHINE\\HARDWARE\\DEVICEMAP\\TOUCH", "CalibrationData", null);
             Assert.NotNull(value);
@@ -70,13 +65,12 @@ namespace WildfireOcpGui.Tests
 
             m_panel.OnUi(() =>
             {
-                Assert.Equal(ResourceString.LoadStr("TOUCH_MSG"), ((Label)PanelFixture.Field(cal, "m_label")).Text);
-                Assert.True((bool)PanelFixture.Field(cal, "m_isCalComplete"));
-                Control last = (Control)PanelFixture.Field(cal, "m_lastButton");
-                Assert.True(last.Visible);
-                PanelFixture.Call(last, "OnClick", EventArgs.Empty);
-                cal.Close();
+                Assert.Equal(ResourceString.LoadStr("TOUCH_MSG"), ((Label)Field(cal, "m_label")).Text);
+                Assert.True((bool)Field(cal, "m_isCalComplete"));
+                Assert.True(((Control)Field(cal, "m_lastButton")).Visible);
             });
+            m_panel.Tap(Field(cal, "m_lastButton"));
+            m_panel.OnUi(() => cal.Close());
             Assert.Equal(Utils.Button.TouchCalSucceeded, result);
             Assert.True(File.Exists(TouchCal));
         }
@@ -96,7 +90,7 @@ namespace WildfireOcpGui.Tests
                     cal.ClickEvent += (s, e) => result = e.Button;
                     cal.Show();
                     cal.TouchCal();
-                    text = ((Label)PanelFixture.Field(cal, "m_label")).Text;
+                    text = ((Label)Field(cal, "m_label")).Text;
                 });
             }
             finally
@@ -134,19 +128,6 @@ namespace WildfireOcpGui.Tests
             typeof(Program).Assembly.GetManifestResourceStream("WildfireOcpGui.Resources.PartitionManager.PartitionManager.exe").CopyTo(embedded);
             Assert.Equal(embedded.ToArray(), File.ReadAllBytes(target));
             File.Delete(target);
-        }
-
-        /// <summary>A pen press and release on a ButtonsBase button, as its touch filter sees them.</summary>
-        static void Tap(object buttons)
-        {
-            IMessageFilter filter = (IMessageFilter)PanelFixture.Field(buttons, "m_touchfilter");
-            Control box = (Control)PanelFixture.Field(buttons, "m_picturebox");
-            IntPtr at = (IntPtr)((box.Height / 2 << 16) | box.Width / 2);
-            foreach (int msg in new int[] { 0x0201, 0x0202 })
-            {
-                System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(box.Handle, msg, IntPtr.Zero, at);
-                filter.PreFilterMessage(ref m);
-            }
         }
     }
 }
