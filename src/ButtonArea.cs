@@ -481,6 +481,11 @@ namespace WildfireOcpGui
             this.m_buttonsMiddle.MouseUp += new MouseEventHandler(OnMouseUpHandler);
             this.m_buttonsMiddle.MouseDown += new MouseEventHandler(OnMouseDownHandler);
           }
+          else
+          {
+            iX = this.m_buttonsMiddle.Left;
+            iY = this.m_buttonsMiddle.Top;
+          }
           // The text is set outside the creation block so a refresh picks up the newly chosen
           // language.
           this.m_buttonsMiddle.Text = ResourceString.LoadStr("CLOSE");
@@ -510,6 +515,10 @@ namespace WildfireOcpGui
             this.m_buttonsRight.MouseUp += new MouseEventHandler(OnMouseUpHandler);
             this.m_buttonsRight.MouseDown += new MouseEventHandler(OnMouseDownHandler);
             this.m_buttonsRight.IsTextCentered = false;
+          }
+          else
+          {
+            iX = this.m_buttonsRight.Left;
           }
           this.m_buttonsRight.Text = ResourceString.LoadStr("CLEAR");
           sizef = graphics.MeasureString(this.m_buttonsRight.Text, font);
@@ -558,6 +567,13 @@ namespace WildfireOcpGui
             this.m_buttonsMiddle.MouseUp += new MouseEventHandler(OnMouseUpHandler);
             this.m_buttonsMiddle.MouseDown += new MouseEventHandler(OnMouseDownHandler);
           }
+          else
+          {
+            this.m_buttonsMiddle.Font = font;
+            this.m_buttonsMiddle.Text = ResourceString.LoadStr("SETTINGS");
+            sizef = graphics.MeasureString(this.m_buttonsMiddle.Text, font);
+            this.m_buttonsMiddle.Width = this.m_buttonsMiddle.BackgroundImage.Width + (int)sizef.Width;
+          }
 
           this.m_buttonsMiddle.BringToFront();
 
@@ -595,6 +611,11 @@ namespace WildfireOcpGui
             this.m_buttonsMiddle.MouseDown += new MouseEventHandler(OnMouseDownHandler);
             this.m_buttonsMiddle.IsTextCentered = false;
           }
+          else
+          {
+            iX = this.m_buttonsMiddle.Left;
+            iY = this.m_buttonsMiddle.Top;
+          }
 
           if (this.m_buttonareastyle == ButtonAreaStyle.ScanEnabled)
           {
@@ -603,8 +624,14 @@ namespace WildfireOcpGui
           else if (this.m_buttonareastyle == ButtonAreaStyle.Scanning)
           {
             // Pause images replace the Go images each time this runs in the Scanning style.
+            IDisposable disposableUp = this.m_buttonsMiddle.BackgroundImage;
+            IDisposable disposableDown = this.m_buttonsMiddle.PressedImage;
             this.m_buttonsMiddle.BackgroundImage = Utils.GetGraphic("ButtonAreaButtons.pauseUp.bmp", this.m_BackgroundColor);
             this.m_buttonsMiddle.PressedImage = Utils.GetGraphic("ButtonAreaButtons.pauseDown.bmp", this.m_BackgroundColor);
+            if (disposableUp != null)
+              disposableUp.Dispose();
+            if (disposableDown != null)
+              disposableDown.Dispose();
             this.m_buttonsMiddle.Text = ResourceString.LoadStr("PAUSE");
           }
           else if (this.m_buttonareastyle == ButtonAreaStyle.ScanEnabledOK)
@@ -645,6 +672,10 @@ namespace WildfireOcpGui
             this.m_buttonsRight.MouseUp += new MouseEventHandler(OnMouseUpHandler);
             this.m_buttonsRight.MouseDown += new MouseEventHandler(OnMouseDownHandler);
             this.m_buttonsRight.IsTextCentered = false;
+          }
+          else
+          {
+            iX = this.m_buttonsRight.Left;
           }
 
           this.m_buttonsRight.Text = ResourceString.LoadStr("END_JOB");  // Document exits through right (END JOB) button 
@@ -691,8 +722,14 @@ namespace WildfireOcpGui
 
             if (this.m_buttonareastyle == ButtonAreaStyle.SettingsPopUp)
             {
+              IDisposable disposableUp = this.m_buttonsRight.BackgroundImage;
+              IDisposable disposableDown = this.m_buttonsRight.PressedImage;
               this.m_buttonsRight.BackgroundImage = Utils.GetGraphic("ButtonAreaButtons.close_up_pink.bmp", this.m_BackgroundColor);
               this.m_buttonsRight.PressedImage = Utils.GetGraphic("ButtonAreaButtons.close_down_pink.bmp", this.m_BackgroundColor);
+              if (disposableUp != null)
+                disposableUp.Dispose();
+              if (disposableDown != null)
+                disposableDown.Dispose();
 
               this.m_buttonsRight.Text = ResourceString.LoadStr("CLOSE");
             }
@@ -761,6 +798,11 @@ namespace WildfireOcpGui
             this.m_buttonsMiddle.MouseDown += new MouseEventHandler(OnMouseDownHandler);
 
           }
+          else
+          {
+            iX = this.m_buttonsMiddle.Left;
+            iY = this.m_buttonsMiddle.Top;
+          }
 
           this.m_buttonsMiddle.Text = ResourceString.LoadStr("YES");
           sizef = graphics.MeasureString(this.m_buttonsMiddle.Text, font);
@@ -793,6 +835,10 @@ namespace WildfireOcpGui
             this.m_buttonsRight.MouseDown += new MouseEventHandler(OnMouseDownHandler);
             this.m_buttonsRight.IsTextCentered = false;
 
+          }
+          else
+          {
+            iX = this.m_buttonsRight.Left;
           }
 
           this.m_buttonsRight.Text = ResourceString.LoadStr("CLOSE");
@@ -841,6 +887,11 @@ namespace WildfireOcpGui
               this.m_buttonsMiddle.MouseDown += new MouseEventHandler(OnMouseDownHandler);
 
             }
+            else
+            {
+              iX = this.m_buttonsMiddle.Left;
+              iY = this.m_buttonsMiddle.Top;
+            }
 
             this.m_buttonsMiddle.Text = ResourceString.LoadStr("OK");
             sizef = graphics.MeasureString(this.m_buttonsMiddle.Text, font);
@@ -873,6 +924,10 @@ namespace WildfireOcpGui
               this.m_buttonsRight.MouseDown += new MouseEventHandler(OnMouseDownHandler);
               this.m_buttonsRight.IsTextCentered = false;
 
+            }
+            else
+            {
+              iX = this.m_buttonsRight.Left;
             }
 
             this.m_buttonsRight.Text = ResourceString.LoadStr("CANCEL");
@@ -913,6 +968,8 @@ namespace WildfireOcpGui
         }
 
         this.m_pictureboxBack.Visible = false;
+        graphics.Dispose();
+        control.Dispose();
         return;
       }
 
@@ -951,6 +1008,7 @@ namespace WildfireOcpGui
         this.m_pictureboxBack.Visible = this.m_blVisible;
       }  // end if
 
+      graphics.Dispose();
       control.Dispose();
       control = null;
     }  // end method LoadControls()
