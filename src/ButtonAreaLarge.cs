@@ -213,6 +213,7 @@ namespace WildfireOcpGui
             Font        fontButton      = new Font(Settings.GetCurrentFont(), 16, FontStyle.Bold);
 
             Bitmap      bitmapUpOld     = null;
+            Font        fontOld         = null;
 
             //
             // Left button
@@ -262,6 +263,7 @@ namespace WildfireOcpGui
                 // On refresh the button keeps its current position.
                 iX = m_buttonsLeft.Left;
                 iY = m_buttonsLeft.Top;
+                fontOld = m_buttonsLeft.Font;
             }
 
             if (ButtonAreaStyle.ScanEnabled == m_buttonareastyle) {
@@ -269,6 +271,7 @@ namespace WildfireOcpGui
             } else if (ButtonAreaStyle.Scanning == m_buttonareastyle) {
                 // The Scanning style replaces the green images with blue ones. This runs on
                 // refresh as well as on the first build.
+                bitmapUpOld = (Bitmap)m_buttonsLeft.BackgroundImage;
                 m_buttonsLeft.BackgroundImage = new Bitmap(m_pictureboxBack.Width / 2, m_iAreaHeight);
                 using (Graphics g = Graphics.FromImage(m_buttonsLeft.BackgroundImage)) {
                     bmpBackUp = Utils.GetGraphic(m_strResource + "ButtonBlueUp.png");
@@ -278,6 +281,9 @@ namespace WildfireOcpGui
                     g.DrawImage(bmpBackUp, rectangleCopy, 0, 0, bmpBackUp.Width, bmpBackUp.Height, GraphicsUnit.Pixel, imageattributesCopy);
                 }
 
+                if (null != m_buttonsLeft.PressedImage) {
+                    m_buttonsLeft.PressedImage.Dispose();
+                }
                 m_buttonsLeft.PressedImage = new Bitmap(m_pictureboxBack.Width / 2, m_iAreaHeight);
                 using (Graphics g = Graphics.FromImage(m_buttonsLeft.PressedImage)) {
                     bmpBackDown = Utils.GetGraphic(m_strResource + "ButtonBlueDown.png");
@@ -353,6 +359,9 @@ namespace WildfireOcpGui
             m_buttonsRight.Bounds = new Rectangle(iX, iY
                 , m_buttonsRight.BackgroundImage.Width, m_buttonsRight.BackgroundImage.Height);
             m_buttonsRight.Font = fontButton;
+            if (null != fontOld) {
+                fontOld.Dispose();
+            }
             m_buttonsRight.BringToFront();
 
             // Records the taller of the two buttons.
