@@ -151,15 +151,17 @@ namespace WildfireOcpGui
             m_pictureboxCheckLog.Image = new Bitmap(m_pictureboxCheckLog.Width, m_pictureboxCheckLog.Height);
 
             using (Graphics g = Graphics.FromImage(m_pictureboxCheckLog.Image))
+            using (SolidBrush backBrush = new SolidBrush(Utils.colorTOP_BACKGROUND))
+            using (ImageAttributes imageAttr = new ImageAttributes())
             {
-                g.FillRectangle(new SolidBrush(Utils.colorTOP_BACKGROUND), 0, 0, checkLogImgae.Width, checkLogImgae.Width);
-                ImageAttributes imageAttr = new ImageAttributes();
+                g.FillRectangle(backBrush, 0, 0, checkLogImgae.Width, checkLogImgae.Width);
                 // Black pixels in the graphic are skipped, so the background fill shows through
                 // them.
                 imageAttr.SetColorKey(Color.Black, Color.Black);
                 Rectangle destRect = new Rectangle(0, 0, m_pictureboxCheckLog.Image.Width, m_pictureboxCheckLog.Image.Height);
                 g.DrawImage(checkLogImgae, destRect, 0, 0, checkLogImgae.Width, checkLogImgae.Height, GraphicsUnit.Pixel, imageAttr);
             }
+            checkLogImgae.Dispose();
             Utils.UseParent(ref m_pictureboxCheckLog, m_controlParent);
             m_controlParent.Controls.Add(m_pictureboxCheckLog);
             // The icon starts hidden. Event code 10000 matches none of the tone-specific codes, so
@@ -184,7 +186,7 @@ namespace WildfireOcpGui
         protected override void Dispose(bool disposing)
         {
             // Each block nulls its field after disposing, so a repeated call skips that control.
-            if (m_pictureboxBack != null)
+            if (disposing && m_pictureboxBack != null)
             {
                 if (m_pictureboxBack.Image != null)
                 {
@@ -195,18 +197,29 @@ namespace WildfireOcpGui
                 m_pictureboxBack.Dispose();
                 m_pictureboxBack = null;
             }
-            if (m_labelMessage != null)
+            if (disposing && m_labelMessage != null)
             {
                 m_controlParent.Controls.Remove(m_labelMessage);
                 m_labelMessage.Dispose();
                 m_labelMessage = null;
             }
-            if (m_labelCountNumber != null)
+            if (disposing && m_labelCountNumber != null)
             {
                 m_controlParent.Controls.Remove(m_labelCountNumber);
                 m_pictureboxCheckLog.Visible = false;
                 m_labelCountNumber.Dispose();
                 m_labelCountNumber = null;
+            }
+            if (disposing && m_pictureboxCheckLog != null)
+            {
+                if (m_pictureboxCheckLog.Image != null)
+                {
+                    m_pictureboxCheckLog.Image.Dispose();
+                    m_pictureboxCheckLog.Image = null;
+                }
+                m_controlParent.Controls.Remove(m_pictureboxCheckLog);
+                m_pictureboxCheckLog.Dispose();
+                m_pictureboxCheckLog = null;
             }
             base.Dispose(disposing);
             GC.SuppressFinalize(this);
@@ -215,7 +228,12 @@ namespace WildfireOcpGui
         public void ClearText()
         {
             // Restores the 14-point font with a new Font each time.
+            Font oldFont = m_labelMessage.Font;
             m_labelMessage.Font = new Font(Settings.GetCurrentFont(), 14, FontStyle.Bold);
+            if (oldFont != m_textFont)
+            {
+                oldFont.Dispose();
+            }
             m_labelMessage.Text = "";
             m_pictureboxCheckLog.Visible = false;
             // Setting the threshold to 5 lets the next message of severity 0 to 5 be displayed.
@@ -246,13 +264,14 @@ namespace WildfireOcpGui
                     // A second break goes at position 33. If the 33 characters measured from the
                     // first break are still too wide, a further space is added at 32.
                     adjustedMsg = adjustedMsg.Insert(33, " ");
-                    tempText = a_msg.Substring(adjustedMsg.IndexOf(" "), 33);
+                    tempText = a_msg.Substring(adjustedMsg.IndexOf(" "), Math.Min(33, a_msg.Length - adjustedMsg.IndexOf(" ")));
                     stringSize = g1.MeasureString(tempText, m_textFont);
                     if (stringSize.Width > m_labelMessage.Width)
                     {
                         adjustedMsg = adjustedMsg.Insert(32, " ");
                     } 
                 }
+                g1.Dispose();
             }
             else
             {

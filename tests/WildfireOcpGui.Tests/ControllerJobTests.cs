@@ -54,6 +54,9 @@ namespace WildfireOcpGui.Tests
                 Assert.Equal("two", MessageShown());
                 Error(25, 4, "twenty-five");
                 Assert.Equal("twenty-five", MessageShown());
+                string word = new string('x', 40);                        // no space: broken where it fits
+                Error(25, 4, word);
+                Assert.Equal(word, MessageShown().Replace(" ", ""));
 
                 Error(99, 0, "critical");
                 Assert.True(Settings.CriticalErrorState);
