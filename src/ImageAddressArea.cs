@@ -96,7 +96,7 @@ namespace WildfireOcpGui
         m_pictureboxBack.Visible      = false;
         // The background box is placed in parent coordinates at m_iMinLocationY. Its width is
         // inset by one left border and by m_iBorderRight, which is four right borders.
-        m_pictureboxBack.Location     = new Point( m_controlParent.Left + m_iBorderLeft, m_iMinLocationY );
+        m_pictureboxBack.Location     = new Point( m_iBorderLeft, m_iMinLocationY );
         m_pictureboxBack.Width        = m_controlParent.Width - m_iBorderLeft - m_iBorderRight;
         // This fixed height of 120 becomes the area's reported height through m_iButtonHeight and
         // AreaHeight.
@@ -288,8 +288,8 @@ namespace WildfireOcpGui
     /// </summary>
     ~ImageAddressArea()
     {
-      // The finalizer goes through the same Dispose override, which releases the child controls
-      // and then suppresses further finalization.
+      // The finalizer goes through the same Dispose override, which leaves the child controls
+      // alone when not disposing and then suppresses further finalization.
       Dispose( false );
       
     }  //~ImageAddressArea()
@@ -297,6 +297,8 @@ namespace WildfireOcpGui
     /// <summary>Dispose Graphic Objects</summary>
     protected override void Dispose( bool disposing )
     {
+          if ( disposing )
+          {
             // Dispose of GDI+ objects
 
             if ( m_buttonA != null )
@@ -384,6 +386,19 @@ namespace WildfireOcpGui
                 m_pictureboxBack = null;
             }
 
+            if ( m_IAButtonFont != null )
+            {
+                m_IAButtonFont.Dispose();
+                m_IAButtonFont = null;
+            }
+
+            if ( m_IALabelFont != null )
+            {
+                m_IALabelFont.Dispose();
+                m_IALabelFont = null;
+            }
+          }
+
             // Base disposal runs after the children are released, and SuppressFinalize stops the
             // finalizer from running Dispose again.
             base.Dispose( disposing );
@@ -450,6 +465,7 @@ namespace WildfireOcpGui
    public void RefreshText()
    {
       // A new Font is created on each call so that a changed font family from Settings is applied.
+      Font oldLabelFont = m_IALabelFont;
       m_IALabelFont  =  new Font( Settings.GetCurrentFont(), 16.0f, FontStyle.Bold );
 
 
@@ -459,6 +475,11 @@ namespace WildfireOcpGui
       m_labelD.Font    = m_IALabelFont;
       m_labelBatch.Font    = m_IALabelFont;
       m_labelBatchNumber.Font    = m_IALabelFont;
+
+      if ( oldLabelFont != null )
+      {
+        oldLabelFont.Dispose();
+      }
 
       // Each caption's text comes from its position's definition and is then recentered, because a
       // new text length changes the centered Left.
