@@ -156,6 +156,7 @@ public enum ItemStyle
    /// </summary>
    private bool m_blThumbMin;                            // Scroll thumb minimum size.
    private Font m_Font;                                  // Selected font.
+   private Font m_fontTitle;                             // Title font.
 
 
    /// <summary>
@@ -295,6 +296,12 @@ public enum ItemStyle
       // page through SetItems and returns; it has no arrows, rows or track.
       if (m_itemstyle == ItemStyle.Scanning)
       {
+         m_labelPage = Utils.CreateLabel(m_pictureboxBack, m_rectSelectArea.Left,
+            m_rectSelectArea.Top, 1, 1, Utils.colorMID_TEXT);
+         m_labelPage.TextAlign = ContentAlignment.TopLeft;
+         m_labelSheet = Utils.CreateLabel(m_pictureboxBack, m_rectSelectArea.Left,
+            m_rectSelectArea.Top, 1, 1, Utils.colorMID_TEXT);
+         m_labelSheet.TextAlign = ContentAlignment.TopLeft;
          m_pictureboxImage = new PictureBox();
          m_pictureboxImage.Left = m_rectSelectArea.Left + m_labelSheet.Width;
          m_pictureboxImage.Top = m_rectSelectArea.Top;
@@ -364,7 +371,7 @@ public enum ItemStyle
          using (Graphics graphic = Graphics.FromImage(m_bitmapPopUp))
          {
             graphic.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), 0, 0,
-               bitmapFrame.Width, bitmapFrame.Width);
+               bitmapFrame.Width, bitmapFrame.Height);
 
             ImageAttributes imageAttributes = new ImageAttributes();
             imageAttributes.SetColorKey(System.Drawing.Color.White,
@@ -377,7 +384,10 @@ public enum ItemStyle
 
          // The selected marker is copied the same way but without a background fill, so its white
          // pixels stay transparent in the new bitmap.
+         bitmapFrame.Dispose();
          bitmapFrame = Utils.GetGraphic("Frame.PopUpSelect.png");
+         if (m_bitmapPopUpS != null)
+            m_bitmapPopUpS.Dispose();
          m_bitmapPopUpS = new Bitmap(bitmapFrame.Width, bitmapFrame.Height);
          using (Graphics graphic = Graphics.FromImage(m_bitmapPopUpS))
          {
@@ -389,6 +399,8 @@ public enum ItemStyle
             graphic.DrawImage(bitmapFrame, rectangle, 0, 0, bitmapFrame.Width,
                bitmapFrame.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
          }
+
+         bitmapFrame.Dispose();
 
          if (m_bitmapPopUp == null || m_bitmapPopUpS == null)
             blIsRadio = false;
@@ -535,10 +547,13 @@ public enum ItemStyle
 
       // m_labelFrame is created through the frame drawing in UpdateView, so the title is written
       // here before the layout is redone.
-      if (a_groups != null && a_groups.Title != null)
-         m_labelFrame.Text = a_groups.Title;
-      else
-         m_labelFrame.Text = "";
+      if (m_labelFrame != null)
+      {
+         if (a_groups != null && a_groups.Title != null)
+            m_labelFrame.Text = a_groups.Title;
+         else
+            m_labelFrame.Text = "";
+      }
 
          if (a_groups != null)
             {
@@ -1800,11 +1815,11 @@ public enum ItemStyle
 
             PictureBox pictureboxPopUp = m_arraylistPopUp[iColor] as PictureBox;
             pictureboxPopUp.Visible = false;
-            // A marker starts hidden and is shown only if an item exists at the same index and has
-            // PopUp.
-            if (pictureboxPopUp != null && m_arraylistItems != null && iColor < m_arraylistItems.Count)
+            // A marker starts hidden and is shown only if the item in that row, counted from the
+            // first item in view, exists and has PopUp.
+            if (pictureboxPopUp != null && m_arraylistItems != null && iColor + IndexFirstItemInView < m_arraylistItems.Count)
             {
-               Items items = m_arraylistItems[iColor] as Items;
+               Items items = m_arraylistItems[iColor + IndexFirstItemInView] as Items;
                pictureboxPopUp.Visible = items.PopUp;
             }
          }
@@ -2225,8 +2240,12 @@ public enum ItemStyle
       {
          if (m_labelFrame != null)
          {
-            m_labelFrame.Font = new System.Drawing.Font(Settings.GetCurrentFont(),
+            Font fontOld = m_fontTitle;
+            m_fontTitle = new System.Drawing.Font(Settings.GetCurrentFont(),
                16, System.Drawing.FontStyle.Bold);
+            m_labelFrame.Font = m_fontTitle;
+            if (fontOld != null)
+               fontOld.Dispose();
             m_labelFrame.Text = value;
             m_labelFrame.Update();
          }
@@ -2384,6 +2403,11 @@ public enum ItemStyle
          {
             m_labelFrame.Dispose();
             m_labelFrame = null;
+         }
+         if (m_fontTitle != null)
+         {
+            m_fontTitle.Dispose();
+            m_fontTitle = null;
          }
          if (m_buttonsUp != null)
          {
