@@ -369,7 +369,10 @@ namespace WildfireOcpGui
 							logEntry.description);
 			}
 
-			DrawList();
+			if (null != m_pictureboxList)
+			{
+				DrawList();
+			}
 		}
 
 		#endregion
@@ -604,6 +607,10 @@ namespace WildfireOcpGui
             {
                 // Everything Log_Load created is disposed and set to null, so the null checks
                 // there rebuild it on the next Load.
+                if (null != m_pictureboxBack.Image)
+                {
+                    m_pictureboxBack.Image.Dispose();
+                }
                 m_pictureboxBack.Dispose();
 
                 m_pictureboxBack = null;
@@ -636,12 +643,20 @@ namespace WildfireOcpGui
 			
 			if (null != m_pictureboxScroll)
 			{
+				if (null != m_pictureboxScroll.Image)
+				{
+					m_pictureboxScroll.Image.Dispose();
+				}
 				m_pictureboxScroll.Dispose();
 				m_pictureboxScroll = null;
 			}
 
 			if (null != m_pictureboxList)
 			{
+				if (null != m_pictureboxList.Image)
+				{
+					m_pictureboxList.Image.Dispose();
+				}
 				m_pictureboxList.Dispose();
 				m_pictureboxList = null;
 			}
@@ -722,8 +737,9 @@ namespace WildfireOcpGui
 			{
 
 				//set background
+				SolidBrush brushBack = new SolidBrush(Utils.colorMID_BACKGROUND);
 				graphics.FillRectangle(
-						new SolidBrush(Utils.colorMID_BACKGROUND), 
+						brushBack, 
 						0, 
 						0, 
 						m_pictureboxList.Width, 
@@ -805,6 +821,8 @@ namespace WildfireOcpGui
 				top += m_textHeight;
 
 				//set font to regular
+				font.Dispose();
+				brush.Dispose();
 				font = new System.Drawing.Font(Settings.GetCurrentFont(), 12,
 															  FontStyle.Regular);
 				//set color to Solid yellow
@@ -862,8 +880,8 @@ namespace WildfireOcpGui
 							// example, a 30-character word measuring 300 averages 10 per
 							// character; with 200 available after the indent, the space goes in at
 							// index 20.
-							int charDiv = (int) (nextSpot.Width
-										/ logEntry.description.Length);
+							float charDiv = nextSpot.Width
+										/ logEntry.description.Length;
 							
 							int div =  (int) ((m_pictureboxList.Right - m_listIndentRight)
 											/ charDiv);
@@ -912,7 +930,11 @@ namespace WildfireOcpGui
 				// m_endTextIndex ends up one past the last entry drawn.
 				m_endTextIndex = index;
 
+				brushBack.Dispose();
 			} //using graphics
+
+			font.Dispose();
+			brush.Dispose();
 
 			// Invalidate makes the box repaint from its changed bitmap; BringToFront keeps it
 			// above the background box.
@@ -960,8 +982,9 @@ namespace WildfireOcpGui
 				m_pictureboxList.Image))
 			{
 				//set background
+				SolidBrush brushBack = new SolidBrush(Utils.colorMID_BACKGROUND);
 				graphics.FillRectangle(
-						new SolidBrush(Utils.colorMID_BACKGROUND), 
+						brushBack, 
 						0, 
 						0, 
 						m_pictureboxList.Width, 
@@ -1043,7 +1066,13 @@ namespace WildfireOcpGui
 
 				// As in DrawList, this is one past the last entry drawn.
 				m_endTextIndex = index;
+
+				brushBack.Dispose();
 			} //using graphics
+
+			fontRegular.Dispose();
+			brushRegular.Dispose();
+			brushYellow.Dispose();
 			
 			m_pictureboxList.Invalidate();
 			m_pictureboxList.BringToFront();

@@ -81,8 +81,36 @@ namespace WildfireOcpGui.Tests
 
             Assert.True(m_panel.OnUi(() => log.Visible));
             Assert.Equal(new[] { "Multifeed", "Jam at the feeder" }, m_panel.OnUi(() => Entries(log)).Take(2));
+
+            // A word with no space just wider than the description column is drawn broken in two.
+            string word = m_panel.OnUi(() => WordJustWiderThanTheColumn(log));
+            m_panel.OnUi(() => log.AddEvent("3/4/2024", "15:06:07", 301, word));
             m_panel.Tap(Button(log, "m_buttonsMiddle"));
             Assert.False(m_panel.OnUi(() => log.Visible));
+        }
+
+        /// <summary>
+        /// One letter repeated until it is at least as wide as the log's description column, picked
+        /// so that its average width is well off a whole number of pixels.
+        /// </summary>
+        static string WordJustWiderThanTheColumn(Log a_log)
+        {
+            float column = ((PictureBox)Field(a_log, "m_pictureboxList")).Right - (float)Field(a_log, "m_listIndentRight");
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1, 1))
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+            using (System.Drawing.Font font = new System.Drawing.Font(Settings.GetCurrentFont(), 12, System.Drawing.FontStyle.Regular))
+            {
+                foreach (char letter in "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ")
+                {
+                    string word = letter.ToString();
+                    while (graphics.MeasureString(word, font).Width < column)
+                        word += letter;
+                    float width = graphics.MeasureString(word, font).Width;
+                    if (column >= (word.Length + 1) * (int)(width / word.Length))
+                        return word;
+                }
+            }
+            throw new InvalidOperationException("no letter fits");
         }
 
         [Fact]
