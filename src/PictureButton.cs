@@ -109,18 +109,23 @@ namespace WildfireOcpGui
                 {
                     // The back colour fills the new bitmap first, so wherever the source is keyed
                     // out, this colour shows instead of transparency.
-                    g.FillRectangle(
-                        new SolidBrush(buttonBackColor),
-                        0, 0, bitmap.Width, bitmap.Height);
+                    using (SolidBrush brush = new SolidBrush(buttonBackColor))
+                    {
+                        g.FillRectangle(
+                            brush,
+                            0, 0, bitmap.Width, bitmap.Height);
+                    }
 
-                    ImageAttributes attrib = new ImageAttributes();
-                    // A colour-key range of a single colour: source pixels exactly equal to
-                    // buttonDropColor are not drawn, and the fill shows through.
-                    attrib.SetColorKey(buttonDropColor, buttonDropColor);
-                    Rectangle rectangleSource = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+                    using (ImageAttributes attrib = new ImageAttributes())
+                    {
+                        // A colour-key range of a single colour: source pixels exactly equal to
+                        // buttonDropColor are not drawn, and the fill shows through.
+                        attrib.SetColorKey(buttonDropColor, buttonDropColor);
+                        Rectangle rectangleSource = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
-                    g.DrawImage(bitmap, rectangleSource, 0, 0, bitmap.Width, bitmap.Height,
-                        GraphicsUnit.Pixel, attrib);
+                        g.DrawImage(bitmap, rectangleSource, 0, 0, bitmap.Width, bitmap.Height,
+                            GraphicsUnit.Pixel, attrib);
+                    }
                 }
 
                 // Recomputed after every image change; the offset only changes once all four
@@ -146,15 +151,16 @@ namespace WildfireOcpGui
 
                 // use temp graphics to draw background, draw button pic next, then dispose
                 using (Graphics g = Graphics.FromImage(pressedImage))
+                using (SolidBrush brush = new SolidBrush(buttonBackColor))
+                using (ImageAttributes attrib = new ImageAttributes())
                 {
                     g.FillRectangle(
-                        new SolidBrush(buttonBackColor),
+                        brush,
                         0,
                         0,
                         bitmap.Width,
                         bitmap.Height);
 
-                    ImageAttributes attrib = new ImageAttributes();
                     attrib.SetColorKey(buttonDropColor, buttonDropColor);
                     Rectangle rectangleSource = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
@@ -190,12 +196,13 @@ namespace WildfireOcpGui
 
                 // use temp graphics to draw background, draw button pic next, then dispose
                 using (Graphics g = Graphics.FromImage(unToggledImage))
+                using (SolidBrush brush = new SolidBrush(togBackColor))
+                using (ImageAttributes attrib = new ImageAttributes())
                 {
                     g.FillRectangle(
-                        new SolidBrush(togBackColor),
+                        brush,
                         0, 0, bitmap.Width, bitmap.Height);
 
-                    ImageAttributes attrib = new ImageAttributes();
                     attrib.SetColorKey(togDropColor, togDropColor);
                     Rectangle rectangleSource = new Rectangle(0, 0, unToggledImage.Width, unToggledImage.Height);
 
@@ -222,12 +229,13 @@ namespace WildfireOcpGui
 
                 // use temp graphics to draw background, draw button pic next, then dispose
                 using (Graphics g = Graphics.FromImage(toggledImage))
+                using (SolidBrush brush = new SolidBrush(togBackColor))
+                using (ImageAttributes attrib = new ImageAttributes())
                 {
                     // Uses the toggle colours, like UnToggledImage, so both overlay states are
                     // composed the same way.
-                    g.FillRectangle(new SolidBrush(togBackColor), 0, 0, bitmap.Width, bitmap.Height);
+                    g.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
 
-                    ImageAttributes attrib = new ImageAttributes();
                     attrib.SetColorKey(togDropColor, togDropColor);
                     Rectangle rectangleSource = new Rectangle(0, 0, toggledImage.Width, toggledImage.Height);
 
@@ -358,11 +366,14 @@ namespace WildfireOcpGui
             if (is_pressed && null != pressedImage)
             {
                 e.Graphics.DrawImage(pressedImage, 0, 0);
-                e.Graphics.FillRectangle(new SolidBrush(BackColor),
-                    pressedImage.Width,
-                    0,
-                    ClientSize.Width - pressedImage.Width,
-                    ClientSize.Height);
+                using (SolidBrush brush = new SolidBrush(BackColor))
+                {
+                    e.Graphics.FillRectangle(brush,
+                        pressedImage.Width,
+                        0,
+                        ClientSize.Width - pressedImage.Width,
+                        ClientSize.Height);
+                }
 
                 // Grey caption while pressed, to show the press.
                 colorText = Color.Gray;
@@ -370,11 +381,14 @@ namespace WildfireOcpGui
             else if (null != backgroundImage)
             {
                 e.Graphics.DrawImage(backgroundImage, 0, 0);
-                e.Graphics.FillRectangle(new SolidBrush(BackColor),
-                    backgroundImage.Width,
-                    0,
-                    ClientSize.Width - backgroundImage.Width,
-                    ClientSize.Height);
+                using (SolidBrush brush = new SolidBrush(BackColor))
+                {
+                    e.Graphics.FillRectangle(brush,
+                        backgroundImage.Width,
+                        0,
+                        ClientSize.Width - backgroundImage.Width,
+                        ClientSize.Height);
+                }
             }
 
             // The overlay is drawn after the button image so it sits on top; with no overlay
@@ -396,10 +410,13 @@ namespace WildfireOcpGui
                 {
                     sizeText = e.Graphics.MeasureString(Text, Font);
 
-                    e.Graphics.DrawString(Text, Font,
-                        new SolidBrush(colorText),
-                        (ClientSize.Width - sizeText.Width) / 2,
-                        (ClientSize.Height - sizeText.Height) / 2);
+                    using (SolidBrush brush = new SolidBrush(colorText))
+                    {
+                        e.Graphics.DrawString(Text, Font,
+                            brush,
+                            (ClientSize.Width - sizeText.Width) / 2,
+                            (ClientSize.Height - sizeText.Height) / 2);
+                    }
                 }
             }
             else
@@ -414,9 +431,12 @@ namespace WildfireOcpGui
                         ClientSize.Height / 2 - sizeText.Height / 2,
                         ClientSize.Width - backgroundImage.Width,
                         sizeText.Height);
-                    e.Graphics.DrawString(Text, Font,
-                        new SolidBrush(colorText),
-                        rect);
+                    using (SolidBrush brush = new SolidBrush(colorText))
+                    {
+                        e.Graphics.DrawString(Text, Font,
+                            brush,
+                            rect);
+                    }
                 }
             }
 
