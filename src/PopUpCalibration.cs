@@ -92,6 +92,14 @@ namespace WildfireOcpGui
                 m_touchscreen.Dispose();
                 m_touchscreen = null;
             }
+            if (m_touchmessage != null)
+            {
+                m_touchmessage.ClickEvent -= new
+                    ButtonEventArgs.ButtonEventHandler(OnClickButton);
+
+                m_touchmessage.Dispose();
+                m_touchmessage = null;
+            }
             if (m_groups != null)
             {
                 m_groups.Dispose();
