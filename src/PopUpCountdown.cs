@@ -251,8 +251,13 @@ namespace WildfireOcpGui
             }
             if (m_pictureboxBack != null)
             {
+                Image imageBack = m_pictureboxBack.Image;
                 m_pictureboxBack.Dispose();
                 m_pictureboxBack = null;
+                if (imageBack != null)
+                {
+                    imageBack.Dispose();
+                }
             }
             if (m_buttonarea != null)
             {
@@ -270,14 +275,25 @@ namespace WildfireOcpGui
 
             if (m_messageLabel != null)
             {
+                Font messageFont = m_messageLabel.Font;
                 m_messageLabel.Dispose();
                 m_messageLabel = null;
+                if (messageFont != null)
+                {
+                    messageFont.Dispose();
+                }
             }
 
             if (m_countLabel != null)
             {
                 m_countLabel.Dispose();
                 m_countLabel = null;
+            }
+
+            if (m_font != null)
+            {
+                m_font.Dispose();
+                m_font = null;
             }
         }
 
@@ -363,8 +379,11 @@ namespace WildfireOcpGui
                     int iFillY;
 
                     // fill with background color
-                    g.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), 0, 0, m_pictureboxBack.Image.Width,
-                        m_pictureboxBack.Image.Height);
+                    using (SolidBrush brushBack = new SolidBrush(Utils.colorMID_BACKGROUND))
+                    {
+                        g.FillRectangle(brushBack, 0, 0, m_pictureboxBack.Image.Width,
+                            m_pictureboxBack.Image.Height);
+                    }
 
                     // Top and bottom
                     iFillX = m_pictureboxBack.Width - bitmapUL.Width - bitmapUR.Width;
