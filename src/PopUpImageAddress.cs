@@ -143,7 +143,7 @@ namespace WildfireOcpGui
             }
             if (null != m_popUp)
             {
-                m_popUp.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(OnClickButton);
+                m_popUp.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(OnYesNoClickButton);
                 m_popUp.Close();
                 m_popUp.Dispose();
                 m_popUp = null;
