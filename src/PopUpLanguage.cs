@@ -442,7 +442,7 @@ namespace WildfireOcpGui
             if (Settings.Language == "ru-RU")
             {
                 item.Selected = true;
-                m_groups.Highlight = 11;
+                m_groups.Highlight = m_groups.Entries.Count;
             }
             m_groups.Entries.Add(item);
         }
