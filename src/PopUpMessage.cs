@@ -46,6 +46,11 @@ namespace WildfireOcpGui
                 components.Dispose();
             }
             base.Dispose( disposing );
+            if ( disposing && m_font != null )
+            {
+                m_font.Dispose();
+                m_font = null;
+            }
         }
         private void InitializeComponent()
         {
@@ -122,8 +127,8 @@ namespace WildfireOcpGui
                 m_pictureboxBack.Width = this.ClientRectangle.Width;
                 // The picture box fills the client area from the offset down, less the button
                 // area's height, so the button area has to be created first. Example: a client
-                // height of 278 and an AreaHeight of 60 give a box 218 pixels tall.
-                m_pictureboxBack.Height = this.ClientRectangle.Height - m_buttonarea.AreaHeight;
+                // height of 278, an offset of 0 and an AreaHeight of 60 give a box 218 pixels tall.
+                m_pictureboxBack.Height = this.ClientRectangle.Height - m_yOffsetInPixels - m_buttonarea.AreaHeight;
                 m_pictureboxBack.BackColor = Utils.colorMID_BACKGROUND;
                 // DrawFrame paints into this bitmap, which is why the bitmap matches the box's
                 // size.
@@ -158,10 +163,14 @@ namespace WildfireOcpGui
         }
         private void PopUpMessage_Close(object sender, CancelEventArgs e)
         {
-            // Releases only the controls Load created. The fields are nulled so a later Load would
+            // Releases only what Load created. The fields are nulled so a later Load would
             // build them afresh.
             if (m_pictureboxBack != null)
             {
+                if (m_pictureboxBack.Image != null)
+                {
+                    m_pictureboxBack.Image.Dispose();
+                }
                 m_pictureboxBack.Dispose();
                 m_pictureboxBack = null;
             }
@@ -230,6 +239,7 @@ namespace WildfireOcpGui
             Bitmap bitmapLeft = null;
             Bitmap bitmapRight = null;
             Graphics g = null;
+            System.Drawing.Imaging.ImageAttributes img = null;
 
             try
             {
@@ -257,8 +267,11 @@ namespace WildfireOcpGui
                 }
 
                 g = Graphics.FromImage(m_pictureboxBack.Image);
-                g.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND),
-                    0, 0, m_pictureboxBack.Image.Width, m_pictureboxBack.Image.Height);
+                using (SolidBrush brush = new SolidBrush(Utils.colorMID_BACKGROUND))
+                {
+                    g.FillRectangle(brush,
+                        0, 0, m_pictureboxBack.Image.Width, m_pictureboxBack.Image.Height);
+                }
                 // Spans between the corners: iWidth (top edge) and iHeight (bottom edge) are
                 // horizontal, and iUsed (left edge) and iLoop (right edge) are vertical.
                 iWidth = m_pictureboxBack.Width - bitmapUL.Width - bitmapUR.Width;
@@ -303,7 +316,7 @@ namespace WildfireOcpGui
                 }
 
                 //Corners
-                System.Drawing.Imaging.ImageAttributes img = new System.Drawing.Imaging.ImageAttributes();
+                img = new System.Drawing.Imaging.ImageAttributes();
                 Rectangle rect = new Rectangle(0, 0, bitmapUL.Width, bitmapUL.Height);
                 // The left corners treat the colour (44, 59, 85) as transparent and the right
                 // corners treat white as transparent, so those pixels let the fill and tiles
@@ -330,6 +343,10 @@ namespace WildfireOcpGui
                 if (g != null)
                 {
                     g.Dispose();
+                }
+                if (img != null)
+                {
+                    img.Dispose();
                 }
                 if (bitmapRight != null)
                 {
