@@ -274,6 +274,8 @@ namespace WildfireOcpGui
 			
 			///////////////////////////////
 
+			graphicPressed.Dispose();
+			imageattributesPressed.Dispose();
 			graphicPressed				= Utils.GetGraphic(m_strResource + "DownDown.png");
 
 			// The pressed graphic is reloaded as DownDown.png with fresh keying, so the down
@@ -321,6 +323,8 @@ namespace WildfireOcpGui
 
 			///////////////////////////////
 
+			graphicPressed.Dispose();
+			imageattributesPressed.Dispose();
 			graphicPressed = Utils.GetGraphic(m_strResource + "DownDown.png");
 
 			imageattributesPressed = new ImageAttributes();
@@ -363,6 +367,10 @@ namespace WildfireOcpGui
 			m_buttonCoarseDown.Bounds = new Rectangle(x, y, m_buttonCoarseDown.BackgroundImage.Width, m_buttonCoarseDown.BackgroundImage.Height);
 
 			m_buttonCoarseDown.BringToFront();
+
+			graphicPressed.Dispose();
+			imageattributesPressed.Dispose();
+			solidbrushBack.Dispose();
 		}
 
     /// <summary>
@@ -376,7 +384,9 @@ namespace WildfireOcpGui
       // Backing
       if(m_pictureboxBack != null)
       {
+        Image imageBack = m_pictureboxBack.Image;
         m_pictureboxBack.Dispose();
+        if(imageBack != null) imageBack.Dispose();
         m_pictureboxBack = null;
       }
 
@@ -407,7 +417,9 @@ namespace WildfireOcpGui
       if (m_buttonFineUp != null)
       {
 				m_buttonFineUp.Click -= new EventHandler(OnClick);
+        Font fontUp = m_buttonFineUp.Font;
         m_buttonFineUp.Dispose();
+        if(fontUp != null) fontUp.Dispose();
         m_buttonFineUp = null;
       }
 
@@ -650,7 +662,8 @@ namespace WildfireOcpGui
       // Background
 
       // Color
-      graphics.FillRectangle( new SolidBrush(Utils.colorMID_BACKGROUND)
+      using (SolidBrush solidbrushBack = new SolidBrush(Utils.colorMID_BACKGROUND))
+      graphics.FillRectangle( solidbrushBack
         , 0
         , 0
         , m_pictureboxBack.Image.Width
@@ -792,6 +805,7 @@ namespace WildfireOcpGui
         , graphicSE.Height
         , GraphicsUnit.Pixel
         , imageattributes );
+      imageattributes.Dispose();
       }
 
       // Title
