@@ -111,6 +111,7 @@ namespace WildfireOcpGui
                 newItems.m_strActual = String.Copy(a_items.m_strActual);
             }
             newItems.m_blSelected = a_items.m_blSelected;
+            newItems.m_blIsSelectedEnabled = a_items.m_blIsSelectedEnabled;
             newItems.m_status = a_items.m_status;
             newItems.m_iStatus = a_items.m_iStatus;
             newItems.m_blPopUp = a_items.m_blPopUp;
@@ -348,6 +349,20 @@ namespace WildfireOcpGui
                     m_popUpCalibration.Dispose();
                     m_popUpCalibration = null;
                 }
+                if (null != m_popUpPrintSetup)
+                {
+                    m_popUpPrintSetup.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(this.OnNewSettings);
+                    m_popUpPrintSetup.Close();
+                    m_popUpPrintSetup.Dispose();
+                    m_popUpPrintSetup = null;
+                }
+                if (null != m_popUpFragileFeedMode)
+                {
+                    m_popUpFragileFeedMode.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(this.OnNewSettings);
+                    m_popUpFragileFeedMode.Close();
+                    m_popUpFragileFeedMode.Dispose();
+                    m_popUpFragileFeedMode = null;
+                }
             }
             base.Dispose(disposing);
         }
@@ -526,7 +541,7 @@ namespace WildfireOcpGui
         private void UpdateText()
         {
             // Closes and drops the sub-dialogs so the next tap in OnClickItem builds new ones
-            // after a language change; the print setup dialog is not included in this list.
+            // after a language change.
             if (null != m_popUpVolume)
             {
                 m_popUpVolume.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(this.OnNewSettings);
@@ -568,6 +583,13 @@ namespace WildfireOcpGui
                 m_popUpFragileFeedMode.Close();
                 m_popUpFragileFeedMode.Dispose();
                 m_popUpFragileFeedMode = null;
+            }
+            if (null != m_popUpPrintSetup)
+            {
+                m_popUpPrintSetup.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(this.OnNewSettings);
+                m_popUpPrintSetup.Close();
+                m_popUpPrintSetup.Dispose();
+                m_popUpPrintSetup = null;
             }
         }
 
@@ -686,6 +708,10 @@ namespace WildfireOcpGui
             m_groups.Title = ResourceString.LoadStr("SETTINGS");
             // A new font is built on each call from Settings.GetCurrentFont, so the rows follow
             // the face of the current language.
+            if (null != m_Font)
+            {
+                m_Font.Dispose();
+            }
             m_Font = new Font(Settings.GetCurrentFont(), 16, FontStyle.Bold);
             // Rows are matched by ScanSetting, the same ids CreateButtons assigns; tones and
             // calibration get only their label, because their Actual text stays empty.
