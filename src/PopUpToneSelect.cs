@@ -155,6 +155,12 @@ namespace WildfireOcpGui
 			Items item = m_groups.Entries[m_itemscroll.HighlightedIndex] as Items;
 			Settings.ToneEvent eventToneSelected = (Settings.ToneEvent)(int)(item.ScanSetting);
 
+			if( m_popUpToneEvent != null )
+			{
+				m_popUpToneEvent.ClickTone -= new EventHandler(OnNewTone);
+				m_popUpToneEvent.Close();
+				m_popUpToneEvent.Dispose();
+			}
 			m_popUpToneEvent = new PopUpToneEvent(this, 0, eventToneSelected);
 			m_popUpToneEvent.ClickTone += new EventHandler(OnNewTone);
 			m_popUpToneEvent.Show();
