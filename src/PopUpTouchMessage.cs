@@ -159,8 +159,11 @@ namespace WildfireOcpGui {
       // Releases the picture box, button area and title made in Load and nulls each one, unhooking
       // the button handler before disposal.
       if (m_pictureboxBack != null) {
+        Image imageBack = m_pictureboxBack.Image;
         m_pictureboxBack.Dispose();
         m_pictureboxBack = null;
+        if (imageBack != null)
+          imageBack.Dispose();
       }
       if (m_buttonarea != null) {
         m_buttonarea.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(OnClickButton);
@@ -225,6 +228,7 @@ namespace WildfireOcpGui {
         a_string = strFormatted;
       }
       graphics.Dispose();
+      controlTemp.Dispose();
       controlTemp = null;
     }
 
@@ -273,7 +277,8 @@ namespace WildfireOcpGui {
         // Create a new Graphics object based off of the bitmap we will be copying images into.
         using (Graphics graphics = Graphics.FromImage(m_pictureboxBack.Image)) {
           // Fill the pictureBox in with the background color.
-          graphics.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), 0, 0, m_pictureboxBack.Image.Width, m_pictureboxBack.Image.Height);
+          using (SolidBrush brushBack = new SolidBrush(Utils.colorMID_BACKGROUND))
+            graphics.FillRectangle(brushBack, 0, 0, m_pictureboxBack.Image.Width, m_pictureboxBack.Image.Height);
 
           // Draw the bars along the top.
           nWidth = m_pictureboxBack.Width - bitmapUL.Width - bitmapUR.Width;
@@ -368,6 +373,10 @@ namespace WildfireOcpGui {
         components.Dispose();
       }
       base.Dispose(disposing);
+      if (disposing && m_font != null) {
+        m_font.Dispose();
+        m_font = null;
+      }
     }
 
 
