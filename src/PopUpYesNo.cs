@@ -150,6 +150,8 @@ namespace WildfireOcpGui
 		{
 			if (m_pictureboxBack != null)
 			{
+				if (m_pictureboxBack.Image != null)
+					m_pictureboxBack.Image.Dispose();
 				m_pictureboxBack.Dispose();
 				m_pictureboxBack = null;
 			}
@@ -163,6 +165,11 @@ namespace WildfireOcpGui
 			{
 				m_label.Dispose();
 				m_label = null;
+			}
+			if (m_font != null)
+			{
+				m_font.Dispose();
+				m_font = null;
 			}
 		}
 
@@ -278,7 +285,8 @@ namespace WildfireOcpGui
 											{
 												// Clears the whole canvas first, so a second call
 												// does not leave earlier drawing behind.
-												graphics.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), 0, 0, m_pictureboxBack.Image.Width, m_pictureboxBack.Image.Height);
+												using (SolidBrush brushBack = new SolidBrush(Utils.colorMID_BACKGROUND))
+													graphics.FillRectangle(brushBack, 0, 0, m_pictureboxBack.Image.Width, m_pictureboxBack.Image.Height);
 
 												// Lengths of each edge left between its two corners,
 												// measured along that edge.
@@ -355,7 +363,8 @@ namespace WildfireOcpGui
 												// pixels shorter than the picture box; DrawString
 												// wraps the text inside it.
 												RectangleF rectf = new RectangleF(Utils.BorderLeft + Utils.BorderLeft, 30 + 10, m_pictureboxBack.Width - 30 , m_pictureboxBack.Height - 70);
-												graphics.DrawString(ResourceString.LoadStr("CHANGE_IA_WARNING"), m_font, new SolidBrush(Utils.colorMID_TEXT), rectf );
+												using (SolidBrush brushText = new SolidBrush(Utils.colorMID_TEXT))
+													graphics.DrawString(ResourceString.LoadStr("CHANGE_IA_WARNING"), m_font, brushText, rectf );
 											}
 											finally
 											{
