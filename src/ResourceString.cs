@@ -42,7 +42,14 @@ namespace WildfireOcpGui
             {
                 // GetString returns null for a missing key, and the check below treats null the
                 // same as an empty string.
-                returnString = m_resourceManager.GetString(tableStr);
+                try
+                {
+                    returnString = m_resourceManager.GetString(tableStr);
+                }
+                catch (MissingManifestResourceException)
+                {
+                    returnString = null;
+                }
             }
 
             // If resource string is not found then try to load from the English ResourceManager
