@@ -279,6 +279,11 @@ namespace WildfireOcpGui
 			}
 			else if(OCP_CMD_PRINT_OFFSET == groupitem.ScanSetting)
 			{
+				if (m_popUpPrintOffset != null)
+				{
+					m_popUpPrintOffset.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(OnNewSettings);
+					m_popUpPrintOffset.Dispose();
+				}
 				m_popUpPrintOffset = null;
 				if (null == m_popUpPrintOffset)
 				{
