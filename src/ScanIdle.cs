@@ -208,7 +208,7 @@ namespace WildfireOcpGui
                 else if (2 == item.ScanSetting)
                     item.Description = ResourceString.LoadStr("LOWER_ELEVATOR");
                 else if (3 == item.ScanSetting)
-                    item.Description = ResourceString.LoadStr("COUNT_ONLY_TEST");
+                    item.Description = ResourceString.LoadStr("COUNT_ONLY_MODE");
                 else if (4 == item.ScanSetting)
                     item.Description = ResourceString.LoadStr("PRINT_TEST");
                 else if (5 == item.ScanSetting)
