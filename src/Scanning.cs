@@ -115,6 +115,21 @@ namespace WildfireOcpGui {
 					m_bitmapPatchTable.Dispose();
 					m_bitmapPatchTable = null;
 				}
+				if (m_patchFont != null)
+				{
+					m_patchFont.Dispose();
+					m_patchFont = null;
+				}
+				if (m_patchBrush != null)
+				{
+					m_patchBrush.Dispose();
+					m_patchBrush = null;
+				}
+				if (m_fillBrush != null)
+				{
+					m_fillBrush.Dispose();
+					m_fillBrush = null;
+				}
 			}
 		}
 
@@ -535,13 +550,15 @@ namespace WildfireOcpGui {
 				// The title height is kept in a field because it sets the vertical position of
 				// everything below it.
 				m_totalTextSize = l_graphics.MeasureString(l_sTotal, m_patchFont);
-				l_graphics.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), 0, 0, m_bitmapPatchTable.Width, m_bitmapPatchTable.Height);
+				using (Brush l_bgBrush = new SolidBrush(Utils.colorMID_BACKGROUND))
+					l_graphics.FillRectangle(l_bgBrush, 0, 0, m_bitmapPatchTable.Width, m_bitmapPatchTable.Height);
 
 				// Draw total text
 				l_graphics.DrawString(l_sTotal, m_patchFont, m_patchBrush,
 								 (m_bitmapPatchTable.Width / 2) - (m_totalTextSize.Width / 2f), (float)0);
 
 				// Draw side text
+				m_patchFont.Dispose();
 				m_patchFont = new Font(Settings.GetCurrentFont(), 14.0f, FontStyle.Bold);
 				String l_sStringSide = ResourceString.LoadStr("FRONT");
 				SizeF l_sizeSide = l_graphics.MeasureString(l_sStringSide, m_patchFont);
@@ -561,9 +578,11 @@ namespace WildfireOcpGui {
 									 (float)(m_rearCountXCenter) - (l_sizeRear.Width / 2), m_totalTextSize.Height + l_sizeSide.Height);
 
 				// Draw Count Numbers
+				m_patchFont.Dispose();
 				m_patchFont = new Font(Settings.GetCurrentFont(), 60.0f, FontStyle.Bold);
 				// Left in m_patchFont and m_patchBrush as the 60 point font and number colour that
 				// DrawTogglePatchData reuses.
+				m_patchBrush.Dispose();
 				m_patchBrush = new SolidBrush(Utils.colorMID_TEXT);
 				System.Drawing.SizeF l_T_strSizeFront = l_graphics.MeasureString(l_strFront, m_patchFont);
 
@@ -606,7 +625,8 @@ namespace WildfireOcpGui {
 					int m_tmpNumberAreaHeight = (int)(l_strSizeFront.Height);
 					// Fills a background rectangle the size of the new text at its drawing
 					// position before the number is drawn over it.
-					l_graphics.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), (int)fcx, (int)fcy, m_tmpNumberAreaWidth, m_tmpNumberAreaHeight);
+					using (Brush l_bgBrush = new SolidBrush(Utils.colorMID_BACKGROUND))
+						l_graphics.FillRectangle(l_bgBrush, (int)fcx, (int)fcy, m_tmpNumberAreaWidth, m_tmpNumberAreaHeight);
 					l_graphics.DrawString(a_patchData[24].ToString(), m_patchFont, m_patchBrush, fcx, fcy);
 
 					System.Drawing.SizeF l_strSizeRear = l_graphics.MeasureString(a_patchData[0].ToString(), m_patchFont);
@@ -614,7 +634,8 @@ namespace WildfireOcpGui {
 					float rcy = m_CountYPos;
 					m_tmpNumberAreaWidth = (int)(l_strSizeRear.Width);
 					m_tmpNumberAreaHeight = (int)(l_strSizeRear.Height);
-					l_graphics.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), (int)rcx, (int)rcy, m_tmpNumberAreaWidth, m_tmpNumberAreaHeight);
+					using (Brush l_bgBrush = new SolidBrush(Utils.colorMID_BACKGROUND))
+						l_graphics.FillRectangle(l_bgBrush, (int)rcx, (int)rcy, m_tmpNumberAreaWidth, m_tmpNumberAreaHeight);
 					l_graphics.DrawString(a_patchData[0].ToString(), m_patchFont, m_patchBrush, rcx, rcy);
 				}
 				m_picturebox.Image = m_bitmapPatchTable;
@@ -679,7 +700,8 @@ namespace WildfireOcpGui {
 					int l_iColDataX5 = l_iRightEdge;
 
 					// Fill Background
-					l_graphics.FillRectangle(new SolidBrush(Utils.colorMID_BACKGROUND), 0, 0, m_bitmapPatchTable.Width, m_bitmapPatchTable.Height);
+					using (Brush l_bgBrush = new SolidBrush(Utils.colorMID_BACKGROUND))
+						l_graphics.FillRectangle(l_bgBrush, 0, 0, m_bitmapPatchTable.Width, m_bitmapPatchTable.Height);
 
 					// DRAW Horizontal patch table lines
 					l_graphics.DrawLine(p, l_l_iLeftEdge, l_iTopRowTop, l_iRightEdge, l_iTopRowTop);
@@ -699,6 +721,7 @@ namespace WildfireOcpGui {
 					l_graphics.DrawLine(p, l_iColDataX3, l_iTopEdgeHeaderRow, l_iColDataX3, l_iTopRowBottom);
 					l_graphics.DrawLine(p, l_iColDataX4, l_iTopEdgeHeaderRow, l_iColDataX4, l_iTopRowBottom);
 					l_graphics.DrawLine(p, l_iColDataX5, l_iTopRowTop, l_iColDataX5, l_iTopRowBottom); // Right
+					p.Dispose();
 					// Draw Patch Headers
 					float l_fXPos = ((l_TyipatchdataLeftcol_iLeftEdge - l_l_iLeftEdge + 8) / 2) - (l_PatchType.Width / 2);
 					float l_fYpos = ((l_iTopEdgeHeaderRow - l_iTopEdgeTopRow) / 2) - (l_PatchType.Height / 2);
@@ -736,7 +759,7 @@ namespace WildfireOcpGui {
 
 					// Patch Heads (1234)
 					String l_strPatchheads = "1234";
-					System.Drawing.SizeF l_T_strSizePH = l_graphics.MeasureString(l_l_strPatchtypes, m_patchFont);
+					System.Drawing.SizeF l_T_strSizePH = l_graphics.MeasureString(l_strPatchheads, m_patchFont);
 					// The first head digit is centred in the first column, and each later one is
 					// moved right by one column width; each X is stored for the cells below.
 					float fxPH = (l_TyipatchdataLeftcol_iLeftEdge + l_iColDataX2) / 2 - (l_T_strSizePH.Width / ((float)l_strPatchheads.Length)) / 2;
