@@ -130,7 +130,7 @@ namespace WildfireOcpGui
                     m_iIndexFirstItemInView = iNewIndex;
                     fResult = true;
                 }
-                else if (0 <= m_iNumberItemsInView
+                else if (0 < m_iNumberItemsInView
                     && iNewIndex >= m_iIndexFirstItemInView + m_iNumberItemsInView)
                 {
                     m_iIndexFirstItemInView = iNewIndex - m_iNumberItemsInView + 1;
@@ -222,7 +222,7 @@ namespace WildfireOcpGui
             get { return m_iIndexHighlightedItem - m_iIndexFirstItemInView; }
             set
             {
-                if (m_iIndexHighlightedItem < m_iNumberItemsInView)
+                if (value < m_iNumberItemsInView)
                 {
                     m_iIndexHighlightedItem = m_iIndexFirstItemInView + value;
                 }
