@@ -635,8 +635,8 @@ namespace WildfireOcpGui
         #region Fonts
 
         /// <summary>
-        /// Returns a number as text. Traditional and simplified Chinese share one value, and every
-        /// language outside the four listed, including null, gets "0".
+        /// Returns a number as text. Traditional and simplified Chinese each have their own value,
+        /// and every language outside the four listed, including null, gets "0".
         /// </summary>
         public static string GetCharacterSet(string lang)
         {
@@ -646,9 +646,13 @@ namespace WildfireOcpGui
             {
                 ret = "130";
             }
-            else if (lang == iSETTINGS_TRAD_CHINESE || lang == iSETTINGS_SIMP_CHINESE)
+            else if (lang == iSETTINGS_TRAD_CHINESE)
             {
                 ret = "136";
+            }
+            else if (lang == iSETTINGS_SIMP_CHINESE)
+            {
+                ret = "134";
             }
             else if (lang == iSETTINGS_JAPANESE)
             {
@@ -840,28 +844,41 @@ namespace WildfireOcpGui
         {
             if (!File.Exists(iKOREAN_FONT_FILE_PATH))
             {
-                using (Stream rStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(iKOREAN_FONT_RES_PATH))
-                using (Stream wStream = new FileStream(iKOREAN_FONT_FILE_PATH, FileMode.CreateNew))
-                using (BinaryReader reader = new BinaryReader(rStream))
-                using (BinaryWriter writer = new BinaryWriter(wStream))
+                bool fontCopied = false;
+                try
                 {
-                    // The copy is only written when SystemManager.CFAvailableInBytes reports more
-                    // free bytes than the resource length.
-                    if ((SystemManager.CFAvailableInBytes() > (ulong)rStream.Length) && (rStream != null) && (wStream != null))
+                    using (Stream rStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(iKOREAN_FONT_RES_PATH))
+                    using (Stream wStream = new FileStream(iKOREAN_FONT_FILE_PATH, FileMode.CreateNew))
+                    using (BinaryReader reader = new BinaryReader(rStream))
+                    using (BinaryWriter writer = new BinaryWriter(wStream))
                     {
-                        // Reads the whole resource in one call into a buffer of its length, and
-                        // writes only the readLength bytes actually returned.
-                        byte[] readBuffer = new byte[rStream.Length];
+                        // The copy is only written when SystemManager.CFAvailableInBytes reports more
+                        // free bytes than the resource length.
+                        if ((SystemManager.CFAvailableInBytes() > (ulong)rStream.Length) && (rStream != null) && (wStream != null))
+                        {
+                            // Reads the whole resource in one call into a buffer of its length, and
+                            // writes only the readLength bytes actually returned.
+                            byte[] readBuffer = new byte[rStream.Length];
 
-                        int readLength = reader.Read(readBuffer, 0, readBuffer.Length);
+                            int readLength = reader.Read(readBuffer, 0, readBuffer.Length);
 
-                        writer.Write(readBuffer, 0, readLength);
+                            writer.Write(readBuffer, 0, readLength);
+                            fontCopied = (readLength == readBuffer.Length);
+                        }
+
+                        reader.Close();
+                        writer.Close();
+                        rStream.Close();
+                        wStream.Close();
                     }
-
-                    reader.Close();
-                    writer.Close();
-                    rStream.Close();
-                    wStream.Close();
+                }
+                finally
+                {
+                    // An incomplete copy is removed so a later call can copy it again.
+                    if (!fontCopied && File.Exists(iKOREAN_FONT_FILE_PATH))
+                    {
+                        File.Delete(iKOREAN_FONT_FILE_PATH);
+                    }
                 }
             }
 
@@ -1018,11 +1035,11 @@ namespace WildfireOcpGui
             }
             else if (60 == ms_closeWarnings)
             {
-                ret = ms_closeWarnings.ToString() + " " + ResourceString.LoadStr("MINUTE");
+                ret = (ms_closeWarnings / 60).ToString() + " " + ResourceString.LoadStr("MINUTE");
             }
             else if (60 < ms_closeWarnings)
             {
-                ret = ms_closeWarnings.ToString() + " " + ResourceString.LoadStr("MINUTES");
+                ret = (ms_closeWarnings / 60).ToString() + " " + ResourceString.LoadStr("MINUTES");
             }
             else
             {
