@@ -4,6 +4,7 @@
  */
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace WildfireOcpGui
 {
@@ -29,6 +30,9 @@ namespace WildfireOcpGui
 		[System.Runtime.InteropServices.DllImport("CoreDll.DLL",EntryPoint="PlaySound",SetLastError=true)]
 		private static extern int WCE_PlaySoundBytes(byte [] szSound, IntPtr hMod,int flags);
 		byte [] m_soundBytes;
+		// The bytes last played stay pinned, as PlaySound goes on reading them after it returns,
+		// until the next sound stops them.
+		static GCHandle ms_soundPin;
 		string m_fileName;
 		public Sound(string fileName)
 		{
@@ -39,7 +43,12 @@ namespace WildfireOcpGui
 			// Reads the stream into a buffer sized to its Length, and those bytes are kept for
 			// every later Play.
 			m_soundBytes = new byte[stream.Length];
-			stream.Read(m_soundBytes,0,(int)stream.Length);
+			int offset = 0;
+			int count;
+			while (offset < m_soundBytes.Length && (count = stream.Read(m_soundBytes, offset, m_soundBytes.Length - offset)) > 0)
+			{
+				offset += count;
+			}
 		}
 		public void Play()
 		{
@@ -52,7 +61,13 @@ namespace WildfireOcpGui
 			}
 			else
 			{
+				GCHandle soundPin = GCHandle.Alloc(m_soundBytes, GCHandleType.Pinned);
 				WCE_PlaySoundBytes(m_soundBytes, System.IntPtr.Zero, (int)(Flags.SND_ASYNC   | Flags.SND_MEMORY));
+				if (ms_soundPin.IsAllocated)
+				{
+					ms_soundPin.Free();
+				}
+				ms_soundPin = soundPin;
 			}
 		}
 	}
