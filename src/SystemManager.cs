@@ -138,7 +138,7 @@ namespace WildfireOcpGui
         public static extern void GetSystemTime(ref SYSTEMTIME lpSystemTime);
 
         /// <summary>
-        /// This is private, so callers go through SetSysTime, which discards the returned value.
+        /// This is private, so callers go through SetSysTime, which throws when this returns zero.
         /// </summary>
         [DllImport("coredll.dll")]
         static extern uint SetSystemTime(ref SYSTEMTIME lpSystemTime);
@@ -285,6 +285,7 @@ namespace WildfireOcpGui
             caption.Append("Avail Page File: " + ms.dwAvailPageFile.ToString() + "\n");
             caption.Append("Total Virtual: " + ms.dwTotalVirtual.ToString() + "\n");
             caption.Append("Avail Virtual: " + ms.dwAvailVirtual.ToString() + "\n");
+            MessageBox.Show(caption.ToString(), "Memory status");
         }
 
         /// <summary>
@@ -335,7 +336,8 @@ namespace WildfireOcpGui
         /// </summary>
         public static void SetSysTime(SystemManager.SYSTEMTIME a_systime)
         {
-            SystemManager.SetSystemTime(ref a_systime);
+            if (SystemManager.SetSystemTime(ref a_systime) == 0)
+                throw new InvalidOperationException("SetSystemTime failed");
         }
 
         /// <summary>
@@ -464,7 +466,7 @@ namespace WildfireOcpGui
                                 // screen when running with a terminal emulator like TeraTerm
                                 m_serialPort.WriteLine(m_serialPort.NewLine);
                                 m_serialPort.WriteLine("Wildfire OCP Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString());
-                                m_serialPort.WriteLine(String.Format("Wildfire OCP Version: {0}", Assembly.GetExecutingAssembly().GetName().Version.ToString()));
+                                m_serialPort.WriteLine(String.Format("Compact Framework Version: {0}", Environment.Version));
                                 m_serialPort.WriteLine( "Serial Port: " + m_serialPort.PortName);
                                 SystemManager.Trace("UTC Time");
                             }
