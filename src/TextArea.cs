@@ -36,6 +36,11 @@ namespace WildfireOcpGui
 					m_pictureboxBack.Dispose();
 					m_pictureboxBack = null;
 				}
+				if (m_fontText != null)
+				{
+					m_fontText.Dispose();
+					m_fontText = null;
+				}
 			}
 		}
 
@@ -65,6 +70,9 @@ namespace WildfireOcpGui
 			Font font = new Font(Settings.GetCurrentFont(), 16.0F, System.Drawing.FontStyle.Bold);
 			// The height of one bold 16-point line sets the label's vertical offset.
 			SizeF sizef = graphics.MeasureString(strLargestyMetricString, font);         // so what we can center the text veritcally
+			font.Dispose();
+			graphics.Dispose();
+			pseudo_control.Dispose();
 
 			// The top is half of the height left after two measured lines: a height of 100 with a
 			// line height of 25 gives (100 - 50) / 2 = 25.
@@ -121,7 +129,10 @@ namespace WildfireOcpGui
 				if (this.m_labelText != null) {
 					// Builds a new font from the current setting on every assignment, so a changed
 					// font setting shows with the next text.
-					this.m_labelText.Font = new Font(Settings.GetCurrentFont(), 16.0F, System.Drawing.FontStyle.Bold);
+					Font fontOld = this.m_fontText;
+					this.m_fontText = new Font(Settings.GetCurrentFont(), 16.0F, System.Drawing.FontStyle.Bold);
+					this.m_labelText.Font = this.m_fontText;
+					if (fontOld != null) { fontOld.Dispose(); }
 					this.m_labelText.Text = value;
 					// Update paints the invalidated label immediately instead of waiting for the
 					// message loop.
@@ -146,5 +157,6 @@ namespace WildfireOcpGui
 
 		private PictureBox m_pictureboxBack;
 		private Label m_labelText;
+		private Font m_fontText;
 	}
 }
