@@ -340,6 +340,16 @@ namespace WildfireOcpGui
         /// </summary>
         private void TouchScreenCal_Closing(object sender, CancelEventArgs e)
         {
+            m_timer.Enabled = false;
+            if (m_port != 0)
+            {
+                if (INVALID_HANDLE_VALUE != m_port)
+                {
+                    CloseHandle(m_port);
+                }
+                m_port = 0;
+            }
+
             // dispose before release other graphics resource
             if (m_label != null) 
             {
@@ -433,6 +443,7 @@ namespace WildfireOcpGui
                     if (INIT_CAL_SUCCESS != readBuffer[1])
                     {
                         m_label.Text = ResourceString.LoadStr("TOUCH_INIT_FAILED");
+                        result = false;
                     }
                     else
                     {
