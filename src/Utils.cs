@@ -496,6 +496,13 @@ namespace WildfireOcpGui
                         // shortens the prefix by exactly one word. Example: "aa bb cc" that is too
                         // wide first cuts to "aa bb", leaving "cc".
                         iLastSpaceIdx = strData.LastIndexOf(' ', iLastSpaceIdx - 1); 
+                        if (iLastSpaceIdx < 0)
+                        {
+                            // no space left to break at, keep the remaining text on this line
+                            strSub = strData;
+                            strLeftover = "";
+                            break;
+                        }
                         strLeftover = strData.Substring(iLastSpaceIdx + 1, 
                                             strData.Length - iLastSpaceIdx - 1);
                         strSub = strData.Substring(0, iLastSpaceIdx);
@@ -519,9 +526,9 @@ namespace WildfireOcpGui
                 }
             }
 
-            fontDummyControl = null;
+            fontDummyControl.Dispose();
             graphicsControl.Dispose();
-            controlDummy = null;
+            controlDummy.Dispose();
         }
 
         /// <summary>
@@ -550,6 +557,8 @@ namespace WildfireOcpGui
                 strStream = File.OpenWrite("\\Hard Disk\\TouchCalStrings.txt");
             }
 
+            try
+            {
             // Both messages are loaded in the current Settings.Language. The touch message gets up
             // to three lines and the success message two.
             string resourceStrTouch = ResourceString.LoadStr("TOUCH_MSG", Settings.Language);
@@ -574,7 +583,11 @@ namespace WildfireOcpGui
             byte[] strFileStringBytes = StrToByteArray(strFileString);
 
             strStream.Write(strFileStringBytes, 0, strFileStringBytes.Length); 
-            strStream.Close(); 
+            }
+            finally
+            {
+                strStream.Close(); 
+            }
         }
 
 		// Create textbox
@@ -615,7 +628,6 @@ namespace WildfireOcpGui
 			{
 				textBox.Top += (a_iHeight - textBox.Height) / 2;
 			}
-			font.Dispose();
 			font = null;
 			return textBox;
 		}
@@ -1132,6 +1144,7 @@ namespace WildfireOcpGui
 														bitmapTemp.Dispose();
 														bitmapTemp = null;
 													}
+													bitmapDraw.Dispose();
 													return;
 												}
 
