@@ -193,7 +193,7 @@ namespace WildfireOcpGui
         {
             if (0 < m_durationInSeconds)
             {
-                m_percentDownload = 100 - (100 * m_countdownCounter) / m_durationInSeconds;
+                m_percentDownload = 100 - (100 * Math.Max(m_countdownCounter, 0)) / m_durationInSeconds;
                 if (m_percentDownload > m_lastPercentDownload)
                 {
                     m_lastPercentDownload = m_percentDownload;
@@ -358,7 +358,7 @@ namespace WildfireOcpGui
             iWidth = rectangleTemp.Width;
             iHeight = m_pictureboxBack.Bounds.Height;
             iBarPixel = 0;
-            if ((0 <= a_percentComplete) || (100 <= a_percentComplete))
+            if ((0 <= a_percentComplete) && (a_percentComplete <= 100))
             {
                 // Multiplying before dividing keeps the integer result exact for whole
                 // percentages, for example 33*402/100 = 132.
@@ -389,8 +389,11 @@ namespace WildfireOcpGui
                         // the text centre lands at (150-10)/2 + 10 = 80.
                         SizeF sizeF = g.MeasureString(m_CompleteString, m_font);
 
-                        g.DrawString(m_CompleteString, m_font, new SolidBrush(Utils.colorLABEL_TEXT),
-                            m_pictureboxBack.Image.Width / 2 - sizeF.Width / 2, (m_pictureboxBack.Image.Height - m_topBarHeight) / 2 - sizeF.Height / 2 + m_topBarHeight);
+                        using (SolidBrush brushText = new SolidBrush(Utils.colorLABEL_TEXT))
+                        {
+                            g.DrawString(m_CompleteString, m_font, brushText,
+                                m_pictureboxBack.Image.Width / 2 - sizeF.Width / 2, (m_pictureboxBack.Image.Height - m_topBarHeight) / 2 - sizeF.Height / 2 + m_topBarHeight);
+                        }
                     }
                 }
             }
