@@ -543,7 +543,7 @@ namespace WildfireOcpGui {
 			m_bitmapPatchTable = new Bitmap(m_picturebox.Width, m_picturebox.Height);
 
 			string l_sTotal = ResourceString.LoadStr("TOGGLE_COUNT");
-			string l_strFront = "0";
+			string l_strZeroCount = "0";
 
 			using (Graphics l_graphics = Graphics.FromImage(m_bitmapPatchTable))
 			{
@@ -584,15 +584,15 @@ namespace WildfireOcpGui {
 				// DrawTogglePatchData reuses.
 				m_patchBrush.Dispose();
 				m_patchBrush = new SolidBrush(Utils.colorMID_TEXT);
-				System.Drawing.SizeF l_T_strSizeFront = l_graphics.MeasureString(l_strFront, m_patchFont);
+				System.Drawing.SizeF l_sizeCount = l_graphics.MeasureString(l_strZeroCount, m_patchFont);
 
 				// The numbers start below the title and two label heights. For a title 30 high and
 				// labels 22 high this gives 30 + 44 = 74.
 				m_CountYPos = (int)(m_totalTextSize.Height + (int)(l_sizeSide.Height) * 2);
-				l_graphics.DrawString(l_strFront, m_patchFont, m_patchBrush,
-									 (float)(m_frontCountXCenter) - (l_T_strSizeFront.Width / 2), m_CountYPos);
-				l_graphics.DrawString(l_strFront, m_patchFont, m_patchBrush,
-									 (float)(m_rearCountXCenter) - (l_T_strSizeFront.Width / 2), m_CountYPos);
+				l_graphics.DrawString(l_strZeroCount, m_patchFont, m_patchBrush,
+									 (float)(m_frontCountXCenter) - (l_sizeCount.Width / 2), m_CountYPos);
+				l_graphics.DrawString(l_strZeroCount, m_patchFont, m_patchBrush,
+									 (float)(m_rearCountXCenter) - (l_sizeCount.Width / 2), m_CountYPos);
 
 			}
 			// The previous image is disposed before the new bitmap is shown.
@@ -616,26 +616,26 @@ namespace WildfireOcpGui {
 				using (Graphics l_graphics = Graphics.FromImage(m_bitmapPatchTable))
 				{	
 					// Draw Count Numbers
-					System.Drawing.SizeF l_strSizeFront = l_graphics.MeasureString(a_patchData[24].ToString(), m_patchFont);
+					System.Drawing.SizeF l_sizeFront = l_graphics.MeasureString(a_patchData[24].ToString(), m_patchFont);
 					// Index 24 goes under Front and index 0 under Rear, each centred on the stored
 					// quarter point.
-					float fcx = (float)(m_frontCountXCenter) - (l_strSizeFront.Width / 2);
+					float fcx = (float)(m_frontCountXCenter) - (l_sizeFront.Width / 2);
 					float fcy = m_CountYPos;
-					int m_tmpNumberAreaWidth = (int)(l_strSizeFront.Width);
-					int m_tmpNumberAreaHeight = (int)(l_strSizeFront.Height);
+					int l_iNumberAreaWidth = (int)(l_sizeFront.Width);
+					int l_iNumberAreaHeight = (int)(l_sizeFront.Height);
 					// Fills a background rectangle the size of the new text at its drawing
 					// position before the number is drawn over it.
 					using (Brush l_bgBrush = new SolidBrush(Utils.colorMID_BACKGROUND))
-						l_graphics.FillRectangle(l_bgBrush, (int)fcx, (int)fcy, m_tmpNumberAreaWidth, m_tmpNumberAreaHeight);
+						l_graphics.FillRectangle(l_bgBrush, (int)fcx, (int)fcy, l_iNumberAreaWidth, l_iNumberAreaHeight);
 					l_graphics.DrawString(a_patchData[24].ToString(), m_patchFont, m_patchBrush, fcx, fcy);
 
-					System.Drawing.SizeF l_strSizeRear = l_graphics.MeasureString(a_patchData[0].ToString(), m_patchFont);
-					float rcx = (float)(m_rearCountXCenter) - (l_strSizeRear.Width / 2);
+					System.Drawing.SizeF l_sizeRear = l_graphics.MeasureString(a_patchData[0].ToString(), m_patchFont);
+					float rcx = (float)(m_rearCountXCenter) - (l_sizeRear.Width / 2);
 					float rcy = m_CountYPos;
-					m_tmpNumberAreaWidth = (int)(l_strSizeRear.Width);
-					m_tmpNumberAreaHeight = (int)(l_strSizeRear.Height);
+					l_iNumberAreaWidth = (int)(l_sizeRear.Width);
+					l_iNumberAreaHeight = (int)(l_sizeRear.Height);
 					using (Brush l_bgBrush = new SolidBrush(Utils.colorMID_BACKGROUND))
-						l_graphics.FillRectangle(l_bgBrush, (int)rcx, (int)rcy, m_tmpNumberAreaWidth, m_tmpNumberAreaHeight);
+						l_graphics.FillRectangle(l_bgBrush, (int)rcx, (int)rcy, l_iNumberAreaWidth, l_iNumberAreaHeight);
 					l_graphics.DrawString(a_patchData[0].ToString(), m_patchFont, m_patchBrush, rcx, rcy);
 				}
 				m_picturebox.Image = m_bitmapPatchTable;
@@ -666,14 +666,14 @@ namespace WildfireOcpGui {
 					l_PatchTotals = l_graphics.MeasureString(l_sPatchTotals, m_patchFont);
 
 					// Calculate Grid row and Column Positions
-					int l_l_iLeftEdge = 5;
+					int l_iLeftEdge = 5;
 					int l_iRightEdge = m_bitmapPatchTable.Width - 10;
 					// The label column is as wide as the wider of the type and totals labels plus
 					// 10. With labels 80 and 100 wide this gives 5 + 100 + 10 = 115.
-					int l_ipatchdataLeftcol_iLeftEdge = l_l_iLeftEdge + (int)(l_PatchType.Width) + 10;
+					int l_ipatchdataLeftcol_iLeftEdge = l_iLeftEdge + (int)(l_PatchType.Width) + 10;
 					if ((int)(l_PatchType.Width) < (int)(l_PatchTotals.Width))
 					{
-						l_ipatchdataLeftcol_iLeftEdge = l_l_iLeftEdge + (int)(l_PatchTotals.Width) + 10;
+						l_ipatchdataLeftcol_iLeftEdge = l_iLeftEdge + (int)(l_PatchTotals.Width) + 10;
 					}
 					// On a 600 wide bitmap the right edge is 590, so each head column is (590 -
 					// 115) / 4 = 118 pixels wide, using integer division.
@@ -692,8 +692,7 @@ namespace WildfireOcpGui {
 					// Grid Lines for Table
 					int l_iTopRowTop = l_iTopEdgeTopRow;
 					int l_iTopRowBottom = l_iBottomEdge;
-					int l_iColDataX1 = l_l_iLeftEdge;
-					int l_TyipatchdataLeftcol_iLeftEdge = l_ipatchdataLeftcol_iLeftEdge;
+					int l_iColDataX1 = l_iLeftEdge;
 					int l_iColDataX2 = l_ipatchdataLeftcol_iLeftEdge + l_iColWidth;
 					int l_iColDataX3 = l_iColDataX2 + l_iColWidth;
 					int l_iColDataX4 = l_iColDataX3 + l_iColWidth;
@@ -704,17 +703,17 @@ namespace WildfireOcpGui {
 						l_graphics.FillRectangle(l_bgBrush, 0, 0, m_bitmapPatchTable.Width, m_bitmapPatchTable.Height);
 
 					// DRAW Horizontal patch table lines
-					l_graphics.DrawLine(p, l_l_iLeftEdge, l_iTopRowTop, l_iRightEdge, l_iTopRowTop);
-					l_graphics.DrawLine(p, l_l_iLeftEdge, l_iTopEdgeHeaderRow, l_iRightEdge, l_iTopEdgeHeaderRow);
+					l_graphics.DrawLine(p, l_iLeftEdge, l_iTopRowTop, l_iRightEdge, l_iTopRowTop);
+					l_graphics.DrawLine(p, l_iLeftEdge, l_iTopEdgeHeaderRow, l_iRightEdge, l_iTopEdgeHeaderRow);
 					// This line starts at the data columns, so the head label band and the head
 					// number row are separated only over the head columns.
 					l_graphics.DrawLine(p, l_ipatchdataLeftcol_iLeftEdge, l_iTopEdgeTotalsRow, l_iRightEdge, l_iTopEdgeTotalsRow);
-					l_graphics.DrawLine(p, l_l_iLeftEdge, l_iTopEdgeTypes, l_iRightEdge, l_iTopEdgeTypes);
-					l_graphics.DrawLine(p, l_l_iLeftEdge, l_iBottomEdge, l_iRightEdge, l_iBottomEdge);
+					l_graphics.DrawLine(p, l_iLeftEdge, l_iTopEdgeTypes, l_iRightEdge, l_iTopEdgeTypes);
+					l_graphics.DrawLine(p, l_iLeftEdge, l_iBottomEdge, l_iRightEdge, l_iBottomEdge);
 
 					// DRAW Vertical patch table lines
 					l_graphics.DrawLine(p, l_iColDataX1, l_iTopRowTop, l_iColDataX1, l_iTopRowBottom);	// left
-					l_graphics.DrawLine(p, l_TyipatchdataLeftcol_iLeftEdge, l_iTopRowTop, l_TyipatchdataLeftcol_iLeftEdge, l_iTopRowBottom); // First
+					l_graphics.DrawLine(p, l_ipatchdataLeftcol_iLeftEdge, l_iTopRowTop, l_ipatchdataLeftcol_iLeftEdge, l_iTopRowBottom); // First
 					// The inner head column lines start at the header row, so the head title spans
 					// all four columns above them.
 					l_graphics.DrawLine(p, l_iColDataX2, l_iTopEdgeHeaderRow, l_iColDataX2, l_iTopRowBottom);
@@ -723,14 +722,14 @@ namespace WildfireOcpGui {
 					l_graphics.DrawLine(p, l_iColDataX5, l_iTopRowTop, l_iColDataX5, l_iTopRowBottom); // Right
 					p.Dispose();
 					// Draw Patch Headers
-					float l_fXPos = ((l_TyipatchdataLeftcol_iLeftEdge - l_l_iLeftEdge + 8) / 2) - (l_PatchType.Width / 2);
+					float l_fXPos = ((l_ipatchdataLeftcol_iLeftEdge - l_iLeftEdge + 8) / 2) - (l_PatchType.Width / 2);
 					float l_fYpos = ((l_iTopEdgeHeaderRow - l_iTopEdgeTopRow) / 2) - (l_PatchType.Height / 2);
 					l_graphics.DrawString(l_sPatchType, m_patchFont, m_patchBrush, (float)(l_fXPos), (float)(l_fYpos));
-					l_fXPos = (float)(l_TyipatchdataLeftcol_iLeftEdge) + ((l_iRightEdge - l_TyipatchdataLeftcol_iLeftEdge) / 2) - (l_PatchHead.Width / 2);
+					l_fXPos = (float)(l_ipatchdataLeftcol_iLeftEdge) + ((l_iRightEdge - l_ipatchdataLeftcol_iLeftEdge) / 2) - (l_PatchHead.Width / 2);
 					l_fYpos = ((l_iTopEdgeHeaderRow - l_iTopEdgeTopRow) / 2) - (l_PatchHead.Height / 2);
 					l_graphics.DrawString(l_sPatchHead, m_patchFont, m_patchBrush, (float)(l_fXPos), (float)(l_fYpos));
 					// Draw Patch Totals xy 
-					l_fXPos = ((l_TyipatchdataLeftcol_iLeftEdge - l_l_iLeftEdge) / 2) - (l_PatchTotals.Width / 2);
+					l_fXPos = ((l_ipatchdataLeftcol_iLeftEdge - l_iLeftEdge) / 2) - (l_PatchTotals.Width / 2);
 					l_fYpos = ((l_iBottomEdge + l_iTopEdgeTypes) / 2) - (l_PatchTotals.Height / 2);
 					// Stored so DrawPatchData can place the four totals on the same line as their
 					// label.
@@ -738,32 +737,32 @@ namespace WildfireOcpGui {
 					l_graphics.DrawString(l_sPatchTotals, m_patchFont, m_patchBrush, (float)(l_fXPos), (float)(l_fYpos));
 
 					// Patch Letters (type)
-					String l_l_strPatchtypes = "1234T6";
+					String l_strPatchTypes = "1234T6";
 					// The six type labels are spread evenly between the top of the type rows and
 					// the totals band, and each Y is stored for DrawPatchData.
-					System.Drawing.SizeF l_T_strSize = l_graphics.MeasureString(l_l_strPatchtypes, m_patchFont);
-					float fx = (float)((l_TyipatchdataLeftcol_iLeftEdge - l_l_iLeftEdge) / 2);
-					float fy = (float)l_iTopEdgeTotalsRow + (l_T_strSize.Height) / 2;
+					System.Drawing.SizeF l_sizePatchTypes = l_graphics.MeasureString(l_strPatchTypes, m_patchFont);
+					float fx = (float)((l_ipatchdataLeftcol_iLeftEdge - l_iLeftEdge) / 2);
+					float fy = (float)l_iTopEdgeTotalsRow + (l_sizePatchTypes.Height) / 2;
 					// For example, a gap of 300 pixels gives (int)300 / 6 = 50 pixels per type
 					// row.
-					int l_iBlockheight = (int)(l_iTopEdgeTypes - fy) / l_l_strPatchtypes.Length;
+					int l_iBlockheight = (int)(l_iTopEdgeTypes - fy) / l_strPatchTypes.Length;
 					// The position arrays are created only once and overwritten on later draws.
 					if (m_patchTypeY == null)
-						m_patchTypeY = new float[l_l_strPatchtypes.Length];
-					for (int j = 0; j < l_l_strPatchtypes.Length; j++)
+						m_patchTypeY = new float[l_strPatchTypes.Length];
+					for (int j = 0; j < l_strPatchTypes.Length; j++)
 					{
-						l_graphics.DrawString(l_l_strPatchtypes.Substring(j, 1), m_patchFont, m_patchBrush, fx, fy);
+						l_graphics.DrawString(l_strPatchTypes.Substring(j, 1), m_patchFont, m_patchBrush, fx, fy);
 						m_patchTypeY[j] = fy;
 						fy += l_iBlockheight;
 					}
 
 					// Patch Heads (1234)
 					String l_strPatchheads = "1234";
-					System.Drawing.SizeF l_T_strSizePH = l_graphics.MeasureString(l_strPatchheads, m_patchFont);
+					System.Drawing.SizeF l_sizePatchHeads = l_graphics.MeasureString(l_strPatchheads, m_patchFont);
 					// The first head digit is centred in the first column, and each later one is
 					// moved right by one column width; each X is stored for the cells below.
-					float fxPH = (l_TyipatchdataLeftcol_iLeftEdge + l_iColDataX2) / 2 - (l_T_strSizePH.Width / ((float)l_strPatchheads.Length)) / 2;
-					float fyPH = (l_iTopEdgeHeaderRow + l_iTopEdgeTotalsRow) / 2 - (l_T_strSizePH.Height / 2);
+					float fxPH = (l_ipatchdataLeftcol_iLeftEdge + l_iColDataX2) / 2 - (l_sizePatchHeads.Width / ((float)l_strPatchheads.Length)) / 2;
+					float fyPH = (l_iTopEdgeHeaderRow + l_iTopEdgeTotalsRow) / 2 - (l_sizePatchHeads.Height / 2);
 					if (m_patchHeadX == null)
 						m_patchHeadX = new float[l_strPatchheads.Length];
 					for (int j = 0; j < l_strPatchheads.Length; j++)
