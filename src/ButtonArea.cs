@@ -135,7 +135,7 @@ namespace WildfireOcpGui
       this.m_iMinLocationY = a_iMinLocationY;
       this.m_buttonareastyle = a_buttonareastyle;
 
-      Bitmap m_bitmapMiddle;
+      Bitmap bitmapMiddle;
 
       // Maps the style to a graphics prefix and border set; for example Scanning gives
       // "ButtonAreaScan." with borders kept, while MessageYesNo falls to the default and gives
@@ -188,7 +188,7 @@ namespace WildfireOcpGui
 
       // The middle graphic is loaded here only for its height and centre colour, and the finally
       // block disposes of it even if placing the box throws.
-      m_bitmapMiddle = Utils.GetGraphic(m_strResource + "AreaMiddle.png");
+      bitmapMiddle = Utils.GetGraphic(m_strResource + "AreaMiddle.png");
 
       try
       {
@@ -197,10 +197,10 @@ namespace WildfireOcpGui
         // negative Y, which is clamped to 0. Without a graphic, Y stays at the full parent height.
         iY = a_controlParent.ClientRectangle.Height;
 
-        if (m_bitmapMiddle != null)
+        if (bitmapMiddle != null)
         {
-          iY = iY - m_bitmapMiddle.Height;
-          this.m_pictureboxBack.Height = m_bitmapMiddle.Height;
+          iY = iY - bitmapMiddle.Height;
+          this.m_pictureboxBack.Height = bitmapMiddle.Height;
         }
 
         if (iY < 0)
@@ -210,17 +210,17 @@ namespace WildfireOcpGui
 
         this.m_pictureboxBack.Location = new Point(this.m_iBorderLeft, iY);
 
-        if (m_bitmapMiddle != null)
+        if (bitmapMiddle != null)
         {
           // Samples the exact centre; for a 400 by 80 graphic that is pixel (200, 40).
-          this.m_BackgroundColor = m_bitmapMiddle.GetPixel(m_bitmapMiddle.Width / 2, m_bitmapMiddle.Height / 2);
+          this.m_BackgroundColor = bitmapMiddle.GetPixel(bitmapMiddle.Width / 2, bitmapMiddle.Height / 2);
         }
       }
       finally
       {
-        if (m_bitmapMiddle != null)
+        if (bitmapMiddle != null)
         {
-          m_bitmapMiddle.Dispose();
+          bitmapMiddle.Dispose();
         }
       }
 

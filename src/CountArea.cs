@@ -76,10 +76,10 @@ namespace WildfireOcpGui
             Size textLabelSize;
             Label messageLabel = createMessageLabel(out textLabelSize);
  
-            disPlayStatus(textLabelSize);
+            CreateCheckLogIcon(textLabelSize);
             // Each BringToFront puts its control on top, so the icon, called last, ends up above
             // the message label it overlaps.
-            bringG2ToFront();
+            BringControlsToFront();
         }
 
         //creator background image
@@ -138,7 +138,7 @@ namespace WildfireOcpGui
             return m_labelMessage;
         }
 
-        private void disPlayStatus(Size a_textLabelSize) { 
+        private void CreateCheckLogIcon(Size a_textLabelSize) { 
             m_pictureboxCheckLog = new PictureBox();
             // The icon is one text line high and 3 pixels wider than high, and sits on the message
             // label's first line.
@@ -170,7 +170,7 @@ namespace WildfireOcpGui
             DisplayLastEvent(10000);
         }
 
-        private void bringG2ToFront() {
+        private void BringControlsToFront() {
             m_pictureboxBack.BringToFront();
             m_labelCountNumber.BringToFront();
             m_labelMessage.BringToFront();

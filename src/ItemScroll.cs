@@ -1579,7 +1579,7 @@ public enum ItemStyle
    public void UpdateView()
    {
       int iWidth;
-      int iVisibleButtons;
+      int iLabelHeight;
 
       // A list built for a style that returned early in the constructor has no background and no
       // layout.
@@ -1615,11 +1615,11 @@ public enum ItemStyle
          // Page and sheet labels normally split the height. Under 60 pixels the sheet label is
          // hidden and the page label takes it all; under 30 the page label is hidden too. For a
          // 100×300 area both labels are 50 tall and 150 wide.
-         iVisibleButtons = m_rectSelectArea.Height / 2;
+         iLabelHeight = m_rectSelectArea.Height / 2;
          if (m_rectSelectArea.Height < 2 * iSCAN_TEXT_MIN_HEIGHT)
          {
             m_labelSheet.Visible = false;
-            iVisibleButtons = m_rectSelectArea.Height;
+            iLabelHeight = m_rectSelectArea.Height;
             if (m_rectSelectArea.Height < iSCAN_TEXT_MIN_HEIGHT)
                m_labelPage.Visible = false;
             else
@@ -1633,14 +1633,14 @@ public enum ItemStyle
 
          if (m_labelPage.Visible == true)
          {
-            m_labelPage.Height = iVisibleButtons;
+            m_labelPage.Height = iLabelHeight;
             m_labelPage.Width = iWidth;
          }
 
          if (m_labelSheet.Visible == true)
          {
             m_labelSheet.Top = m_labelPage.Top + m_labelPage.Height;
-            m_labelSheet.Height = iVisibleButtons;
+            m_labelSheet.Height = iLabelHeight;
             m_labelSheet.Width = iWidth;
          }
 
@@ -1702,7 +1702,7 @@ public enum ItemStyle
       int         iLeftOuter;
       int         iTopInner = 0;
       int         iMaxItemsInView = 0;
-      int         iColor;
+      int         iRow;
       int         iIndex;
       PictureBox  pictureboxArea;
       Buttons     buttons;
@@ -1755,13 +1755,13 @@ public enum ItemStyle
          iMaxItemsInView = m_arraylistArea.Count;
 
       // Check if the buttons need to be made visible.
-      bool blTrue = (m_arraylistItems != null && m_arraylistItems.Count > 0);
+      bool blHasItems = (m_arraylistItems != null && m_arraylistItems.Count > 0);
 
       // The up arrow needs at least one row, the down arrow two and the track three; all of them
       // are shown only when there are items.
-      m_buttonsUp.Visible = (iMaxItemsInView > 0 ? blTrue : false);
-      m_buttonsDown.Visible = (iMaxItemsInView > 1 ? blTrue : false);
-      m_pictureboxScroll.Visible = (iMaxItemsInView > 2 ? blTrue : false);
+      m_buttonsUp.Visible = (iMaxItemsInView > 0 ? blHasItems : false);
+      m_buttonsDown.Visible = (iMaxItemsInView > 1 ? blHasItems : false);
+      m_pictureboxScroll.Visible = (iMaxItemsInView > 2 ? blHasItems : false);
 
       // Now that the main size is known size things.
       DoScroll(0, iMaxItemsInView);
@@ -1799,27 +1799,27 @@ public enum ItemStyle
          pictureboxItem.Visible = blVisibleItem;
 
          // The row's position in the area list is the index into every other row list.
-         iColor = m_arraylistArea.IndexOf(pictureboxItem);
-         buttons = m_arraylistButtons[iColor] as Buttons;
+         iRow = m_arraylistArea.IndexOf(pictureboxItem);
+         buttons = m_arraylistButtons[iRow] as Buttons;
          if (buttons != null)
             buttons.Visible = blVisibleItem;
          Label labelItem;
-         labelItem = m_arraylistDesc[iColor] as Label;
+         labelItem = m_arraylistDesc[iRow] as Label;
          if (labelItem != null)
             labelItem.Visible = blVisibleItem;
-         labelItem = m_arraylistActual[iColor] as Label;
+         labelItem = m_arraylistActual[iRow] as Label;
          if (labelItem != null)
             labelItem.Visible = blVisibleItem;
          if (m_arraylistPopUp != null)
          {
 
-            PictureBox pictureboxPopUp = m_arraylistPopUp[iColor] as PictureBox;
+            PictureBox pictureboxPopUp = m_arraylistPopUp[iRow] as PictureBox;
             pictureboxPopUp.Visible = false;
             // A marker starts hidden and is shown only if the item in that row, counted from the
             // first item in view, exists and has PopUp.
-            if (pictureboxPopUp != null && m_arraylistItems != null && iColor + IndexFirstItemInView < m_arraylistItems.Count)
+            if (pictureboxPopUp != null && m_arraylistItems != null && iRow + IndexFirstItemInView < m_arraylistItems.Count)
             {
-               Items items = m_arraylistItems[iColor + IndexFirstItemInView] as Items;
+               Items items = m_arraylistItems[iRow + IndexFirstItemInView] as Items;
                pictureboxPopUp.Visible = items.PopUp;
             }
          }

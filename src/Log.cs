@@ -1544,10 +1544,10 @@ namespace WildfireOcpGui
 		/// handler when the scroll buttons are clicked
 		/// </summary>
 		/// <param name="a_objectSender"> the control clicked </param>
-		/// <param name="a_buttoneventargs"> the event details of the click
+		/// <param name="a_eventargs"> the event details of the click
 		/// </param> 
 		private void OnScrollClick(object a_objectSender,
-					                System.EventArgs a_buttoneventargs) 
+					                System.EventArgs a_eventargs) 
 		{
 			if (m_buttonUp == a_objectSender)
 			{

@@ -51,8 +51,8 @@ namespace WildfireOcpGui
             this.Menu = this.mainMenu1;
             this.Name = "PopUpTransportSpeed";
             this.Text = "PopUpTransportSpeed";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.PopUpTransportSpeed_Closing);
-            this.Load += new System.EventHandler(this.PopUpTransportSpeed_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.PopUpFragileFeedMode_Closing);
+            this.Load += new System.EventHandler(this.PopUpFragileFeedMode_Load);
             this.ResumeLayout(false);
         }
         /// <summary>
@@ -84,7 +84,7 @@ namespace WildfireOcpGui
             this.Left = (239 - this.Width / 2) - m_iBorderLeft;
 
         }
-        private void PopUpTransportSpeed_Load(object sender, System.EventArgs e)
+        private void PopUpFragileFeedMode_Load(object sender, System.EventArgs e)
         {
             // The button area must exist before the scroll list, because the list's position comes
             // from its AreaHeight. CreateButtons must run before SetItems so the list has entries
@@ -98,7 +98,7 @@ namespace WildfireOcpGui
             CreateButtons();
             m_itemscroll.SetItems(m_groups);
         }
-        private void PopUpTransportSpeed_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void PopUpFragileFeedMode_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (m_buttonarea != null)
             {

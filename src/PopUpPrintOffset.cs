@@ -457,23 +457,23 @@ namespace WildfireOcpGui
     {
 		  // Scales to integer hundredths: an inch value is multiplied by 100 and the cast
 		  // truncates toward zero, so 1.125 sends 112 and -0.125 sends -12.
-		  int microLegacyConversion = 100;
+		  int hundredthsPerInch = 100;
 		  // decimal(lo, mid, hi, negative, scale) with scale 5 gives 3937 x 10^-5 = 0.03937.
-		  decimal millimetersPerDotNetClickValue = new decimal(3937,0,0,false,5);
+		  decimal inchesPerMillimetre = new decimal(3937,0,0,false,5);
 		  switch(a_buttoneventargs.Button)
           {
               case Utils.Button.OK:
                   if(Settings.PrinterUnitsType.English == Settings.PrinterUnits)
 	              {
 		              Settings.PrintOffsetInches					= m_printOffsetInches;
-		              Send.PrintOffset((int)(Settings.PrintOffsetInches * microLegacyConversion));
+		              Send.PrintOffset((int)(Settings.PrintOffsetInches * hundredthsPerInch));
 	              }
 	              else
 	              {
 		              Settings.PrintOffsetMM					  = m_printOffsetMM;
 		              // Millimetres are multiplied by 0.03937 and then by 100 before truncation,
 		              // so 25 mm gives 98.425 and 98 is sent.
-		              Send.PrintOffset((int)(Settings.PrintOffsetMM * millimetersPerDotNetClickValue * microLegacyConversion ));
+		              Send.PrintOffset((int)(Settings.PrintOffsetMM * inchesPerMillimetre * hundredthsPerInch ));
 	              }
 	                  // ClickEvent is raised before Close, so subscribers see the popup while it
 	                  // is still open.
@@ -491,13 +491,13 @@ namespace WildfireOcpGui
 	              {
 		              m_printOffsetInches = Settings.PrintOffsetInches;
 					  PopUpPrintOffsetInchesTextLoad(Settings.PrintOffsetInches);
-					  Send.PrintOffset((int)(Settings.PrintOffsetInches * microLegacyConversion) );
+					  Send.PrintOffset((int)(Settings.PrintOffsetInches * hundredthsPerInch) );
 	              }
 	              else
 	              {
 					  m_printOffsetMM = Settings.PrintOffsetMM;
 					  PopUpPrintOffsetMMTextLoad(Settings.PrintOffsetMM);
-					  Send.PrintOffset((int)(Settings.PrintOffsetMM * millimetersPerDotNetClickValue * microLegacyConversion));
+					  Send.PrintOffset((int)(Settings.PrintOffsetMM * inchesPerMillimetre * hundredthsPerInch));
 	              }
                   if (ClickEvent != null)
                   {

@@ -21,7 +21,7 @@ namespace WildfireOcpGui
 		/// Backing delegate for the Click event; it is raised only when the Cancel button is
 		/// pressed.
 		/// </summary>
-		private ButtonEventArgs.ButtonEventHandler ae;
+		private ButtonEventArgs.ButtonEventHandler m_eventClick;
 				
 		/// <summary>
 		/// The add and remove accessors are synchronized on the instance, so subscribing and
@@ -30,9 +30,9 @@ namespace WildfireOcpGui
 		public event ButtonEventArgs.ButtonEventHandler Click
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { ae += value;}
+			add { m_eventClick += value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { ae -= value; }
+			remove { m_eventClick -= value; }
 		}
 			
 		public void Dispose()
@@ -242,9 +242,9 @@ namespace WildfireOcpGui
 				//end current job
 				case Utils.Button.Cancel:
 				{
-					if(ae != null)
+					if(m_eventClick != null)
 					{
-						ae(this, a_buttoneventargs);
+						m_eventClick(this, a_buttoneventargs);
 					}
 					Send.EndOfJob();
 					break;

@@ -1002,8 +1002,6 @@ namespace WildfireOcpGui
 			// if we are a dialog make it a dialog
 			if (ms_blDialogFrame)
 			{
-				// control box
-				int iBorderWidth = a_form.Height;
 				// Dialog mode shows a sizable border without a control box or minimize and
 				// maximize buttons.
 				a_form.MaximizeBox = false;
