@@ -167,7 +167,7 @@ namespace WildfireOcpGui
             // The icon starts hidden. Event code 10000 matches none of the tone-specific codes, so
             // the stored message gets shown with a tone chosen by its severity alone.
             m_pictureboxCheckLog.Visible = false;
-            DisplayLastEvent(10000);
+            DisplayLastEvent((uint)Settings.EventCode.NoEvent);
         }
 
         private void BringControlsToFront() {
@@ -278,7 +278,7 @@ namespace WildfireOcpGui
                 adjustedMsg = a_msg;
             }
             //Display Error Log icon 
-            if (Settings.MessageSeverity >= a_error_severity || 25u == a_event_code || 26u == a_event_code)
+            if (Settings.MessageSeverity >= a_error_severity || (uint)Settings.EventCode.PodOpen == a_event_code || (uint)Settings.EventCode.PodClose == a_event_code)
             {
                 if (a_error_severity == 0)
                 {
@@ -301,15 +301,15 @@ namespace WildfireOcpGui
                 }                
             }
             //Play event tones
-            if (23 == a_event_code)
+            if ((uint)Settings.EventCode.MultiFeed == a_event_code)
             {
                 Settings.PlayEvent(Settings.ToneEvent.MultiFeed);
             }
-            else if (30 == a_event_code)
+            else if ((uint)Settings.EventCode.DocumentJam == a_event_code)
             {
                 Settings.PlayEvent(Settings.ToneEvent.Jam);
             }
-            else if (108 == a_event_code)
+            else if ((uint)Settings.EventCode.LampsReadyForCalibration == a_event_code)
             {
                 Settings.PlayEvent(Settings.ToneEvent.LampsReady);
             }
@@ -344,7 +344,7 @@ namespace WildfireOcpGui
             {
                 // The critical message always goes through as severity 0, so it is shown with the
                 // icon and plays the Error tone.
-                SetText(Settings.CriticalErrorMsgText, 0, 10000);
+                SetText(Settings.CriticalErrorMsgText, 0, (uint)Settings.EventCode.NoEvent);
             } 
             else
             {

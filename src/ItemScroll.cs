@@ -452,7 +452,7 @@ public enum ItemStyle
                if (a_isTextCentered == false)
                {
                labelItem = Utils.CreateLabel(pictureboxItem, iX,
-                  m_bitmapHighlight.Height - iTEXT_OFFSET - iY, -99999, iY,
+                  m_bitmapHighlight.Height - iTEXT_OFFSET - iY, Utils.iLABEL_FILL, iY,
                   Utils.colorMID_TEXT);
                // The lower label is added first to the actual-value list; it is hidden at creation
                // when ShowAllText is false.
@@ -461,18 +461,18 @@ public enum ItemStyle
                if (ShowAllText() == false)
                   labelItem.Visible = false;
                labelItem = Utils.CreateLabel(pictureboxItem, iX, iTEXT_OFFSET,
-                  -99999, iY, Utils.colorMID_TEXT);
+                  Utils.iLABEL_FILL, iY, Utils.colorMID_TEXT);
                }
                else
                {
 //                MIDDLE ALIGNED
                labelItem = Utils.CreateLabel(pictureboxItem, iX,
-                  m_bitmapHighlight.Height - iTEXT_OFFSET - iY, -99999, iY,
+                  m_bitmapHighlight.Height - iTEXT_OFFSET - iY, Utils.iLABEL_FILL, iY,
                   Utils.colorMID_TEXT);
                labelItem.Visible = false;
                m_arraylistActual.Add(labelItem);
                labelItem = Utils.CreateLabel(pictureboxItem, iX, m_bitmapHighlight.Height / 2 - 2 - iY/2,
-                  -99999, iY, Utils.colorMID_TEXT);
+                  Utils.iLABEL_FILL, iY, Utils.colorMID_TEXT);
                }
                // Whichever label was created last in this row is the description label, in both
                // modes.
@@ -2053,21 +2053,21 @@ public enum ItemStyle
          // Create labels for listed item.
          m_labelSpin = Utils.CreateLabel(m_pictureboxSpin,
             m_buttonsSpin.Location.X + buttonsFirst.Height + iTEXT_OFFSET,
-            m_buttonsSpin.Location.Y, -99999, m_buttonsSpin.Height,
+            m_buttonsSpin.Location.Y, Utils.iLABEL_FILL, m_buttonsSpin.Height,
             Utils.colorMID_TEXT);
          m_labelSpin.BringToFront();
 
          // Minimum, maximum and units labels.
-         m_labelMax = Utils.CreateLabel(m_pictureboxBack, m_labelSpin.Width, 0, -99999,
+         m_labelMax = Utils.CreateLabel(m_pictureboxBack, m_labelSpin.Width, 0, Utils.iLABEL_FILL,
             Utils.ScaleNumber(iSCAN_TEXT_MIN_HEIGHT), Utils.colorMID_TEXT);
          m_labelMax.BringToFront();
          m_labelMax.TextAlign = ContentAlignment.TopCenter;
-         m_labelMin = Utils.CreateLabel(m_pictureboxBack, m_labelSpin.Width, 0, -99999,
+         m_labelMin = Utils.CreateLabel(m_pictureboxBack, m_labelSpin.Width, 0, Utils.iLABEL_FILL,
             Utils.ScaleNumber(iSCAN_TEXT_MIN_HEIGHT), Utils.colorMID_TEXT);
          m_labelMin.BringToFront();
          m_labelMin.TextAlign = ContentAlignment.TopCenter;
          m_labelUnits = Utils.CreateLabel(m_pictureboxBack, m_pictureboxSpin.Width, 0,
-            -99999, Utils.ScaleNumber(iSCAN_TEXT_MIN_HEIGHT), Utils.colorMID_TEXT);
+            Utils.iLABEL_FILL, Utils.ScaleNumber(iSCAN_TEXT_MIN_HEIGHT), Utils.colorMID_TEXT);
          m_labelUnits.BringToFront();
 
          Utils.DrawFrame(ref m_pictureboxSpin, "FrameSpinHighlight.",

@@ -197,7 +197,7 @@ namespace WildfireOcpGui
 			this.Left = 239 - this.Width / 2 - m_iBorderLeft;
 
 			// Initial capacity matches the trim limit of 300 used when entries are added.
-			m_arrayList = new System.Collections.ArrayList(300);
+			m_arrayList = new System.Collections.ArrayList(Utils.iMAX_EVENT_MESSAGES);
 		}
 
 		[DebuggerStepThrough()]
@@ -265,10 +265,10 @@ namespace WildfireOcpGui
 				// Trimming runs before the insert: once Count is 301, index 300 (the oldest) is
 				// removed, leaving 300, and the insert brings it back to 301, so the list never
 				// grows past 301 entries.
-				if(300 < m_arrayList.Count)
+				if(Utils.iMAX_EVENT_MESSAGES < m_arrayList.Count)
 				{
 					//remove last entry
-					m_arrayList.RemoveAt(300);
+					m_arrayList.RemoveAt(Utils.iMAX_EVENT_MESSAGES);
 				}
 
 				//insert news event to top of log
@@ -306,10 +306,10 @@ namespace WildfireOcpGui
 				// a label line and a value line.
 				logEntry.description = a_description;
 
-				if(300 < m_arrayList.Count)
+				if(Utils.iMAX_EVENT_MESSAGES < m_arrayList.Count)
 				{
 					//remove last entry
-					m_arrayList.RemoveAt(300);
+					m_arrayList.RemoveAt(Utils.iMAX_EVENT_MESSAGES);
 				}
 
 				//insert news event to top of log
@@ -574,7 +574,7 @@ namespace WildfireOcpGui
 			//if we don't have any records
 			if (null == m_arrayList)
 			{
-				m_arrayList = new System.Collections.ArrayList(300);
+				m_arrayList = new System.Collections.ArrayList(Utils.iMAX_EVENT_MESSAGES);
 			}
 			
 			// The text must be drawn first: DrawScrollBar sizes the thumb from m_maxDisplayLines

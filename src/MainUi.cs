@@ -310,7 +310,7 @@ namespace WildfireOcpGui
                         m_informationPopUp = null;
                     }
                     Invalidate();
-                    m_countarea.DisplayLastEvent(10000);
+                    m_countarea.DisplayLastEvent((uint)Settings.EventCode.NoEvent);
                     break;
 
                 case Utils.Button.CloseDownloadProgress:
@@ -937,7 +937,7 @@ namespace WildfireOcpGui
             m_CommandMethod[(int)OCPMessage.CountOnlyNotifyCmd]          = new CommandMethod(CountOnlyNotifyCmd);
             m_CommandMethod[(int)OCPMessage.PaperPresentCmd]             = new CommandMethod(PaperPresentCmd);
             m_CommandMethod[(int)OCPMessage.MechCalibrationNotifyCmd]    = new CommandMethod(MechCalibrationNotifyCmd);
-            m_CommandMethod[29]                                          = new CommandMethod(NoOperation);
+            m_CommandMethod[(int)OCPMessage.NoOperationCmd]              = new CommandMethod(NoOperation);
             m_CommandMethod[(int)OCPMessage.PatchReadersPresentCmd]         = new CommandMethod(PatchReadersPresentCmd);
             m_CommandMethod[(int)OCPMessage.FragileFeedModeNotifyCmd]           = new CommandMethod(FragileFeedModeCmd);
             m_CommandMethod[(int)OCPMessage.NumberOfCommands]                      = new CommandMethod(NoOperation);
@@ -1017,7 +1017,7 @@ namespace WildfireOcpGui
                 m_progressBar.Show();
                 m_progressBar.StartTimer();
                 
-                if (3 == bar_type)
+                if (DownloadProgress.iLAMP_WARMUP_BAR == bar_type)
                 {
                     StartLampTimer((int)progress);
                 }
@@ -1044,15 +1044,15 @@ namespace WildfireOcpGui
                 m_progressBar.Dispose();
                 m_progressBar = null;
 
-                if (1 == bar_type)
+                if (DownloadProgress.iSELF_TEST_BAR == bar_type)
                 {
                     UiScanIdleShow(true);
                 }
-                else if (2 == bar_type)
+                else if (DownloadProgress.iDOWNLOAD_BAR == bar_type)
                 {
                     SetTextArea(ResourceString.LoadStr("DOWNLOAD_COMPLETE"));
                 }
-                else if (3 == bar_type)
+                else if (DownloadProgress.iLAMP_WARMUP_BAR == bar_type)
                 {
                     UiScanIdleShow(true);
                 }
@@ -1572,8 +1572,8 @@ namespace WildfireOcpGui
                 Settings.CriticalErrorMsgText = messageText;
             }
             else if (Settings.MessageSeverity >= blockingEvent || 
-                        25 == actionCode ||
-                        26 == actionCode)
+                        (uint)Settings.EventCode.PodOpen == actionCode ||
+                        (uint)Settings.EventCode.PodClose == actionCode)
             {
                 Settings.MessageText = messageText;
                 Settings.MessageSeverity = blockingEvent;
@@ -1586,8 +1586,8 @@ namespace WildfireOcpGui
             }
 
             // printer status messages
-            if (292 == actionCode||
-                295 == actionCode)
+            if ((uint)Settings.EventCode.RemoveCartridge == actionCode ||
+                (uint)Settings.EventCode.HRPrinterFailure == actionCode)
             {
                 PrinterMessageCmd(messageText);
             }
@@ -1661,7 +1661,7 @@ namespace WildfireOcpGui
 
             if (null != m_countarea)
             {
-                //OCP-122 document_count == 0 --> unique
+                // document_count == 0 --> unique
                 m_countarea.SetCount(document_count);
             }
 

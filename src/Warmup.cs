@@ -240,7 +240,7 @@ namespace WildfireOcpGui
         {
             Int32 iTopBarHeight = 0;
             m_strResource = "FramePopUp.";
-            if (3 == m_progressBarType)
+            if (iLAMP_WARMUP_BAR == m_progressBarType)
             {
                 if (null == m_buttonarea)
                 {
