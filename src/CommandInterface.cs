@@ -850,14 +850,14 @@ namespace WildfireOcpGui
             cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.OcpResponseToCmd);
             // The length is converted in one step here rather than assigned and then swapped; the
             // stored result is the same.
-            size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)16);
+            size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder(16);
             command_performed = (UInt32)IPAddress.HostToNetworkOrder((int)a_cmdPerformed);
             // Zero reads the same in either byte order, so the failure value needs no conversion.
             // Only the success value 1 is swapped.
             is_success = 0x00000000;
             if (a_isSuccess)
             {
-                is_success = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000001);
+                is_success = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             }
         }
 
@@ -902,13 +902,13 @@ namespace WildfireOcpGui
         public CountOnlyModeMessage( Boolean isCountOnlyMode)
         {
             cmd_code = (UInt32)IPAddress.HostToNetworkOrder((int)CPUMessage.CountOnlyModeCmd);
-            size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)12);
+            size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder(12);
             // The word starts at the enabled value and is replaced only when the flag is false, so
             // it always holds one of the two converted values.
-            is_count_only_mode = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000001);
+            is_count_only_mode = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             if ( !isCountOnlyMode)
             {
-                is_count_only_mode = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000000);
+                is_count_only_mode = (UInt32)IPAddress.HostToNetworkOrder(0x00000000);
             }
         }
 
@@ -1098,11 +1098,11 @@ namespace WildfireOcpGui
             
             // Starts with the constant for the true case and switches to the other only when
             // isIAMode is false. Both constants are swapped before they are stored.
-            is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000708);
+            is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder(0x00000708);
 
             if (!isIAMode)
             {
-                is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000258);
+                is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder(0x00000258);
             }
         }
 
@@ -1260,11 +1260,11 @@ namespace WildfireOcpGui
             // becomes 00 00 00 01.
             if (!a_IsSelected)
             {
-                isSelected = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000000);
+                isSelected = (UInt32)IPAddress.HostToNetworkOrder(0x00000000);
             }
             else
             {
-                isSelected = (UInt32)IPAddress.HostToNetworkOrder((int)0x00000001);
+                isSelected = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             }
         }
 
@@ -1310,7 +1310,7 @@ namespace WildfireOcpGui
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             // The signed value is swapped directly, with no unsigned step. For example, an offset
             // of 10 goes out as 00 00 00 0A.
-            printOffset = (int)IPAddress.HostToNetworkOrder((int)a_PrintOffset);
+            printOffset = (int)IPAddress.HostToNetworkOrder(a_PrintOffset);
 
         }
 

@@ -24,17 +24,17 @@ namespace WildfireOcpGui
         public FragileFeedModeMessage(bool bEnabled)
         {
             cmd_code = (uint)IPAddress.HostToNetworkOrder((int)(CPUMessage.FragileFeedModeCmd));
-            size_in_bytes = (uint)IPAddress.HostToNetworkOrder((int)this.GetSizeInBytes());
+            size_in_bytes = (uint)IPAddress.HostToNetworkOrder(this.GetSizeInBytes());
 
             if (bEnabled)
             {
                 // On a little-endian host, 1 is byte-swapped here, so it serializes as the bytes
                 // 00 00 00 01.
-                this.m_nEnabled = (uint)IPAddress.HostToNetworkOrder((int)1);
+                this.m_nEnabled = (uint)IPAddress.HostToNetworkOrder(1);
             }
             else
             {
-                this.m_nEnabled = (uint)IPAddress.HostToNetworkOrder((int)0);
+                this.m_nEnabled = (uint)IPAddress.HostToNetworkOrder(0);
             }
         }
 

@@ -424,13 +424,13 @@ namespace WildfireOcpGui
 				m_pictureboxBack.Location = new System.Drawing.Point(
 							this.ClientRectangle.X,
 							m_yOffsetInPixels);
-				m_pictureboxBack.Width = (int) this.ClientRectangle.Width;
-				m_pictureboxBack.Height = (int) this.ClientRectangle.Height 
+				m_pictureboxBack.Width = this.ClientRectangle.Width;
+				m_pictureboxBack.Height = this.ClientRectangle.Height 
 											- m_buttonarea.AreaHeight;
 				m_pictureboxBack.BackColor = Utils.colorMID_BACKGROUND;
 				m_pictureboxBack.Image = new System.Drawing.Bitmap(
-												(int)m_pictureboxBack.Width,
-												(int)m_pictureboxBack.Height);
+												m_pictureboxBack.Width,
+												m_pictureboxBack.Height);
 
 				// add to parent form
 				Utils.UseParent(ref m_pictureboxBack, this);
@@ -566,7 +566,7 @@ namespace WildfireOcpGui
 				// The list draws into its own bitmap, which DrawList and DrawInfo repaint
 				// completely and then invalidate.
 				m_pictureboxList.Image = new System.Drawing.Bitmap(
-					(int)m_pictureboxList.Width,(int)m_pictureboxList.Height);
+					m_pictureboxList.Width,m_pictureboxList.Height);
 
 				m_pictureboxList.BringToFront();
 			}

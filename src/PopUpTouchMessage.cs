@@ -131,7 +131,7 @@ namespace WildfireOcpGui {
         // nothing if Image is null.
         m_pictureboxBack.Image = new Bitmap(m_pictureboxBack.Width, m_pictureboxBack.Height);
 
-        Utils.UseParent(ref m_pictureboxBack, (Control)this);
+        Utils.UseParent(ref m_pictureboxBack, this);
         m_pictureboxBack.BringToFront();
       }
 

@@ -132,7 +132,7 @@ namespace WildfireOcpGui
 				m_pictureboxBack.BackColor = Utils.colorMID_BACKGROUND;
 				// This blank bitmap is the canvas DrawFrame paints into; DrawFrame returns early
 				// when it is null or has no height.
-				m_pictureboxBack.Image = (Image)new Bitmap(m_pictureboxBack.Width, m_pictureboxBack.Height);
+				m_pictureboxBack.Image = new Bitmap(m_pictureboxBack.Width, m_pictureboxBack.Height);
 				Utils.UseParent(ref m_pictureboxBack, this);
 				m_pictureboxBack.BringToFront();
 			}
@@ -369,7 +369,7 @@ namespace WildfireOcpGui
 											finally
 											{
 												if (graphics != null)
-													((IDisposable)graphics).Dispose();
+													graphics.Dispose();
 											}
 
 											// The label is created only once, but it is brought to
@@ -387,49 +387,49 @@ namespace WildfireOcpGui
 										finally
 										{
 											if (bitmapRight != null)
-												((IDisposable)bitmapRight).Dispose();
+												bitmapRight.Dispose();
 										}
 									}
 									finally
 									{
 										if (bitmapLeft != null)
-											((IDisposable)bitmapLeft).Dispose();
+											bitmapLeft.Dispose();
 									}
 								}
 								finally
 								{
 									if (bitmapBottom != null)
-										((IDisposable)bitmapBottom).Dispose();
+										bitmapBottom.Dispose();
 								}
 							}
 							finally
 							{
 								if (bitmapTop != null)
-									((IDisposable)bitmapTop).Dispose();
+									bitmapTop.Dispose();
 							}
 						}
 						finally
 						{
 							if (bitmapLowerRight != null)
-								((IDisposable)bitmapLowerRight).Dispose();
+								bitmapLowerRight.Dispose();
 						}
 					}
 					finally
 					{
 						if (bitmapLowerLeft != null)
-							((IDisposable)bitmapLowerLeft).Dispose();
+							bitmapLowerLeft.Dispose();
 					}
 				}
 				finally
 				{
 					if (bitmapUpperRight != null)
-						((IDisposable)bitmapUpperRight).Dispose();
+						bitmapUpperRight.Dispose();
 				}
 			}
 			finally
 			{
 				if (bitmapUpperLeft != null)
-					((IDisposable)bitmapUpperLeft).Dispose();
+					bitmapUpperLeft.Dispose();
 			}
 		}
 

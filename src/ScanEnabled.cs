@@ -216,7 +216,7 @@ namespace WildfireOcpGui
 			
 			if (m_picturebox != null)
 			{
-				m_picturebox.Image = (Image)a_patchBmp;
+				m_picturebox.Image = a_patchBmp;
 				m_picturebox.Update();
 			}
 		}
@@ -400,7 +400,7 @@ namespace WildfireOcpGui
 				}
 				
 				//get function key funtion enables
-				Settings.FunctionKeyFunctions funckeyFunction = (Settings.FunctionKeyFunctions) Settings.FunctionKeyFunctions.None;
+				Settings.FunctionKeyFunctions funckeyFunction = Settings.FunctionKeyFunctions.None;
 				// Each of the three keys adds at most one item for its assigned function, so a
 				// function assigned to two keys appears twice and a key with no listed function
 				// adds nothing.

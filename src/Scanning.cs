@@ -724,17 +724,17 @@ namespace WildfireOcpGui {
 					// Draw Patch Headers
 					float l_fXPos = ((l_ipatchdataLeftcol_iLeftEdge - l_iLeftEdge + 8) / 2) - (l_PatchType.Width / 2);
 					float l_fYpos = ((l_iTopEdgeHeaderRow - l_iTopEdgeTopRow) / 2) - (l_PatchType.Height / 2);
-					l_graphics.DrawString(l_sPatchType, m_patchFont, m_patchBrush, (float)(l_fXPos), (float)(l_fYpos));
+					l_graphics.DrawString(l_sPatchType, m_patchFont, m_patchBrush, l_fXPos, l_fYpos);
 					l_fXPos = (float)(l_ipatchdataLeftcol_iLeftEdge) + ((l_iRightEdge - l_ipatchdataLeftcol_iLeftEdge) / 2) - (l_PatchHead.Width / 2);
 					l_fYpos = ((l_iTopEdgeHeaderRow - l_iTopEdgeTopRow) / 2) - (l_PatchHead.Height / 2);
-					l_graphics.DrawString(l_sPatchHead, m_patchFont, m_patchBrush, (float)(l_fXPos), (float)(l_fYpos));
+					l_graphics.DrawString(l_sPatchHead, m_patchFont, m_patchBrush, l_fXPos, l_fYpos);
 					// Draw Patch Totals xy 
 					l_fXPos = ((l_ipatchdataLeftcol_iLeftEdge - l_iLeftEdge) / 2) - (l_PatchTotals.Width / 2);
 					l_fYpos = ((l_iBottomEdge + l_iTopEdgeTypes) / 2) - (l_PatchTotals.Height / 2);
 					// Stored so DrawPatchData can place the four totals on the same line as their
 					// label.
 					m_patchTotalsY = l_fYpos;
-					l_graphics.DrawString(l_sPatchTotals, m_patchFont, m_patchBrush, (float)(l_fXPos), (float)(l_fYpos));
+					l_graphics.DrawString(l_sPatchTotals, m_patchFont, m_patchBrush, l_fXPos, l_fYpos);
 
 					// Patch Letters (type)
 					String l_strPatchTypes = "1234T6";

@@ -454,7 +454,7 @@ namespace WildfireOcpGui
                 PrinterUnitsType type = (PrinterUnitsType)System.BitConverter.ToInt32(buffer, offset);
                 offset += 4;
 
-                switch((PrinterUnitsType)type)
+                switch(type)
                 {
                     case PrinterUnitsType.English:
                     case PrinterUnitsType.Metric:

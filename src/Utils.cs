@@ -279,7 +279,7 @@ namespace WildfireOcpGui
 			}
 			finally
 			{
-				if (bitmapStream != null) ((IDisposable)bitmapStream).Dispose();
+				if (bitmapStream != null) bitmapStream.Dispose();
 			}
 
 			// The stream can be closed only here, after the bitmap no longer depends on it.
@@ -342,7 +342,7 @@ namespace WildfireOcpGui
 			}
 			finally
 			{
-				if (bitmapStream != null) ((IDisposable)bitmapStream).Dispose();
+				if (bitmapStream != null) bitmapStream.Dispose();
 			}
 			stream.Close();
 			return bitmap;

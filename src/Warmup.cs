@@ -444,7 +444,7 @@ namespace WildfireOcpGui
                     return null;
                 }
 
-                using (Graphics graphicsFrame = Graphics.FromImage((Image)groupButtonsFrame))
+                using (Graphics graphicsFrame = Graphics.FromImage(groupButtonsFrame))
                 {
                     // Each value is the edge length left between its two corners. The top and
                     // bottom use their own corner widths, and the left and right use their own
