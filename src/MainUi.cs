@@ -621,8 +621,7 @@ namespace WildfireOcpGui
                 m_progressBar = null;
             }
 
-            string localText = "";
-            SetTextArea(localText);
+            SetTextArea("");
         }
 
         #region OCP Communications

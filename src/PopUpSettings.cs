@@ -405,8 +405,7 @@ namespace WildfireOcpGui
             m_buttonarea = new ButtonArea(this, ButtonArea.ButtonAreaStyle.SettingsPopUp, 0);
             m_buttonarea.ClickEvent += new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 
-            int buttonareaheight = m_buttonarea.AreaHeight;
-            m_itemscroll = new ItemScroll(this, 0, buttonareaheight, Utils.MaxItemButtons, ItemScroll.ItemStyle.Settings, false);
+            m_itemscroll = new ItemScroll(this, 0, m_buttonarea.AreaHeight, Utils.MaxItemButtons, ItemScroll.ItemStyle.Settings, false);
             m_itemscroll.Click += new System.EventHandler(this.OnClickItem);
 
             // Load resource strings

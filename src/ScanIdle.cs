@@ -196,10 +196,8 @@ namespace WildfireOcpGui
             // entry's text is chosen by its ScanSetting, not by its position in the list.
             m_itemscroll.Title = ResourceString.LoadStr("IDLE_STATE");
             m_groups.Title = ResourceString.LoadStr("IDLE_STATE");
-            Items item;
-            foreach (Items entry in m_groups.Entries)
+            foreach (Items item in m_groups.Entries)
             {
-                item = entry;
                 item.Font = fontBold;
                 if (0 == item.ScanSetting)
                     item.Description = ResourceString.LoadStr("OPERATOR_LOG");
