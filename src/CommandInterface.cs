@@ -1098,11 +1098,11 @@ namespace WildfireOcpGui
             
             // Starts with the constant for the true case and switches to the other only when
             // isIAMode is false. Both constants are swapped before they are stored.
-            is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder(0x00000708);
+            is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder((int)Utils.OCP_SCANNER_PERSONALITY_I1800);
 
             if (!isIAMode)
             {
-                is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder(0x00000258);
+                is_IA_mode = (UInt32)IPAddress.HostToNetworkOrder((int)Utils.OCP_SCANNER_PERSONALITY_I600);
             }
         }
 

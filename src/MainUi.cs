@@ -2339,7 +2339,7 @@ namespace WildfireOcpGui
             //1900 - Unique
 
             //update settings file with scanner personality
-            if (1800 == scannerPersonality)
+            if (Utils.OCP_SCANNER_PERSONALITY_I1800 == scannerPersonality)
             {
                 Settings.ImageAddressMode = true;
 

@@ -1373,7 +1373,7 @@ namespace WildfireOcpGui
         private static uint             m_sequentialCount = 0;
         private static string           m_strMessageText = "";
         private static uint             m_messageSeverity = 6;
-        private static uint             m_scannerPersonality = 600;
+        private static uint             m_scannerPersonality = Utils.OCP_SCANNER_PERSONALITY_I600;
         private static uint             m_patchReadersPresent = 0;
         private static bool             m_criticalErrorState = false;
         private static string           m_strCriticalErrorMessage = "";
