@@ -433,7 +433,7 @@ namespace WildfireOcpGui {
 				Settings.FunctionKeyFunctions l_function = Settings.FunctionKeyFunctions.None;
 
 				// One item for each function assigned to a function key
-				for (int l_iKey = 0; l_iKey < 3; l_iKey++)
+				for (int l_iKey = 0; l_iKey < (int)Settings.FunctionKey.MAX_PFKEYS; l_iKey++)
 				{
 					// Each of the three function keys adds at most one item. A key with no
 					// matching function adds nothing, and two keys with the same function add two
