@@ -86,7 +86,6 @@ namespace WildfireOcpGui
             }
 
             if (m_buttonsRight != null) {
-                Bitmap bitmapBkgRight = (Bitmap)m_buttonsRight.BackgroundImage;
                 m_buttonsRight.Dispose();
                 m_buttonsRight = null;
             }
@@ -105,7 +104,6 @@ namespace WildfireOcpGui
             , ButtonAreaStyle   a_buttonareastyle
             , int               a_iMinLocationY) {
             int         iYMove  = 0;
-            Color       colorTrans = Color.Transparent;
 
             m_controlParent     = a_controlParent;
             m_iMinLocationY     = a_iMinLocationY;
