@@ -239,7 +239,7 @@ namespace WildfireOcpGui
             Bitmap bitmapLeft = null;
             Bitmap bitmapRight = null;
             Graphics g = null;
-            System.Drawing.Imaging.ImageAttributes img = null;
+            System.Drawing.Imaging.ImageAttributes imageAttributes = null;
 
             try
             {
@@ -316,24 +316,24 @@ namespace WildfireOcpGui
                 }
 
                 //Corners
-                img = new System.Drawing.Imaging.ImageAttributes();
+                imageAttributes = new System.Drawing.Imaging.ImageAttributes();
                 Rectangle rect = new Rectangle(0, 0, bitmapUL.Width, bitmapUL.Height);
                 // The left corners treat the colour (44, 59, 85) as transparent and the right
                 // corners treat white as transparent, so those pixels let the fill and tiles
                 // beneath show through. One ImageAttributes is shared by all four corners, so its
                 // key is switched before each one.
-                img.SetColorKey(Color.FromArgb(44, 59, 85), Color.FromArgb(44, 59, 85));
-                g.DrawImage(bitmapUL, rect, 0, 0, bitmapUL.Width, bitmapUL.Height, System.Drawing.GraphicsUnit.Pixel, img);
-                img.SetColorKey(Color.White, Color.White);
+                imageAttributes.SetColorKey(Color.FromArgb(44, 59, 85), Color.FromArgb(44, 59, 85));
+                g.DrawImage(bitmapUL, rect, 0, 0, bitmapUL.Width, bitmapUL.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
+                imageAttributes.SetColorKey(Color.White, Color.White);
                 rect = new Rectangle(m_pictureboxBack.Image.Width - bitmapUR.Width, 0, bitmapUR.Width, bitmapUR.Height);
-                g.DrawImage(bitmapUR, rect, 0, 0, bitmapUR.Width, bitmapUR.Height, System.Drawing.GraphicsUnit.Pixel, img);
-                img.SetColorKey(Color.FromArgb(44, 59, 85), Color.FromArgb(44, 59, 85));
+                g.DrawImage(bitmapUR, rect, 0, 0, bitmapUR.Width, bitmapUR.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
+                imageAttributes.SetColorKey(Color.FromArgb(44, 59, 85), Color.FromArgb(44, 59, 85));
                 rect = new Rectangle(0, m_pictureboxBack.Image.Height - bitmapLL.Height, bitmapLL.Width, bitmapLL.Height);
-                g.DrawImage(bitmapLL, rect, 0, 0, bitmapLL.Width, bitmapLL.Height, System.Drawing.GraphicsUnit.Pixel, img);
-                img.SetColorKey(Color.White, Color.White);
+                g.DrawImage(bitmapLL, rect, 0, 0, bitmapLL.Width, bitmapLL.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
+                imageAttributes.SetColorKey(Color.White, Color.White);
                 rect = new Rectangle(m_pictureboxBack.Image.Width - bitmapLR.Width,
                     m_pictureboxBack.Image.Height - bitmapLR.Height, bitmapLR.Width, bitmapLR.Height);
-                g.DrawImage(bitmapLR, rect, 0, 0, bitmapLR.Width, bitmapLR.Height, System.Drawing.GraphicsUnit.Pixel, img);
+                g.DrawImage(bitmapLR, rect, 0, 0, bitmapLR.Width, bitmapLR.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
 
             }
             finally
@@ -344,9 +344,9 @@ namespace WildfireOcpGui
                 {
                     g.Dispose();
                 }
-                if (img != null)
+                if (imageAttributes != null)
                 {
-                    img.Dispose();
+                    imageAttributes.Dispose();
                 }
                 if (bitmapRight != null)
                 {

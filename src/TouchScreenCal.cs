@@ -408,8 +408,8 @@ namespace WildfireOcpGui
             // Start command, and a three-byte reply buffer whose middle byte holds the status.
             Byte[] writeBuffer = new Byte[] { 0x01, (byte)'C', (byte)'3', 0x0D };
             Byte[] readBuffer = new Byte[3];
-            int num = 0;
-            int num2 = 0;
+            int iBytesWritten = 0;
+            int iBytesRead = 0;
 
             // Ends a polling loop once a full reply arrives. It is set back to false after each
             // reply is checked; otherwise the next polling loop would not run at all.
@@ -429,14 +429,14 @@ namespace WildfireOcpGui
                 //read port if port opened
                 if (INVALID_HANDLE_VALUE != m_port)
                 {
-                    result = WriteFile(m_port, writeBuffer, writeBuffer.Length, ref num, 0);
+                    result = WriteFile(m_port, writeBuffer, writeBuffer.Length, ref iBytesWritten, 0);
                     // Pause to allow the touch controller to process the command
                     Thread.Sleep(500);
                 }
                 if (result)
                 {
                     // Reads the reply to the start command after the 500 ms pause.
-                    result = ReadFile(m_port, readBuffer, readBuffer.Length, out num2, 0);
+                    result = ReadFile(m_port, readBuffer, readBuffer.Length, out iBytesRead, 0);
                 }
                 if (result)
                 {
@@ -468,8 +468,8 @@ namespace WildfireOcpGui
                         {
                             readBuffer[j] = (Byte)0;
                         }
-                        ReadFile(m_port, readBuffer, readBuffer.Length, out num2, 0);
-                        if (num2 == readBuffer.Length)
+                        ReadFile(m_port, readBuffer, readBuffer.Length, out iBytesRead, 0);
+                        if (iBytesRead == readBuffer.Length)
                         {
                             outOfLoop = true;
                             result = true;
@@ -479,7 +479,7 @@ namespace WildfireOcpGui
                     // A touch reply is judged only when three bytes came back. Anything other than
                     // TOUCH_RESPONSE_SUCCESS plays the block tone, shows the matching error text
                     // and stops the attempt.
-                    if (num2 == readBuffer.Length)
+                    if (iBytesRead == readBuffer.Length)
                     {
                         outOfLoop = false;
                         if (TOUCH_RESPONSE_SUCCESS != readBuffer[1])
@@ -508,8 +508,8 @@ namespace WildfireOcpGui
                         {
                             readBuffer[j] = (Byte)0;
                         }
-                        ReadFile(m_port, readBuffer, readBuffer.Length, out num2, 0);
-                        if (num2 == readBuffer.Length)
+                        ReadFile(m_port, readBuffer, readBuffer.Length, out iBytesRead, 0);
+                        if (iBytesRead == readBuffer.Length)
                         {
                             outOfLoop = true;
                             result = true;
@@ -545,8 +545,8 @@ namespace WildfireOcpGui
                         {
                             readBuffer[j] = (Byte)0;
                         }
-                        ReadFile(m_port, readBuffer, readBuffer.Length, out num2, 0);
-                        if (num2 == readBuffer.Length)
+                        ReadFile(m_port, readBuffer, readBuffer.Length, out iBytesRead, 0);
+                        if (iBytesRead == readBuffer.Length)
                         {
                             outOfLoop = true;
                             result = true;
@@ -601,8 +601,8 @@ namespace WildfireOcpGui
             bool result = false;
             Byte[] writeBuffer = new Byte[] { 0x01, (byte)'R', 0x0D };
             Byte[] readBuffer = new Byte[16];
-            int num = 0;
-            int num2 = 0;
+            int iBytesWritten = 0;
+            int iBytesRead = 0;
 
             // Connect and read the response
             if (m_port == 0)
@@ -612,12 +612,12 @@ namespace WildfireOcpGui
             }
             if (INVALID_HANDLE_VALUE != m_port)
             {
-                result = WriteFile(m_port, writeBuffer, writeBuffer.Length, ref num, 0);
+                result = WriteFile(m_port, writeBuffer, writeBuffer.Length, ref iBytesWritten, 0);
                 // Pause to allow the touch controller to process the command
                 Thread.Sleep(RESET_DELAY_IN_MILLISECS);
                 if (result)
                 {
-                    result = ReadFile(m_port, readBuffer, readBuffer.Length, out num2, 0);
+                    result = ReadFile(m_port, readBuffer, readBuffer.Length, out iBytesRead, 0);
                 }
                 if (result)
                 {
@@ -639,8 +639,8 @@ namespace WildfireOcpGui
             bool result = false;
             Byte[] writeBuffer = new Byte[] { 0x01, (byte)'R', (byte)'D', 0x0D };
             Byte[] readBuffer = new Byte[3];
-            int num = 0;
-            int num2 = 0;
+            int iBytesWritten = 0;
+            int iBytesRead = 0;
 
             // Connect and read the response
             if (m_port == 0)
@@ -650,12 +650,12 @@ namespace WildfireOcpGui
             }
             if (INVALID_HANDLE_VALUE != m_port)
             {
-                result = WriteFile(m_port, writeBuffer, writeBuffer.Length, ref num, 0);
+                result = WriteFile(m_port, writeBuffer, writeBuffer.Length, ref iBytesWritten, 0);
                 // Pause to allow the touch controller to process the command
                 Thread.Sleep(RESET_DELAY_IN_MILLISECS);
                 if (result)
                 {
-                    result = ReadFile(m_port, readBuffer, readBuffer.Length, out num2, 0);
+                    result = ReadFile(m_port, readBuffer, readBuffer.Length, out iBytesRead, 0);
                 }
                 if (result)
                 {

@@ -407,18 +407,18 @@ namespace WildfireOcpGui
         /// </summary>
         private Bitmap DrawFrame(Int32 width, Int32 height)
         {
-            Int32 iWidthModulo;
-            Int32 iHeightModulo;
-            Int32 iHeightSum;
-            Int32 iWidthSum;
-            Bitmap groupButtonsFrame = new Bitmap(width, height);
+            Int32 iFillX;
+            Int32 iFillY;
+            Int32 iRightFillY;
+            Int32 iBottomFillX;
+            Bitmap bitmapFrame = new Bitmap(width, height);
             Int32 iCount, iOffset;
 
-            if (null == groupButtonsFrame)
+            if (null == bitmapFrame)
             {
                 return null;
             }
-            if (groupButtonsFrame.Height <= 0)
+            if (bitmapFrame.Height <= 0)
             {
                 return null;
             }
@@ -444,26 +444,26 @@ namespace WildfireOcpGui
                     return null;
                 }
 
-                using (Graphics graphicsFrame = Graphics.FromImage(groupButtonsFrame))
+                using (Graphics graphicsFrame = Graphics.FromImage(bitmapFrame))
                 {
                     // Each value is the edge length left between its two corners. The top and
                     // bottom use their own corner widths, and the left and right use their own
                     // corner heights.
-                    iWidthModulo = groupButtonsFrame.Width - imageFrameUpperLeft.Width - imageFrameUpperRight.Width;
-                    iWidthSum = groupButtonsFrame.Width - imageFrameLowerLeft.Width - imageFrameLowerRight.Width;
-                    iHeightModulo = groupButtonsFrame.Height - imageFrameUpperLeft.Height - imageFrameLowerLeft.Height;
-                    iHeightSum = groupButtonsFrame.Height - imageFrameUpperRight.Height - imageFrameLowerRight.Height;
+                    iFillX = bitmapFrame.Width - imageFrameUpperLeft.Width - imageFrameUpperRight.Width;
+                    iBottomFillX = bitmapFrame.Width - imageFrameLowerLeft.Width - imageFrameLowerRight.Width;
+                    iFillY = bitmapFrame.Height - imageFrameUpperLeft.Height - imageFrameLowerLeft.Height;
+                    iRightFillY = bitmapFrame.Height - imageFrameUpperRight.Height - imageFrameLowerRight.Height;
 
                     // The white fill is the colour CreateBackground keys out, so everything not
                     // covered by a tile ends up transparent over the bar.
-                    graphicsFrame.FillRectangle(new SolidBrush(Color.White), 0, 0, groupButtonsFrame.Width, groupButtonsFrame.Height);
+                    graphicsFrame.FillRectangle(new SolidBrush(Color.White), 0, 0, bitmapFrame.Width, bitmapFrame.Height);
                     iOffset = imageFrameUpperLeft.Width;
                     // The loop runs one time more than the whole-tile count, so a partial gap is
                     // covered. With a width of 402, corners 10 wide and a tile 8 wide, (402-20)/8
                     // = 47, and 48 tiles fill x = 10 to 394 before the corner is drawn over the
                     // end.
-                    iWidthModulo = iWidthModulo / imageFrameTop.Width;
-                    for (iCount = 0; iCount <= iWidthModulo; iCount++)
+                    iFillX = iFillX / imageFrameTop.Width;
+                    for (iCount = 0; iCount <= iFillX; iCount++)
                     {
                         graphicsFrame.DrawImage(imageFrameTop, iOffset, 0);
                         iOffset += imageFrameTop.Width;
@@ -474,26 +474,26 @@ namespace WildfireOcpGui
                     m_topBarHeight = imageFrameTop.Height;
 
                     iOffset = imageFrameUpperLeft.Height;
-                    iHeightModulo = iHeightModulo / imageFrameLeft.Height;
-                    for (iCount = 0; iCount <= iHeightModulo; iCount++)
+                    iFillY = iFillY / imageFrameLeft.Height;
+                    for (iCount = 0; iCount <= iFillY; iCount++)
                     {
                         graphicsFrame.DrawImage(imageFrameLeft, 0, iOffset);
                         iOffset += imageFrameLeft.Height;
                     }
 
                     iOffset = imageFrameUpperRight.Height;
-                    iHeightSum = iHeightSum / imageFrameRight.Height;
-                    for (iCount = 0; iCount <= iHeightSum; iCount++)
+                    iRightFillY = iRightFillY / imageFrameRight.Height;
+                    for (iCount = 0; iCount <= iRightFillY; iCount++)
                     {
-                        graphicsFrame.DrawImage(imageFrameRight, (groupButtonsFrame.Width - imageFrameRight.Width), iOffset);
+                        graphicsFrame.DrawImage(imageFrameRight, (bitmapFrame.Width - imageFrameRight.Width), iOffset);
                         iOffset += imageFrameRight.Height;
                     }
 
                     iOffset = imageFrameLowerLeft.Width;
-                    iWidthSum = iWidthSum / imageFrameBottom.Width;
-                    for (iCount = 0; iCount <= iWidthSum; iCount++)
+                    iBottomFillX = iBottomFillX / imageFrameBottom.Width;
+                    for (iCount = 0; iCount <= iBottomFillX; iCount++)
                     {
-                        graphicsFrame.DrawImage(imageFrameBottom, iOffset, (groupButtonsFrame.Height - imageFrameBottom.Height));
+                        graphicsFrame.DrawImage(imageFrameBottom, iOffset, (bitmapFrame.Height - imageFrameBottom.Height));
                         iOffset += imageFrameBottom.Width;
                     }
 
@@ -512,16 +512,16 @@ namespace WildfireOcpGui
 
 
                     imageAttributes.SetColorKey(Color.FromArgb(44, 59, 85), Color.FromArgb(44, 59, 85));
-                    rectangleTemp = new Rectangle(0, groupButtonsFrame.Height - imageFrameLowerLeft.Height, imageFrameLowerLeft.Width, imageFrameLowerLeft.Height);
+                    rectangleTemp = new Rectangle(0, bitmapFrame.Height - imageFrameLowerLeft.Height, imageFrameLowerLeft.Width, imageFrameLowerLeft.Height);
                     graphicsFrame.DrawImage(imageFrameLowerLeft, rectangleTemp, 0, 0, imageFrameLowerLeft.Width, imageFrameLowerLeft.Height, GraphicsUnit.Pixel, imageAttributes);
 
 
                     imageAttributes.SetColorKey(Color.White, Color.White);
-                    rectangleTemp = new Rectangle(groupButtonsFrame.Width - imageFrameLowerRight.Width, groupButtonsFrame.Height - imageFrameLowerRight.Height, imageFrameLowerRight.Width, imageFrameLowerRight.Height);
+                    rectangleTemp = new Rectangle(bitmapFrame.Width - imageFrameLowerRight.Width, bitmapFrame.Height - imageFrameLowerRight.Height, imageFrameLowerRight.Width, imageFrameLowerRight.Height);
                     graphicsFrame.DrawImage(imageFrameLowerRight, rectangleTemp, 0, 0, imageFrameLowerRight.Width, imageFrameLowerRight.Height, GraphicsUnit.Pixel, imageAttributes);
                 }
             }
-            return groupButtonsFrame;
+            return bitmapFrame;
         }
 
         /// <summary>
