@@ -1306,8 +1306,9 @@ namespace WildfireOcpGui
 				using (Graphics graphics = Graphics.FromImage(m_pictureboxBack.Image))
 				{
 					//set background
+					using (SolidBrush brushBack = new SolidBrush(Utils.colorMID_BACKGROUND))
 					graphics.FillRectangle(
-						new SolidBrush(Utils.colorMID_BACKGROUND), 
+						brushBack, 
 						0, 
 						0, 
 						m_pictureboxBack.Image.Width, 
