@@ -456,7 +456,8 @@ namespace WildfireOcpGui
 
                     // The white fill is the colour CreateBackground keys out, so everything not
                     // covered by a tile ends up transparent over the bar.
-                    graphicsFrame.FillRectangle(new SolidBrush(Color.White), 0, 0, bitmapFrame.Width, bitmapFrame.Height);
+                    using (SolidBrush brushWhite = new SolidBrush(Color.White))
+                        graphicsFrame.FillRectangle(brushWhite, 0, 0, bitmapFrame.Width, bitmapFrame.Height);
                     iOffset = imageFrameUpperLeft.Width;
                     // The loop runs one time more than the whole-tile count, so a partial gap is
                     // covered. With a width of 402, corners 10 wide and a tile 8 wide, (402-20)/8
