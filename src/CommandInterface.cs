@@ -462,7 +462,7 @@ namespace WildfireOcpGui
             
             if (isEnabled)
             {
-                is_enabled = 0x00000001;
+                is_enabled = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             }
             else
             {
@@ -512,7 +512,7 @@ namespace WildfireOcpGui
 
             if (isEnabled)
             {
-                is_enabled = 0x00000001;
+                is_enabled = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             }
             else
             {
@@ -727,7 +727,7 @@ namespace WildfireOcpGui
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             if (isEnabled)
             {
-                is_enabled = 0x00000001;
+                is_enabled = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             }
             else
             {
@@ -775,7 +775,7 @@ namespace WildfireOcpGui
             size_in_bytes = (UInt32)IPAddress.HostToNetworkOrder((int)size_in_bytes);
             if (isEnabled)
             {
-                is_enabled = 0x00000001;
+                is_enabled = (UInt32)IPAddress.HostToNetworkOrder(0x00000001);
             }
             else
             {

@@ -578,13 +578,6 @@ namespace ControllerStandIn
             {
                 line.Append(' ').Append(code == (int)Cpu.PrintOffsetCmd ? ((int)w).ToString() : w.ToString());
             }
-            // The panel writes these four flags without byte-swapping them.
-            if ((code == (int)Cpu.ImageCalibrationCmd || code == (int)Cpu.UddsCalibrationCmd ||
-                 code == (int)Cpu.PrintTestCmd || code == (int)Cpu.PatchTestCmd) &&
-                words.Length == 1 && words[0] == 0x01000000)
-            {
-                line.Append(" (= 1 written little-endian)");
-            }
             if (body.Length % 4 != 0)
             {
                 line.Append(" + ").Append(body.Length % 4).Append(" odd bytes");

@@ -55,8 +55,8 @@ namespace WildfireOcpGui.Tests
         [Theory]
         [InlineData(2, new[] { (int)CPUMessage.LowerElevatorCmd })]
         [InlineData(3, new[] { (int)CPUMessage.CountOnlyModeCmd, 1 })]
-        [InlineData(4, new[] { (int)CPUMessage.PrintTestCmd, 0x01000000 })]     // the flag goes out without byte swapping
-        [InlineData(5, new[] { (int)CPUMessage.PatchTestCmd, 0x01000000 })]
+        [InlineData(4, new[] { (int)CPUMessage.PrintTestCmd, 1 })]
+        [InlineData(5, new[] { (int)CPUMessage.PatchTestCmd, 1 })]
         [InlineData(6, new[] { (int)CPUMessage.SelfTestCmd })]
         [InlineData(7, new[] { (int)CPUMessage.CycleTransportCmd })]
         public void IdleRowHighlightedWithDownAndChosenWithSelectSendsItsCommand(int a_item, int[] a_message)

@@ -177,9 +177,9 @@ namespace WildfireOcpGui.Tests
             Form calibration = OpenPopUp(settings, 4, "m_popUpCalibration");
 
             m_panel.TapItem(calibration, 0);
-            m_panel.ReceiveCommand(CPUMessage.UddsCalibrationCmd);
+            Assert.Equal(new[] { (int)CPUMessage.UddsCalibrationCmd, 1 }, m_panel.ReceiveCommand(CPUMessage.UddsCalibrationCmd));
             m_panel.TapItem(calibration, 2);
-            m_panel.ReceiveCommand(CPUMessage.ImageCalibrationCmd);
+            Assert.Equal(new[] { (int)CPUMessage.ImageCalibrationCmd, 1 }, m_panel.ReceiveCommand(CPUMessage.ImageCalibrationCmd));
             Form touch = OpenPopUp(calibration, 1, "m_touchmessage");
             Assert.True(m_panel.OnUi(() => touch.Visible));
             Close(touch);                                                    // Cancel
