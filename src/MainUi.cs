@@ -734,10 +734,13 @@ namespace WildfireOcpGui
                     sockTemp.Listen(listenCount);
 
                     m_receiveSock = sockTemp.Accept();
+                    sockTemp.Close();
                 }
                 catch
                 {
                     SystemManager.Trace("Receive Socket Error: Bind-Listen-Accept");
+                    Thread.Sleep(2000);
+                    continue;
                 }
 
                 received = 1;
@@ -755,11 +758,11 @@ namespace WildfireOcpGui
                         // read header (2*int)
                         try
                         {
-                            received = m_receiveSock.Receive(headerBytes, headerBytes.Length,
-                                SocketFlags.None);
+                            received = ReceiveAll(headerBytes, 0, headerBytes.Length);
                         }
                         catch
                         {
+                            received = 0;
                             SystemManager.Trace("Socket Receive Header Failed:");
                         }
 
@@ -779,7 +782,11 @@ namespace WildfireOcpGui
                         payloadOffset = (int) dataLen - startOffset;
 
                         // some commands don't have a payload
-                        if (0 == payloadOffset)
+                        if (0 == received)
+                        {
+                            // the CPU closed the link: no message, cpuResponseBytes stays null
+                        }
+                        else if (0 == payloadOffset)
                         {
                             cpuResponseBytes = new byte[(long) dataLen];
                             Array.Copy(headerBytes, cpuResponseBytes, startOffset);
@@ -793,15 +800,20 @@ namespace WildfireOcpGui
 
                             try
                             {
-                                received = m_receiveSock.Receive(cpuResponseBytes, startOffset,
-                                    payloadOffset, SocketFlags.None);
+                                received = ReceiveAll(cpuResponseBytes, startOffset, payloadOffset);
                             }
                             catch
                             {
+                                received = 0;
                                 SystemManager.Trace("Socket Receive Failed:");
                             }
 
                             SystemManager.Trace("Rec:" + SystemManager.ToHexString(cpuResponseBytes));
+
+                            if (0 == received)
+                            {
+                                cpuResponseBytes = null;
+                            }
                         }
                         else
                         {
@@ -816,6 +828,7 @@ namespace WildfireOcpGui
                         }
                         catch
                         {
+                            received = 0;
                             SystemManager.Trace("Socket Receive Download Failed:");
                         }
 
@@ -848,6 +861,25 @@ namespace WildfireOcpGui
             }
         }
 
+        /// <summary>
+        /// Reads a_count bytes into a_buffer from a_offset, over as many receives as they take;
+        /// 0 when the CPU closes the link first.
+        /// </summary>
+        private int ReceiveAll(byte[] a_buffer, int a_offset, int a_count)
+        {
+            int total = 0;
+            while (total < a_count)
+            {
+                int received = m_receiveSock.Receive(a_buffer, a_offset + total, a_count - total, SocketFlags.None);
+                if (0 == received)
+                {
+                    return 0;
+                }
+                total += received;
+            }
+            return total;
+        }
+
         private void ProcessCommand(object sender, EventArgs e)
         {
             // Deserialize data
@@ -862,7 +894,7 @@ namespace WildfireOcpGui
                 queueLength = m_receiveQueue.Count;
             }
 
-            OCPMessage tempReceiveMessage;
+            OCPMessage tempReceiveMessage = OCPMessage.NoOperation;
 
             // Download
             //      Do Not Look For OCP Packet
@@ -871,7 +903,7 @@ namespace WildfireOcpGui
                 WriteFileCmd(data);
                 tempReceiveMessage = OCPMessage.WriteFileCmd;
             }
-            else
+            else if (null != data)
             {
                 int command = System.BitConverter.ToInt32(data, 0);
                 command = System.Net.IPAddress.NetworkToHostOrder(command);
@@ -2438,6 +2470,7 @@ namespace WildfireOcpGui
             if (null != m_timer)
             {
                 m_timer.Enabled = false;
+                m_timer.Tick -= new EventHandler(LampTimerEventProcessor);
                 m_timer.Tick += new EventHandler(LampTimerEventProcessor);
                 m_timer.Interval = seconds * 1000;
                 m_timer.Enabled = true;

@@ -122,11 +122,19 @@ namespace WildfireOcpGui.Tests
         [Fact]
         public void LampWarmUpTimeoutSendsImageCalibrationAndCancelReturnsToIdle()
         {
-            m_panel.Send((int)OCPMessage.ProgressBarCmd, 1, DownloadProgress.iLAMP_WARMUP_BAR, 0, 0);
-            m_panel.ReceiveCommand(CPUMessage.ImageCalibrationCmd);
-            for (int i = 0; i < 50 && m_panel.Field("m_progressBar") != null; i++)
-                Thread.Sleep(100);
-            Assert.Null(m_panel.Field("m_progressBar"));
+            // Each time-out sends it twice, from the bar and from the lamp timer, however often the warm-up runs.
+            for (int warmUp = 0; warmUp < 2; warmUp++)
+            {
+                m_panel.Send((int)OCPMessage.ProgressBarCmd, 1, DownloadProgress.iLAMP_WARMUP_BAR, 0, 0);
+                for (int i = 0; i < 50 && m_panel.Field("m_progressBar") != null; i++)
+                    Thread.Sleep(100);
+                Assert.Null(m_panel.Field("m_progressBar"));
+                Thread.Sleep(300);
+                int sent = 0;
+                while (m_panel.FromPanel.DataAvailable)
+                    sent += m_panel.Receive()[0] == (int)CPUMessage.ImageCalibrationCmd ? 1 : 0;
+                Assert.Equal(2, sent);
+            }
 
             m_panel.Send((int)OCPMessage.ProgressBarCmd, 30, DownloadProgress.iLAMP_WARMUP_BAR, 0, 0);
             m_panel.Tap(Button(m_panel.Field("m_progressBar"), "m_buttonsRight"));
@@ -293,6 +301,39 @@ namespace WildfireOcpGui.Tests
             {
                 m_panel.Send((int)OCPMessage.PatchReadersPresentCmd, (int)readers);
             }
+        }
+
+        // ---------------------------------------------------------------- the receive link
+
+        [Fact]
+        public void MessageSplitOverSeveralReceivesIsReadWholeAfterAHeaderShorterThanItselfIsSkipped()
+        {
+            byte[] shortHeader = new byte[8];
+            Put(shortHeader, 0, (int)OCPMessage.VersionRequest);
+            Put(shortHeader, 4, 4);
+            m_panel.SendRaw(shortHeader);
+
+            byte[] message = Build(OCPMessage.ErrorNotificationCmd, 2024, 3, 5, 14, 7, 9, 292, "Sent in three parts", 2);
+            foreach (int[] part in new[] { new[] { 0, 4 }, new[] { 4, 40 }, new[] { 40, message.Length } })
+            {
+                m_panel.ToPanel.Write(message, part[0], part[1] - part[0]);
+                Thread.Sleep(300);
+            }
+            m_panel.OnUi(() => { });
+            Assert.Equal("Sent in three parts", MessageShown());
+        }
+
+        [Fact]
+        public void ControllerThatDropsItsLinkAndConnectsAgainIsHeardAndItsLastMessageIsNotRepeated()
+        {
+            m_panel.Send((int)OCPMessage.LanguageRequestCmd);
+            m_panel.ReceiveCommand(CPUMessage.LanguageCmd);
+
+            m_panel.ToPanel.Close();
+            m_panel.ConnectToPanel(() => null);
+            m_panel.Send((int)OCPMessage.VersionRequest);
+            for (int[] message; (message = m_panel.Receive())[0] != (int)CPUMessage.VersionCmd; )
+                Assert.NotEqual((int)CPUMessage.LanguageCmd, message[0]);
         }
 
         // ---------------------------------------------------------------- helpers

@@ -43,18 +43,24 @@ namespace WildfireOcpGui.Tests
             ui.IsBackground = true;
             ui.Start();
 
-            TcpClient client = new TcpClient();
-            for (int i = 0; !client.Connected; i++)
-            {
-                try { client.Connect(address, 5002); }
-                catch (SocketException) { if (i > 300 || failure != null) throw new Exception("the panel did not start", failure); Thread.Sleep(100); }
-            }
-            ToPanel = client.GetStream();
+            ConnectToPanel(() => failure);
             Ui = (MainUi)Field(Form, "m_mainui");
             Send(1, 0);                                   // ScannerStateCmd Init
             FromPanel = m_listener.AcceptTcpClient().GetStream();
             FromPanel.ReadTimeout = 10000;
             Send(1, 2);                                   // ScannerStateCmd Idle
+        }
+
+        /// <summary>Connects to the panel's port 5002 as the controller does, trying until the panel listens.</summary>
+        public void ConnectToPanel(Func<Exception> a_failure)
+        {
+            TcpClient client = new TcpClient();
+            for (int i = 0; !client.Connected; i++)
+            {
+                try { client.Connect(Environment.GetEnvironmentVariable("OCP_PANEL_ADDRESS"), 5002); }
+                catch (SocketException) { if (i > 300 || a_failure() != null) throw new Exception("the panel did not listen", a_failure()); Thread.Sleep(100); }
+            }
+            ToPanel = client.GetStream();
         }
 
         /// <summary>Sends an incoming message: command, total length, payload words.</summary>
